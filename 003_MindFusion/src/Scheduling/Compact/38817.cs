@@ -1,0 +1,370 @@
+namespace MindFusion.Scheduling.Compact
+{
+    using System;
+    using System.Drawing;
+    using System.Collections;
+    using System.Windows.Forms;
+    using System.ComponentModel;
+    using MindFusion.Drawing;
+
+    /// <summary>
+    /// Provides various settings that control the visual appearance of a particular day in the calendar.
+    /// </summary>
+    public partial class DayOfWeekStyle
+    {
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DayOfWeekStyle"/> class. 
+        /// </summary>
+        public DayOfWeekStyle()
+        {
+        }
+
+        /// <summary>
+        /// The day of the week to which this DayOfWeekStyle object is assigned.
+        /// </summary>
+        [Category("Format"),
+        DefaultValue(typeof(DayOfWeek), "Sunday"),
+        Description("The day of the week to which this DayOfWeekStyle object is assigned.")]
+        public DayOfWeek DayOfWeek
+        {
+            set
+            {
+                // Only stored; no repaint follows.
+                dayOfWeek = value;
+            }
+        }
+
+        /// <summary>
+        /// The visualization style of the specified day.
+        /// </summary>
+        [Category("Format"),
+        Description("The visualization style of the specified day."),
+        DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public Style Style
+        {
+            set
+            {
+                // copy fields that are unlikely to be changed individually anyway
+                style.BackgroundBrush = value.BackgroundBrush;
+                style.HeaderBrush = value.HeaderBrush;
+                style.TextBrush = value.TextBrush;
+                style.FrameBrush = value.FrameBrush;
+                style.TextFrameColor = value.TextFrameColor;
+                style.TextFrame = value.TextFrame;
+                style.TextAlignment = value.TextAlignment;
+                style.DoubleFrame = value.DoubleFrame;
+                style.Font = value.Font;
+                style.Frame = value.Frame;
+            }
+        }
+
+        /// <summary>
+        /// The format priority.
+        /// </summary>
+        [Category("Format"),
+        DefaultValue(typeof(int), "0"),
+        Description("The format priority.")]
+        public int Priority
+        {
+            set
+            {
+                // Only stored; its value is not checked here.
+                priority = value;
+            }
+        }
+
+        /// <summary>
+        /// Indicates whether the specified day of the week can be selected.
+        /// </summary>
+        [Category("Format"),
+        DefaultValue(typeof(bool), "true"),
+        Description("Indicates whether the specified day of the week can be selected.")]
+        public bool AllowSelect
+        {
+            set
+            {
+                allowSelect = value;
+            }
+        }
+
+        /// <summary>
+        /// Specifies whether the calendar cell for the specified day allows items
+        /// to be placed or created in it interactively.
+        /// </summary>
+        [Category("Format"),
+        DefaultValue(typeof(bool), "true"),
+        Description("Specifies whether the calendar cell for the specified day allows items " +
+          "to be placed or created in it interactively.")]
+        public bool AllowItems
+        {
+            set
+            {
+                allowItems = value;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Represents a collection of DayOfWeekStyle objects.
+    /// </summary>
+    public class DayOfWeekStyleCollection : CollectionBase
+    {
+        /// <summary>
+        /// Gets or sets the day of week style at the specified index.
+        /// </summary>
+        public DayOfWeekStyle this[int index]
+        {
+            set
+            {
+            }
+        }
+
+        /// <summary>
+        /// Adds a day of week style to the end of the collection.
+        /// </summary>
+        public void Add(DayOfWeekStyle style)
+        {
+        }
+
+        /// <summary>
+        /// Removes the specified day of week style.
+        /// </summary>
+        public void Remove(DayOfWeekStyle style)
+        {
+        }
+
+        /// <summary>
+        /// Inserts a day of week style in the collection at the specified position.
+        /// </summary>
+        public void Insert(int index, DayOfWeekStyle style)
+        {
+        }
+
+        /// <summary>
+        /// Copies the collection contents into another collection at the specified position.
+        /// </summary>
+        public void CopyTo(DayOfWeekStyleCollection array, int index)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Represents the visualization settings of a calendar version of Gantt chart.
+    /// </summary>
+    [TypeConverter(
+      "\r\n      System.ComponentModel.ExpandableObjectConverter, System,\r\n" +
+      "      Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\r\n    "
+    )]
+    public sealed partial class TimelineSettings
+    {
+        /// <summary>
+        /// The style of the timeline.
+        /// </summary>
+        [Description("The style of the timeline.")]
+        [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
+        public Style Style
+        {
+            set
+            {
+                // The style object is created on first use, so the copy below always has a target.
+                if (styleProps == null)
+                    styleProps = new Style();
+
+                // copy fields that are unlikely to be changed individually anyway
+                styleProps.BackgroundBrush = value.BackgroundBrush;
+                styleProps.HeaderBrush = value.HeaderBrush;
+                styleProps.TextBrush = value.TextBrush;
+                styleProps.FrameBrush = value.FrameBrush;
+                styleProps.TextFrameColor = value.TextFrameColor;
+                styleProps.TextFrame = value.TextFrame;
+                styleProps.TextAlignment = value.TextAlignment;
+                styleProps.DoubleFrame = value.DoubleFrame;
+                styleProps.Font = value.Font;
+                styleProps.Frame = value.Frame;
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The time unit of the timeline.
+        /// </summary>
+        [Description("The time unit of the timeline.")]
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public TimeUnit Unit
+        {
+            set
+            {
+                unit = value;
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The number of units between adjacent ticks in the timeline.
+        /// </summary>
+        [Description("The number of units between adjacent ticks in the timeline.")]
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public int UnitCount
+        {
+            set
+            {
+                // Zero is rejected along with negatives; a tick spacing of zero units would not
+                // advance.
+                if (value <= 0)
+                    throw new ArgumentOutOfRangeException("Value should be a positive number");
+
+                unitCount = value;
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The format of the displayed dates in the timeline.
+        /// </summary>
+        [Description("The format of the displayed dates in the timeline.")]
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public string Format
+        {
+            set
+            {
+                dateFormat = value;
+                // The string produced here is not used; the call only checks that the timeline
+                // format is a valid date pattern, and the field is stored first.
+                DateTime.Now.ToString(dateFormat);
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The size of the timeline.
+        /// </summary>
+        [Description("The size of the timeline.")]
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public int Size
+        {
+            set
+            {
+                // Zero is accepted; only negative sizes throw.
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("Value should be non-negative");
+
+                size = value;
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Specifies whether the timeline displays tick lines.
+        /// </summary>
+        [Description("Specifies whether the timeline displays tick lines.")]
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public State ShowTicks
+        {
+            set
+            {
+                showTicks = value;
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The size of the ticks displayed in the timeline.
+        /// </summary>
+        [Description("The size of the ticks displayed in the timeline.")]
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public int TickSize
+        {
+            set
+            {
+                // Tick size must be at least 1 pixel.
+                if (value <= 0)
+                    throw new ArgumentOutOfRangeException("Value should be a positive number");
+
+                tickSize = value;
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Specifies whether some cell texts will span more than one cell.
+        /// </summary>
+        [Description("Specifies whether some cell texts will span more than one cell.")]
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public State SpanTexts
+        {
+            set
+            {
+                spanTexts = value;
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The number of cells to span.
+        /// </summary>
+        [Description("The number of cells to span.")]
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public int SpanCellCount
+        {
+            set
+            {
+                // At least one cell must be spanned.
+                if (value <= 0)
+                    throw new ArgumentOutOfRangeException("Value should be a positive number");
+
+                spanCellCount = value;
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// Specifies whether to indicate the current time in the timeline.
+        /// </summary>
+        [Description("Specifies whether to indicate the current time in the timeline.")]
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public State ShowCurrentTime
+        {
+            set
+            {
+                showCurrentTime = value;
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+
+        /// <summary>
+        /// The color used to mark the current time in the timeline.
+        /// </summary>
+        [Description("The color used to mark the current time in the timeline.")]
+        [RefreshProperties(RefreshProperties.Repaint)]
+        public Color NowColor
+        {
+            set
+            {
+                nowColor = value;
+
+                if (Calendar != null)
+                    Calendar.Invalidate();
+            }
+        }
+    }
+}

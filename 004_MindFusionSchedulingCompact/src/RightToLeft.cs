@@ -1,0 +1,10 @@
+namespace MindFusion.Scheduling.Compact
+{
+  /// <summary>
+  /// Has a single member only.
+  /// </summary>
+  internal enum RightToLeft
+  {
+    WhoCares,
+  }
+}
