@@ -3,6 +3,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using MindFusion.Scheduling;
 using MindFusion.Drawing;
+using Brush = MindFusion.Drawing.Brush;
+using SolidBrush = MindFusion.Drawing.SolidBrush;
 
 namespace MindFusion.Scheduling.Compact.Samples.CS.CustomEvents
 {
@@ -77,7 +79,7 @@ namespace MindFusion.Scheduling.Compact.Samples.CS.CustomEvents
 				e.Graphics.FillRectangle(background, noteBounds);
 				e.Graphics.DrawRectangle(outline, noteBounds);
 
-				e.Graphics.DrawString(text, font, TextAlignment.Center, foreground, noteBounds);
+				e.Graphics.DrawString(text, font, TextAlignment.MiddleCenter, foreground, noteBounds);
 
 				outline.Dispose();
 				foreground.Dispose();

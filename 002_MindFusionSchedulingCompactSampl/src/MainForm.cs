@@ -61,13 +61,13 @@ namespace MindFusion.Scheduling.Compact.Samples.CS.Resources
             this._calendar.Location = new System.Drawing.Point(0, 0);
             this._calendar.Name = "_calendar";
             this._calendar.ResourceViewSettings.BottomTimelineSettings.Size = 18;
-            this._calendar.ResourceViewSettings.GroupRowHeader = MindFusion.Scheduling.Compact.State.Display;
+            this._calendar.ResourceViewSettings.GroupRowHeader = MindFusion.Scheduling.Compact.State.Enabled;
             this._calendar.ResourceViewSettings.LaneSize = 22;
             this._calendar.ResourceViewSettings.MiddleTimelineSettings.Format = "d MMMM";
-            this._calendar.ResourceViewSettings.MiddleTimelineSettings.Unit = MindFusion.Scheduling.Compact.TimeUnit.Weeks;
-            this._calendar.ResourceViewSettings.SnapUnit = MindFusion.Scheduling.Compact.TimeUnit.Days;
+            this._calendar.ResourceViewSettings.MiddleTimelineSettings.Unit = MindFusion.Scheduling.Compact.TimeUnit.Week;
+            this._calendar.ResourceViewSettings.SnapUnit = MindFusion.Scheduling.Compact.TimeUnit.Day;
             this._calendar.ResourceViewSettings.TopTimelineSettings.Format = "MMMM yyyy";
-            this._calendar.ResourceViewSettings.TopTimelineSettings.Unit = MindFusion.Scheduling.Compact.TimeUnit.Months;
+            this._calendar.ResourceViewSettings.TopTimelineSettings.Unit = MindFusion.Scheduling.Compact.TimeUnit.Month;
             this._calendar.Size = new System.Drawing.Size(240, 268);
             this._calendar.TabIndex = 0;
             this._calendar.Theme = MindFusion.Scheduling.Compact.ThemeType.Green;

@@ -10,6 +10,308 @@ namespace MindFusion.Scheduling.Compact
 	/// </summary>
 	public sealed partial class Theme
 	{
+		#region Fields
+		private static string _defaultFontName = "Tahoma";
+
+		private static Theme _standard;
+		private static Theme _lightBlue;
+		private static Theme _lightBrown;
+		private static Theme _green;
+
+		// The settings objects of a theme are created with a null calendar. A theme created with
+		// the public constructor has none of them, and its selection values are unspecified.
+		private MonthSettings _monthSettings;
+		private MonthRangeSettings _monthRangeSettings;
+		private ListViewSettings _listViewSettings;
+		private WeekRangeSettings _weekRangeSettings;
+		private TimetableSettings _timetableSettings;
+		private ResourceViewSettings _resourceViewSettings;
+		private ItemSettings _itemSettings;
+		private SelectionStyle _selectionStyle = SelectionStyle.Unspecified;
+		private State _selectionEnabled = State.Unspecified;
+		private Style _selectionSelectedElementsStyle;
+		private State _selectionAllowMultiple = State.Unspecified;
+		private State _selectionContinuous = State.Unspecified;
+		#endregion
+
+		#region Theme construction
+		/// <summary>
+		/// Builds every predefined theme once, before the first use of the class.
+		/// </summary>
+		static Theme()
+		{
+			InitializeTheme_Standard();
+			InitializeTheme_LightBlue();
+			InitializeTheme_LightBrown();
+			InitializeTheme_Green();
+		}
+
+		/// <summary>
+		/// The colours that make a theme look like itself.
+		/// </summary>
+		private sealed class Palette
+		{
+			/// <summary>Background of cells and views.</summary>
+			public Color Back;
+			/// <summary>Background of padding days, weekends and every other month or week.</summary>
+			public Color Alternate;
+			/// <summary>Background of cell, column and timeline headers.</summary>
+			public Color Header;
+			/// <summary>Background of the main (title) headers.</summary>
+			public Color Title;
+			/// <summary>Borders and grid lines.</summary>
+			public Color Frame;
+			public Color Text;
+			public Color HeaderText;
+			public Color TitleText;
+			/// <summary>Text of padding days.</summary>
+			public Color GrayText;
+			/// <summary>Marks of the current day and time.</summary>
+			public Color Today;
+			public Color ItemBack;
+			public Color ItemFrame;
+			public Color ItemHeaderText;
+			public Color SelectedItemBack;
+			public Color SelectedItemFrame;
+			public Color SelectedItemHeaderText;
+			public Color SelectionBack;
+			public Color SelectionHeader;
+			public Color SelectionFrame;
+			public Color SelectionText;
+		}
+
+		/// <summary>
+		/// Gives a style the background, header, frame and text colours and the default fonts.
+		/// </summary>
+		private static void SetStyle(Style style, Color back, Color header, Color frame, Color text, Color headerText)
+		{
+			style.Brush = new SolidBrush(back);
+			style.FillColor = back;
+			style.HeaderBrush = new SolidBrush(header);
+			style.TextColor = text;
+			style.HeaderTextColor = headerText;
+			style.Font = new Font(_defaultFontName, 8);
+			style.HeaderFont = new Font(_defaultFontName, 8, FontStyle.Bold);
+			style.HeaderTextAlignment = TextAlignment.MiddleCenter;
+			style.LineColor = frame;
+			style.BorderTopColor = frame;
+			style.BorderTopWidth = 1;
+			style.BorderLeftColor = frame;
+			style.BorderLeftWidth = 1;
+			style.BorderBottomColor = frame;
+			style.BorderBottomWidth = 1;
+			style.BorderRightColor = frame;
+			style.BorderRightWidth = 1;
+			style.HeaderBorderTopColor = frame;
+			style.HeaderBorderTopWidth = 1;
+			style.HeaderBorderLeftColor = frame;
+			style.HeaderBorderLeftWidth = 1;
+			style.HeaderBorderBottomColor = frame;
+			style.HeaderBorderBottomWidth = 1;
+			style.HeaderBorderRightColor = frame;
+			style.HeaderBorderRightWidth = 1;
+		}
+
+		private static MonthSettings CreateMonthSettings(Palette p)
+		{
+			MonthSettings settings = new MonthSettings(null);
+			SetStyle(settings.Style, p.Back, p.Title, p.Frame, p.Text, p.TitleText);
+			SetStyle(settings.PaddingDaysStyle, p.Alternate, p.Header, p.Frame, p.GrayText, p.GrayText);
+			SetStyle(settings.DaySettings.Style, p.Back, p.Header, p.Frame, p.Text, p.HeaderText);
+			settings.DaySettings.TodayColor = p.Today;
+			return settings;
+		}
+
+		private static MonthRangeSettings CreateMonthRangeSettings(Palette p)
+		{
+			MonthRangeSettings settings = new MonthRangeSettings(null);
+			SetStyle(settings.Style, p.Back, p.Title, p.Frame, p.Text, p.TitleText);
+			return settings;
+		}
+
+		private static ListViewSettings CreateListViewSettings(Palette p)
+		{
+			ListViewSettings settings = new ListViewSettings(null);
+			SetStyle(settings.Style, p.Back, p.Title, p.Frame, p.Text, p.TitleText);
+			SetStyle(settings.GroupHeaderStyle, p.Header, p.Header, p.Frame, p.HeaderText, p.HeaderText);
+			SetStyle(settings.CellSettings.Style, p.Back, p.Header, p.Frame, p.Text, p.HeaderText);
+			settings.CellSettings.TodayColor = p.Today;
+			settings.OddWeeksBrush = new SolidBrush(p.Back);
+			settings.EvenWeeksBrush = new SolidBrush(p.Alternate);
+			return settings;
+		}
+
+		private static WeekRangeSettings CreateWeekRangeSettings(Palette p)
+		{
+			WeekRangeSettings settings = new WeekRangeSettings(null);
+			SetStyle(settings.Style, p.Back, p.Title, p.Frame, p.Text, p.TitleText);
+			SetStyle(settings.DaySettings.Style, p.Back, p.Header, p.Frame, p.Text, p.HeaderText);
+			settings.DaySettings.TodayColor = p.Today;
+			settings.OddMonthsBrush = new SolidBrush(p.Back);
+			settings.EvenMonthsBrush = new SolidBrush(p.Alternate);
+			return settings;
+		}
+
+		private static TimetableSettings CreateTimetableSettings(Palette p)
+		{
+			TimetableSettings settings = new TimetableSettings(null);
+			SetStyle(settings.Style, p.Back, p.Title, p.Frame, p.Text, p.TitleText);
+			SetStyle(settings.TimelineStyle, p.Header, p.Header, p.Frame, p.HeaderText, p.HeaderText);
+			settings.TimelineStyle.TextAlignment = TextAlignment.TopRight;
+			SetStyle(settings.CellStyle, p.Alternate, p.Header, p.Frame, p.Text, p.HeaderText);
+			SetStyle(settings.WorkTimeCellStyle, p.Back, p.Header, p.Frame, p.Text, p.HeaderText);
+			settings.DayHeaderBrush = new SolidBrush(p.Header);
+			settings.InfoHeaderBrush = new SolidBrush(p.Title);
+			settings.NowColor = p.Today;
+			return settings;
+		}
+
+		private static ResourceViewSettings CreateResourceViewSettings(Palette p)
+		{
+			ResourceViewSettings settings = new ResourceViewSettings(null);
+			SetStyle(settings.Style, p.Back, p.Header, p.Frame, p.Text, p.HeaderText);
+			SetStyle(settings.WeekendStyle, p.Alternate, p.Header, p.Frame, p.Text, p.HeaderText);
+			SetStyle(settings.TopTimelineSettings.Style, p.Title, p.Title, p.Frame, p.TitleText, p.TitleText);
+			SetStyle(settings.MiddleTimelineSettings.Style, p.Header, p.Header, p.Frame, p.HeaderText, p.HeaderText);
+			SetStyle(settings.BottomTimelineSettings.Style, p.Header, p.Header, p.Frame, p.HeaderText, p.HeaderText);
+			settings.TopTimelineSettings.NowColor = p.Today;
+			settings.MiddleTimelineSettings.NowColor = p.Today;
+			settings.BottomTimelineSettings.NowColor = p.Today;
+			return settings;
+		}
+
+		private static ItemSettings CreateItemSettings(Palette p)
+		{
+			ItemSettings settings = new ItemSettings(null);
+			SetStyle(settings.Style, p.ItemBack, p.ItemBack, p.ItemFrame, p.Text, p.ItemHeaderText);
+			settings.Style.TextAlignment = TextAlignment.TopLeft;
+			settings.Style.HeaderBorderTopWidth = 0;
+			settings.Style.HeaderBorderLeftWidth = 0;
+			settings.Style.HeaderBorderBottomWidth = 0;
+			settings.Style.HeaderBorderRightWidth = 0;
+			SetStyle(settings.SelectedItemStyle, p.SelectedItemBack, p.SelectedItemBack, p.SelectedItemFrame, p.Text, p.SelectedItemHeaderText);
+			settings.SelectedItemStyle.TextAlignment = TextAlignment.TopLeft;
+			settings.SelectedItemStyle.HeaderBorderTopWidth = 0;
+			settings.SelectedItemStyle.HeaderBorderLeftWidth = 0;
+			settings.SelectedItemStyle.HeaderBorderBottomWidth = 0;
+			settings.SelectedItemStyle.HeaderBorderRightWidth = 0;
+			return settings;
+		}
+
+		/// <summary>
+		/// Fills every settings group of a theme from a palette.
+		/// </summary>
+		private static void InitializeTheme(Theme theme, Palette p)
+		{
+			theme._monthSettings = CreateMonthSettings(p);
+			theme._monthRangeSettings = CreateMonthRangeSettings(p);
+			theme._listViewSettings = CreateListViewSettings(p);
+			theme._weekRangeSettings = CreateWeekRangeSettings(p);
+			theme._timetableSettings = CreateTimetableSettings(p);
+			theme._resourceViewSettings = CreateResourceViewSettings(p);
+			theme._itemSettings = CreateItemSettings(p);
+			theme._selectionStyle = SelectionStyle.None;
+			theme._selectionEnabled = State.Enabled;
+			theme._selectionSelectedElementsStyle = new Style();
+			SetStyle(theme._selectionSelectedElementsStyle, p.SelectionBack, p.SelectionHeader, p.SelectionFrame, p.SelectionText, p.SelectionText);
+			theme._selectionAllowMultiple = State.Enabled;
+			theme._selectionContinuous = State.Disabled;
+		}
+
+		/// <summary>
+		/// The standard theme: the greys and whites of the system colours.
+		/// </summary>
+		private static void InitializeTheme_Standard()
+		{
+			Palette p = new Palette();
+			p.Back = SystemColors.Window;
+			p.Alternate = Color.FromArgb(245, 245, 245);
+			p.Header = Color.FromArgb(240, 240, 240);
+			p.Title = Color.FromArgb(224, 224, 224);
+			p.Frame = SystemColors.ControlDark;
+			p.Text = SystemColors.ControlText;
+			p.HeaderText = SystemColors.ControlText;
+			p.TitleText = SystemColors.ControlText;
+			p.GrayText = SystemColors.GrayText;
+			p.Today = SystemColors.Highlight;
+			p.ItemBack = SystemColors.Window;
+			p.ItemFrame = SystemColors.WindowFrame;
+			p.ItemHeaderText = SystemColors.ControlText;
+			p.SelectedItemBack = Color.FromArgb(204, 232, 255);
+			p.SelectedItemFrame = SystemColors.Highlight;
+			p.SelectedItemHeaderText = SystemColors.ControlText;
+			p.SelectionBack = SystemColors.Highlight;
+			p.SelectionHeader = SystemColors.Highlight;
+			p.SelectionFrame = SystemColors.Highlight;
+			p.SelectionText = SystemColors.HighlightText;
+
+			_standard = new Theme();
+			InitializeTheme(_standard, p);
+		}
+
+		/// <summary>
+		/// The light-blue theme.
+		/// </summary>
+		private static void InitializeTheme_LightBlue()
+		{
+			Palette p = new Palette();
+			p.Back = Color.FromArgb(250, 252, 255);
+			p.Alternate = Color.FromArgb(230, 238, 250);
+			p.Header = Color.FromArgb(205, 222, 245);
+			p.Title = Color.FromArgb(165, 195, 235);
+			p.Frame = Color.FromArgb(122, 160, 210);
+			p.Text = Color.Black;
+			p.HeaderText = Color.FromArgb(21, 66, 139);
+			p.TitleText = Color.FromArgb(21, 66, 139);
+			p.GrayText = Color.FromArgb(140, 150, 170);
+			p.Today = Color.FromArgb(235, 137, 0);
+			p.ItemBack = Color.FromArgb(225, 236, 252);
+			p.ItemFrame = Color.FromArgb(90, 130, 190);
+			p.ItemHeaderText = Color.FromArgb(21, 66, 139);
+			p.SelectedItemBack = Color.FromArgb(255, 239, 175);
+			p.SelectedItemFrame = Color.FromArgb(230, 160, 40);
+			p.SelectedItemHeaderText = Color.FromArgb(120, 80, 0);
+			p.SelectionBack = Color.FromArgb(255, 226, 140);
+			p.SelectionHeader = Color.FromArgb(255, 210, 110);
+			p.SelectionFrame = Color.FromArgb(230, 180, 70);
+			p.SelectionText = Color.Black;
+
+			_lightBlue = new Theme();
+			InitializeTheme(_lightBlue, p);
+		}
+
+		/// <summary>
+		/// The green theme: green headers over light-green backgrounds.
+		/// </summary>
+		private static void InitializeTheme_Green()
+		{
+			Palette p = new Palette();
+			p.Back = Color.FromArgb(242, 250, 238);
+			p.Alternate = Color.FromArgb(222, 240, 214);
+			p.Header = Color.FromArgb(160, 214, 138);
+			p.Title = Color.FromArgb(84, 160, 60);
+			p.Frame = Color.FromArgb(70, 140, 50);
+			p.Text = Color.FromArgb(20, 50, 10);
+			p.HeaderText = Color.FromArgb(16, 64, 8);
+			p.TitleText = Color.White;
+			p.GrayText = Color.FromArgb(130, 160, 120);
+			p.Today = Color.FromArgb(200, 60, 30);
+			p.ItemBack = Color.FromArgb(212, 240, 195);
+			p.ItemFrame = Color.FromArgb(70, 140, 50);
+			p.ItemHeaderText = Color.FromArgb(20, 70, 10);
+			p.SelectedItemBack = Color.FromArgb(255, 240, 150);
+			p.SelectedItemFrame = Color.FromArgb(200, 150, 0);
+			p.SelectedItemHeaderText = Color.FromArgb(100, 70, 0);
+			p.SelectionBack = Color.FromArgb(196, 232, 170);
+			p.SelectionHeader = Color.FromArgb(140, 200, 110);
+			p.SelectionFrame = Color.FromArgb(70, 140, 50);
+			p.SelectionText = Color.Black;
+
+			_green = new Theme();
+			InitializeTheme(_green, p);
+		}
+		#endregion
+
 #region LightBrown Theme
 		/// <summary>
 		/// Builds the item settings of the light-brown theme; it runs after _lightBrown has been
@@ -186,6 +488,56 @@ namespace MindFusion.Scheduling.Compact
 			InitializeTheme_LightBrown_ItemSettings();
 			InitializeTheme_LightBrown_Selection();
 		}
+
+		/// <summary>
+		/// The warm light-brown colours of the views, matching the item and selection settings
+		/// above.
+		/// </summary>
+		private static Palette LightBrownPalette()
+		{
+			Palette p = new Palette();
+			p.Back = Color.FromArgb(255, 252, 242);
+			p.Alternate = Color.FromArgb(246, 238, 214);
+			p.Header = Color.FromArgb(236, 222, 180);
+			p.Title = Color.FromArgb(221, 196, 117);
+			p.Frame = Color.FromArgb(190, 160, 90);
+			p.Text = Color.FromArgb(64, 48, 16);
+			p.HeaderText = Color.FromArgb(96, 72, 24);
+			p.TitleText = Color.FromArgb(64, 48, 16);
+			p.GrayText = Color.FromArgb(170, 150, 110);
+			p.Today = Color.FromArgb(200, 100, 0);
+			return p;
+		}
+
+		private static void InitializeTheme_LightBrown_MonthSettings()
+		{
+			_lightBrown._monthSettings = CreateMonthSettings(LightBrownPalette());
+		}
+
+		private static void InitializeTheme_LightBrown_MonthRangeSettings()
+		{
+			_lightBrown._monthRangeSettings = CreateMonthRangeSettings(LightBrownPalette());
+		}
+
+		private static void InitializeTheme_LightBrown_ListViewSettings()
+		{
+			_lightBrown._listViewSettings = CreateListViewSettings(LightBrownPalette());
+		}
+
+		private static void InitializeTheme_LightBrown_WeekRangeSettings()
+		{
+			_lightBrown._weekRangeSettings = CreateWeekRangeSettings(LightBrownPalette());
+		}
+
+		private static void InitializeTheme_LightBrown_TimetableSettings()
+		{
+			_lightBrown._timetableSettings = CreateTimetableSettings(LightBrownPalette());
+		}
+
+		private static void InitializeTheme_LightBrown_ResourceViewSettings()
+		{
+			_lightBrown._resourceViewSettings = CreateResourceViewSettings(LightBrownPalette());
+		}
 		#endregion
 
 		#region Public Members
@@ -219,6 +571,17 @@ namespace MindFusion.Scheduling.Compact
 			get
 			{
 				return _lightBrown;
+			}
+		}
+
+		/// <summary>
+		/// Gets the green theme.
+		/// </summary>
+		public static Theme Green
+		{
+			get
+			{
+				return _green;
 			}
 		}
 		#endregion

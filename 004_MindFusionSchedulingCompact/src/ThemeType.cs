@@ -7,6 +7,7 @@ namespace MindFusion.Scheduling.Compact
   {
     Standard,
     LightBlue,
-    LightBrown
+    LightBrown,
+    Green
   }
 }

@@ -12,6 +12,7 @@ namespace MindFusion.Drawing
         /// </summary>
         public SolidBrush(Color clr)
         {
+            color = clr;
         }
 
         /// <summary>
@@ -19,10 +20,30 @@ namespace MindFusion.Drawing
         /// </summary>
         public Color Color
         {
-            // The setter is empty, so an assigned colour is not stored.
+            get { return color; }
             set
             {
+                color = value;
             }
         }
+
+        /// <summary>
+        /// Creates a new GDI+ solid brush of this brush's colour.
+        /// </summary>
+        public override System.Drawing.Brush CreateGdiBrush(RectangleF rc)
+        {
+            CheckDisposed();
+            return new System.Drawing.SolidBrush(color);
+        }
+
+        /// <summary>
+        /// Creates a copy of the brush.
+        /// </summary>
+        public override object Clone()
+        {
+            return new SolidBrush(color);
+        }
+
+        private Color color;
     }
 }

@@ -142,7 +142,7 @@ namespace MindFusion.Scheduling
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public string Subject
+		public override string Subject
 		{
 			set { SetSubject(value); }
 		}
@@ -152,7 +152,7 @@ namespace MindFusion.Scheduling
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public string Details
+		public override string Details
 		{
 			set { SetDetails(value); }
 		}
@@ -165,8 +165,8 @@ namespace MindFusion.Scheduling
 		public ContactCollection Attendees
 		{
 			// Attendees has only a getter. Callers change the collection itself rather than
-			// replacing it.
-			get { return null; }
+			// replacing it. It is the same collection as Contacts.
+			get { return Contacts; }
 		}
 
 		/// <summary>
@@ -228,21 +228,21 @@ namespace MindFusion.Scheduling
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public override ContactCollection Contacts 
 		{
-			get { return null; }
+			get { return base.Contacts; }
 		}
 
 		/// <summary>
-		/// Not applicable to Appointment instances and does nothing when assigned.
+		/// The resources of the appointment.
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public override ResourceCollection Resources
 		{
-			get { return null; }
+			get { return base.Resources; }
 		}
 
 		/// <summary>
-		/// Not applicable to Appointment instances and does nothing when assigned.
+		/// The location of the appointment.
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -252,7 +252,7 @@ namespace MindFusion.Scheduling
 		}
 
 		/// <summary>
-		/// Not absolutely necessary for Appointment instances and does nothing when assigned.
+		/// The task the appointment belongs to.
 		/// </summary>
 		[Browsable(false)]
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

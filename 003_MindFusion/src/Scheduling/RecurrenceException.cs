@@ -1,22 +1,27 @@
 using System.Windows.Forms;
 
-using MindFusion.Collections;
-
 namespace MindFusion.Scheduling
 {
 	/// <summary>
-	/// Represents an unmodified occurence of a recurring schedule item.
+	/// Represents an occurence of a recurring schedule item that is kept apart from its
+	/// pattern: deleted, or modified.
 	/// </summary>
 	public class RecurrenceException
 	{
+		internal RecurrenceException(Item item, bool deleted)
+		{
+			this.item = item;
+			this.deleted = deleted;
+		}
+
 		/// <summary>
 		/// The schedule item instance that is the actual occurence.
-		/// Resources of the item are stored in a separate ResourceCollection.
-		/// Do not use the schedule item resource collection.
+		/// Its contacts and resources are its own copies, separate from the master's
+		/// collections.
 		/// </summary>
 		public Item Item
 		{
-			get { return null; }
+			get { return item; }
 		}
 
 		/// <summary>
@@ -25,7 +30,10 @@ namespace MindFusion.Scheduling
 		/// </summary>
 		public bool IsDeleted
 		{
-			get { return false; }
+			get { return deleted; }
 		}
+
+		private Item item;
+		private bool deleted;
 	}
 }

@@ -2,6 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Design;
+using System.Collections;
+using System.Xml;
 
 using MindFusion.Drawing;
 
@@ -27,7 +29,13 @@ namespace MindFusion.Scheduling
 		///   The Style object whose Serialize method will be used for 
 		///   restoring the style of the associated element.
 		/// </param>
-		public Style(string source) {}
+		public Style(string source) { Restore(source); }
+
+		/// <summary>
+		///   Initializes a new instance of the Style class whose values not set locally
+		///   are those of the cascade style.
+		/// </summary>
+		public Style(Style cascade) { SetCascadeStyle(cascade); }
 
 		/// <summary>
 		///   Gets or sets the typeface of displayed text.
@@ -36,7 +44,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Font Font
 		{
-            set {}
+            get { return Get<Font>(nameof(Font), null); }
+            set { Set(nameof(Font), value); }
 		}
 
 		/// <summary>
@@ -46,7 +55,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color TextColor
 		{
-            set {}
+            get { return Get(nameof(TextColor), Color.Empty); }
+            set { Set(nameof(TextColor), value); }
 		}
 
 		/// <summary>
@@ -54,8 +64,10 @@ namespace MindFusion.Scheduling
 		/// </summary>
 		public ShadowStyle TextShadowStyle
 		{
+			get { return Get(nameof(TextShadowStyle), ShadowStyle.None); }
 			set
 			{
+				Set(nameof(TextShadowStyle), value);
 			}
 		}
 
@@ -64,8 +76,10 @@ namespace MindFusion.Scheduling
 		/// </summary>
 		public Color TextShadowColor
 		{
+			get { return Get(nameof(TextShadowColor), Color.Empty); }
 			set
 			{				
+				Set(nameof(TextShadowColor), value);
 			}
 		}
 		
@@ -74,8 +88,10 @@ namespace MindFusion.Scheduling
 		/// </summary>
 		public int TextShadowOffset
 		{
+			get { return Get(nameof(TextShadowOffset), 0); }
 			set
 			{				
+				Set(nameof(TextShadowOffset), value);
 			}
 		}
 
@@ -86,7 +102,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public TextAlignment TextAlignment
 		{
-            set {}
+            get { return Get(nameof(TextAlignment), TextAlignment.TopLeft); }
+            set { Set(nameof(TextAlignment), value); }
 		}
 
 		/// <summary>
@@ -97,7 +114,8 @@ namespace MindFusion.Scheduling
 		[Browsable(false)]
 		public Color BorderColorLight
 		{
-            set {}
+            get { return Get(nameof(BorderColorLight), Color.Empty); }
+            set { Set(nameof(BorderColorLight), value); }
 		}
 
 		/// <summary>
@@ -108,7 +126,8 @@ namespace MindFusion.Scheduling
 		[Browsable(false)]
 		public Color BorderColorDark
 		{
-            set {}
+            get { return Get(nameof(BorderColorDark), Color.Empty); }
+            set { Set(nameof(BorderColorDark), value); }
 		}
 
 		/// <summary>
@@ -119,7 +138,8 @@ namespace MindFusion.Scheduling
 		[Browsable(false)]
 		public int BorderWidth
 		{
-            set {}
+            get { return Get(nameof(BorderWidth), 0); }
+            set { Set(nameof(BorderWidth), value); }
 		}
 
 		/// <summary>
@@ -129,7 +149,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int TextLeftMargin
 		{
-            set {}
+            get { return Get(nameof(TextLeftMargin), 0); }
+            set { Set(nameof(TextLeftMargin), value); }
 		}
 
 		/// <summary>
@@ -139,7 +160,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int TextTopMargin
 		{
-            set {}
+            get { return Get(nameof(TextTopMargin), 0); }
+            set { Set(nameof(TextTopMargin), value); }
 		}
 
 		/// <summary>
@@ -149,7 +171,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int TextRightMargin
 		{
-            set {}
+            get { return Get(nameof(TextRightMargin), 0); }
+            set { Set(nameof(TextRightMargin), value); }
 		}
 
 		/// <summary>
@@ -159,7 +182,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int TextBottomMargin
 		{
-            set {}
+            get { return Get(nameof(TextBottomMargin), 0); }
+            set { Set(nameof(TextBottomMargin), value); }
 		}
 
 		/// <summary>
@@ -173,7 +197,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color BorderTopColor
 		{
-            set {}
+            get { return Get(nameof(BorderTopColor), Color.Empty); }
+            set { Set(nameof(BorderTopColor), value); }
 		}
 
 		/// <summary>
@@ -183,7 +208,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int BorderTopWidth
 		{
-            set {}
+            get { return Get(nameof(BorderTopWidth), 0); }
+            set { Set(nameof(BorderTopWidth), value); }
 		}
 
 		/// <summary>
@@ -196,7 +222,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color BorderLeftColor
 		{
-            set {}
+            get { return Get(nameof(BorderLeftColor), Color.Empty); }
+            set { Set(nameof(BorderLeftColor), value); }
 		}
 
 		/// <summary>
@@ -206,7 +233,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int BorderLeftWidth
 		{
-            set {}
+            get { return Get(nameof(BorderLeftWidth), 0); }
+            set { Set(nameof(BorderLeftWidth), value); }
 		}
 
 		/// <summary>
@@ -220,7 +248,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color BorderBottomColor
 		{
-            set {}
+            get { return Get(nameof(BorderBottomColor), Color.Empty); }
+            set { Set(nameof(BorderBottomColor), value); }
 		}
 
 		/// <summary>
@@ -230,7 +259,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int BorderBottomWidth
 		{
-            set {}
+            get { return Get(nameof(BorderBottomWidth), 0); }
+            set { Set(nameof(BorderBottomWidth), value); }
 		}
 
 		/// <summary>
@@ -244,7 +274,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color BorderRightColor
 		{
-            set {}
+            get { return Get(nameof(BorderRightColor), Color.Empty); }
+            set { Set(nameof(BorderRightColor), value); }
 		}
 
 		/// <summary>
@@ -254,7 +285,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int BorderRightWidth
 		{
-            set {}
+            get { return Get(nameof(BorderRightWidth), 0); }
+            set { Set(nameof(BorderRightWidth), value); }
 		}
 
 		/// <summary>
@@ -267,7 +299,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color LineColor
 		{
-            set {}
+            get { return Get(nameof(LineColor), Color.Empty); }
+            set { Set(nameof(LineColor), value); }
 		}
 
 		/// <summary>
@@ -277,7 +310,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color FillColor
 		{
-            set {}
+            get { return Get(nameof(FillColor), Color.Empty); }
+            set { Set(nameof(FillColor), value); }
 		}
 
 		/// <summary>
@@ -288,7 +322,8 @@ namespace MindFusion.Scheduling
 		[Browsable(false)]
 		public MindFusion.Drawing.Brush Brush
 		{
-            set {}
+            get { return Get<MindFusion.Drawing.Brush>(nameof(Brush), null); }
+            set { Set(nameof(Brush), value); }
 		}
 
 		/// <summary>
@@ -298,7 +333,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Font HeaderFont
 		{
-            set {}
+            get { return Get<Font>(nameof(HeaderFont), null); }
+            set { Set(nameof(HeaderFont), value); }
 		}
 
 		/// <summary>
@@ -308,7 +344,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color HeaderTextColor
 		{
-            set {}
+            get { return Get(nameof(HeaderTextColor), Color.Empty); }
+            set { Set(nameof(HeaderTextColor), value); }
 		}
 
 		/// <summary>
@@ -316,8 +353,10 @@ namespace MindFusion.Scheduling
 		/// </summary>
 		public ShadowStyle HeaderTextShadowStyle
 		{
+			get { return Get(nameof(HeaderTextShadowStyle), ShadowStyle.None); }
 			set
 			{				
+				Set(nameof(HeaderTextShadowStyle), value);
 			}
 		}
 
@@ -326,8 +365,10 @@ namespace MindFusion.Scheduling
 		/// </summary>
 		public Color HeaderTextShadowColor
 		{
+			get { return Get(nameof(HeaderTextShadowColor), Color.Empty); }
 			set
 			{				
+				Set(nameof(HeaderTextShadowColor), value);
 			}
 		}
 		
@@ -336,8 +377,10 @@ namespace MindFusion.Scheduling
 		/// </summary>
 		public int HeaderTextShadowOffset
 		{
+			get { return Get(nameof(HeaderTextShadowOffset), 0); }
 			set
 			{				
+				Set(nameof(HeaderTextShadowOffset), value);
 			}
 		}
 		
@@ -348,7 +391,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int HeaderTextLeftMargin
 		{
-            set {}
+            get { return Get(nameof(HeaderTextLeftMargin), 0); }
+            set { Set(nameof(HeaderTextLeftMargin), value); }
 		}
 
 		/// <summary>
@@ -358,7 +402,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int HeaderTextTopMargin
 		{
-            set {}
+            get { return Get(nameof(HeaderTextTopMargin), 0); }
+            set { Set(nameof(HeaderTextTopMargin), value); }
 		}
 
 		/// <summary>
@@ -368,7 +413,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int HeaderTextRightMargin
 		{
-            set {}
+            get { return Get(nameof(HeaderTextRightMargin), 0); }
+            set { Set(nameof(HeaderTextRightMargin), value); }
 		}
 
 		/// <summary>
@@ -378,7 +424,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int HeaderTextBottomMargin
 		{
-            set {}
+            get { return Get(nameof(HeaderTextBottomMargin), 0); }
+            set { Set(nameof(HeaderTextBottomMargin), value); }
 		}
 
 		/// <summary>
@@ -389,7 +436,8 @@ namespace MindFusion.Scheduling
 		[Browsable(false)]
 		public Color HeaderBorderColorLight
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderColorLight), Color.Empty); }
+            set { Set(nameof(HeaderBorderColorLight), value); }
 		}
 
 		/// <summary>
@@ -400,7 +448,8 @@ namespace MindFusion.Scheduling
 		[Browsable(false)]
 		public Color HeaderBorderColorDark
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderColorDark), Color.Empty); }
+            set { Set(nameof(HeaderBorderColorDark), value); }
 		}
 
 		/// <summary>
@@ -411,7 +460,8 @@ namespace MindFusion.Scheduling
 		[Browsable(false)]
 		public int HeaderBorderWidth
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderWidth), 0); }
+            set { Set(nameof(HeaderBorderWidth), value); }
 		}
 
 		/// <summary>
@@ -425,7 +475,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color HeaderBorderTopColor
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderTopColor), Color.Empty); }
+            set { Set(nameof(HeaderBorderTopColor), value); }
 		}
 
 		/// <summary>
@@ -435,7 +486,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int HeaderBorderTopWidth
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderTopWidth), 0); }
+            set { Set(nameof(HeaderBorderTopWidth), value); }
 		}
 
 		/// <summary>
@@ -449,7 +501,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color HeaderBorderLeftColor
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderLeftColor), Color.Empty); }
+            set { Set(nameof(HeaderBorderLeftColor), value); }
 		}
 
 		/// <summary>
@@ -459,7 +512,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int HeaderBorderLeftWidth
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderLeftWidth), 0); }
+            set { Set(nameof(HeaderBorderLeftWidth), value); }
 		}
 
 		/// <summary>
@@ -473,7 +527,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color HeaderBorderBottomColor
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderBottomColor), Color.Empty); }
+            set { Set(nameof(HeaderBorderBottomColor), value); }
 		}
 
 		/// <summary>
@@ -483,7 +538,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int HeaderBorderBottomWidth
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderBottomWidth), 0); }
+            set { Set(nameof(HeaderBorderBottomWidth), value); }
 		}
 
 		/// <summary>
@@ -497,7 +553,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color HeaderBorderRightColor
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderRightColor), Color.Empty); }
+            set { Set(nameof(HeaderBorderRightColor), value); }
 		}
 
 		/// <summary>
@@ -507,7 +564,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int HeaderBorderRightWidth
 		{
-            set {}
+            get { return Get(nameof(HeaderBorderRightWidth), 0); }
+            set { Set(nameof(HeaderBorderRightWidth), value); }
 		}
 
 		/// <summary>
@@ -517,8 +575,10 @@ namespace MindFusion.Scheduling
 		[Description("The alignment of the header texts.")]
 		public TextAlignment HeaderTextAlignment
 		{
+			get { return Get(nameof(HeaderTextAlignment), TextAlignment.TopLeft); }
 			set
 			{
+				Set(nameof(HeaderTextAlignment), value);
 			}
 		}
 
@@ -530,7 +590,8 @@ namespace MindFusion.Scheduling
 		[Browsable(false)]
 		public MindFusion.Drawing.Brush HeaderBrush
 		{
-            set {}
+            get { return Get<MindFusion.Drawing.Brush>(nameof(HeaderBrush), null); }
+            set { Set(nameof(HeaderBrush), value); }
 		}
 
 		/// <summary>
@@ -540,7 +601,8 @@ namespace MindFusion.Scheduling
 		[Browsable(false)]
 		public Image Image
 		{
-            set {}
+            get { return Get<Image>(nameof(Image), null); }
+            set { Set(nameof(Image), value); }
 		}
 
 		/// <summary>
@@ -551,7 +613,8 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int ImageIndex
 		{
-            set {}
+            get { return Get(nameof(ImageIndex), -1); }
+            set { Set(nameof(ImageIndex), value); }
 		}
 
 		/// <summary>
@@ -561,7 +624,109 @@ namespace MindFusion.Scheduling
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public ImageAlignment ImageAlignment
 		{
-            set {}
+            get { return Get(nameof(ImageAlignment), ImageAlignment.Center); }
+            set { Set(nameof(ImageAlignment), value); }
+		}
+
+		/// <summary>
+		///   Gets or sets the background brush; the same value as Brush.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public MindFusion.Drawing.Brush BackgroundBrush
+		{
+			get { return Brush; }
+			set { Brush = value; }
+		}
+
+		/// <summary>
+		///   Gets or sets the text colour as a solid brush; the same value as TextColor.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public MindFusion.Drawing.Brush TextBrush
+		{
+			get
+			{
+				Color color = TextColor;
+				return color.IsEmpty ? null : new MindFusion.Drawing.SolidBrush(color);
+			}
+			set { Set(nameof(TextColor), ColorOf(value)); }
+		}
+
+		/// <summary>
+		///   Gets or sets the colour of the four borders as a solid brush. The getter
+		///   gives the top border's colour; the setter sets all four.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public MindFusion.Drawing.Brush FrameBrush
+		{
+			get
+			{
+				Color color = BorderTopColor;
+				return color.IsEmpty ? null : new MindFusion.Drawing.SolidBrush(color);
+			}
+			set
+			{
+				object color = ColorOf(value);
+				Set(nameof(BorderTopColor), color);
+				Set(nameof(BorderLeftColor), color);
+				Set(nameof(BorderBottomColor), color);
+				Set(nameof(BorderRightColor), color);
+			}
+		}
+
+		/// <summary>
+		///   Gets or sets the colour of the frame drawn around the text.
+		/// </summary>
+		[Description("The color of the frame around the text.")]
+		[RefreshProperties(RefreshProperties.Repaint)]
+		public Color TextFrameColor
+		{
+			get { return Get(nameof(TextFrameColor), Color.Empty); }
+			set { Set(nameof(TextFrameColor), value); }
+		}
+
+		/// <summary>
+		///   Gets or sets whether a frame is drawn around the text.
+		/// </summary>
+		[Description("Whether a frame is drawn around the text.")]
+		[RefreshProperties(RefreshProperties.Repaint)]
+		public bool TextFrame
+		{
+			get { return Get(nameof(TextFrame), false); }
+			set { Set(nameof(TextFrame), value); }
+		}
+
+		/// <summary>
+		///   Gets or sets whether the frame is drawn twice (2 pixels wide).
+		/// </summary>
+		[Description("Whether the frame is drawn twice.")]
+		[RefreshProperties(RefreshProperties.Repaint)]
+		public bool DoubleFrame
+		{
+			get { return Get(nameof(DoubleFrame), false); }
+			set { Set(nameof(DoubleFrame), value); }
+		}
+
+		/// <summary>
+		///   Gets or sets whether the element has borders: true when any border is
+		///   wider than 0. Setting true gives width 1 to the borders of width 0;
+		///   setting false sets every border width to 0.
+		/// </summary>
+		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		[Browsable(false)]
+		public bool Frame
+		{
+			get { return BorderTopWidth > 0 || BorderLeftWidth > 0 || BorderBottomWidth > 0 || BorderRightWidth > 0; }
+			set
+			{
+				if (!value || BorderTopWidth == 0) BorderTopWidth = value ? 1 : 0;
+				if (!value || BorderLeftWidth == 0) BorderLeftWidth = value ? 1 : 0;
+				if (!value || BorderBottomWidth == 0) BorderBottomWidth = value ? 1 : 0;
+				if (!value || BorderRightWidth == 0) BorderRightWidth = value ? 1 : 0;
+			}
 		}
 
 		/// <summary>
@@ -577,6 +742,8 @@ namespace MindFusion.Scheduling
 		[Description("Occurs when an aspect of the style has changed.")]
 		protected void OnChanged(System.EventArgs args)
 		{
+			if (changed != null)
+				changed(this, args);
 		}
 
 		/// <summary>
@@ -593,9 +760,9 @@ namespace MindFusion.Scheduling
             // Attributes on the add and remove accessors target the accessor methods, not the
             // event; designers read the Description on the event declaration above.
             [Description("Occurs when an aspect of the style has changed.")]
-            add {}
+            add { changed += value; }
             [Description("Occurs when an aspect of the style has changed.")]
-            remove {}
+            remove { changed -= value; }
 		}
 
 		/// <summary>
@@ -606,8 +773,171 @@ namespace MindFusion.Scheduling
 		/// </param>
 		/// <remarks>
 		///   Calling the Restore method assigns the same properties and values
-		///   as those defined by the specified source Style object.
+		///   as those defined by the specified source Style object. Values the
+		///   source does not define keep their local value.
 		/// </remarks>
-		public void Restore(string source) {}
+		public void Restore(string source)
+		{
+			if (source == null || source.Length == 0)
+				return;
+			XmlDocument document = new XmlDocument();
+			document.LoadXml(source);
+			foreach (XmlNode node in document.DocumentElement.ChildNodes)
+			{
+				System.Reflection.PropertyInfo property = typeof(Style).GetProperty(node.Name);
+				if (node.NodeType == XmlNodeType.Element && property != null)
+					values[node.Name] = Parse(property.PropertyType, node.InnerText);
+			}
+			OnChanged(EventArgs.Empty);
+		}
+
+		/// <summary>
+		///   Returns the locally set values as a string from which Style(string) and
+		///   Restore create an equal style: an XML element with one child per value.
+		///   Fonts, colours and brushes are written as text, images as base64 PNG.
+		/// </summary>
+		public string Store()
+		{
+			XmlDocument document = new XmlDocument();
+			XmlElement root = document.CreateElement("style");
+			ArrayList names = new ArrayList(values.Keys);
+			names.Sort(StringComparer.Ordinal);
+			foreach (string name in names)
+				root.AppendChild(document.CreateElement(name)).InnerText = Format(values[name]);
+			return root.OuterXml;
+		}
+
+		/// <summary>
+		///   Sets the style whose values are used where this style has no local value,
+		///   or null; Changed is raised now and whenever the cascade style changes.
+		/// </summary>
+		public void SetCascadeStyle(Style style)
+		{
+			for (Style s = style; s != null; s = s.cascade)
+			{
+				if (s == this)
+					throw new ArgumentException("A style cannot cascade from itself.", "style");
+			}
+			if (cascade != null)
+				cascade.Changed -= new EventHandler(OnCascadeChanged);
+			cascade = style;
+			if (cascade != null)
+				cascade.Changed += new EventHandler(OnCascadeChanged);
+			OnChanged(EventArgs.Empty);
+		}
+
+		/// <summary>
+		///   Whether any value is set locally.
+		/// </summary>
+		public bool ShouldSerialize()
+		{
+			return values.Count > 0;
+		}
+
+		/// <summary>
+		///   Clears every local value, so all values come from the cascade style.
+		/// </summary>
+		public void Reset()
+		{
+			values.Clear();
+			OnChanged(EventArgs.Empty);
+		}
+
+		/// <summary>
+		///   A copy with the same local values (brushes copied) and cascade style.
+		/// </summary>
+		internal Style Clone()
+		{
+			Style result = new Style(cascade);
+			foreach (DictionaryEntry entry in values)
+			{
+				GraphicObject graphic = entry.Value as GraphicObject;
+				result.values[entry.Key] = graphic != null ? graphic.Clone() : entry.Value;
+			}
+			return result;
+		}
+
+		/// <summary>
+		///   The local value of a property, else the cascade style's, else the default.
+		/// </summary>
+		private T Get<T>(string name, T defaultValue)
+		{
+			for (Style style = this; style != null; style = style.cascade)
+			{
+				object value = style.values[name];
+				if (value != null)
+					return (T)value;
+			}
+			return defaultValue;
+		}
+
+		/// <summary>
+		///   Sets a local value; null clears it.
+		/// </summary>
+		private void Set(string name, object value)
+		{
+			if (value == null)
+				values.Remove(name);
+			else
+				values[name] = value;
+			OnChanged(EventArgs.Empty);
+		}
+
+		private void OnCascadeChanged(object sender, EventArgs e)
+		{
+			OnChanged(e);
+		}
+
+		private static string Format(object value)
+		{
+			if (value is Color)
+				return MindFusion.Convert.FromColor((Color)value);
+			if (value is int)
+				return MindFusion.Convert.FromInt32((int)value);
+			if (value is bool)
+				return MindFusion.Convert.FromBoolean((bool)value);
+			if (value is Font)
+				return MindFusion.Convert.FromFont((Font)value);
+			if (value is Image)
+				return MindFusion.Convert.FromImage((Image)value);
+			if (value is GraphicObject)
+				return GraphicObject.Serialize((GraphicObject)value);
+			return value.ToString();
+		}
+
+		private static object Parse(Type type, string text)
+		{
+			if (type == typeof(Color))
+				return MindFusion.Convert.ToColor(text);
+			if (type == typeof(int))
+				return MindFusion.Convert.ToInt32(text);
+			if (type == typeof(bool))
+				return MindFusion.Convert.ToBoolean(text);
+			if (type == typeof(Font))
+				return MindFusion.Convert.ToFont(text);
+			if (type == typeof(Image))
+				return MindFusion.Convert.ToImage(text);
+			if (type.IsEnum)
+				return Enum.Parse(type, text);
+			return GraphicObject.Deserialize(text);
+		}
+
+		/// <summary>
+		///   The brush colour stored for TextBrush and FrameBrush; null for a null brush.
+		/// </summary>
+		private static object ColorOf(MindFusion.Drawing.Brush brush)
+		{
+			if (brush == null)
+				return null;
+			MindFusion.Drawing.SolidBrush solid = brush as MindFusion.Drawing.SolidBrush;
+			if (solid == null)
+				throw new ArgumentException("Only a solid brush can give a colour.", "value");
+			return solid.Color;
+		}
+
+		// The locally set values by property name; a missing name is read from the cascade.
+		private Hashtable values = new Hashtable();
+		private Style cascade;
+		private EventHandler changed;
 	}
 }

@@ -7,6 +7,7 @@ namespace MindFusion.Scheduling.Compact
     using System.ComponentModel;
     using System.Globalization;
     using MindFusion.Drawing;
+    using List = MindFusion.Scheduling.Compact.Calendar;
 
     /// <summary>
     /// Represents the visualization settings of a <see cref="WeekRange"/> view.
@@ -38,6 +39,7 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public override Style Style
         {
+            get { return style; }
             set
             {
                 // copy fields that are unlikely to be changed individually anyway
@@ -61,6 +63,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public WeekRangeHeaderStyle HeaderStyle
         {
+            get { return headerStyle; }
             set
             {
                 headerStyle = value;
@@ -78,6 +81,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State ShowDayOfWeek
         {
+            get { return showDayOfWeek; }
             set
             {
                 showDayOfWeek = value;
@@ -96,6 +100,7 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public MindFusion.Drawing.Brush OddMonthsBrush
         {
+            get { return oddMonthsBrush; }
             set
             {
                 oddMonthsBrush = value;
@@ -114,6 +119,7 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public MindFusion.Drawing.Brush EvenMonthsBrush
         {
+            get { return evenMonthsBrush; }
             set
             {
                 evenMonthsBrush = value;
@@ -130,6 +136,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int TimePeriodHeaderHeight
         {
+            get { return headerHeight; }
             set
             {
                 // Zero is allowed and hides the header; negative heights throw before anything is
@@ -151,6 +158,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int ReferenceHeaderHeight
         {
+            get { return referenceHeaderHeight; }
             set
             {
                 if (value < 0)
@@ -170,6 +178,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int DayNamesHeaderHeight
         {
+            get { return dayNamesHeaderHeight; }
             set
             {
                 if (value < 0)
@@ -199,6 +208,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int VisibleRows
         {
+            get { return visibleRows; }
             set
             {
                 // At least one week row must be visible.
@@ -219,6 +229,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State GroupWeekends
         {
+            get { return groupWeekends; }
             set
             {
                 groupWeekends = value;
@@ -235,6 +246,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public WeekRangeViewStyle ViewStyle
         {
+            get { return viewStyle; }
             set
             {
                 viewStyle = value;
@@ -251,6 +263,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int Margin
         {
+            get { return margin; }
             set
             {
                 if (value < 0)
@@ -270,6 +283,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int DayDistance
         {
+            get { return dayDistance; }
             set
             {
                 if (value < 0)
@@ -289,6 +303,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public string TitleFormat
         {
+            get { return titleFormat; }
             set
             {
                 titleFormat = value;
@@ -309,6 +324,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public string TitleSeparator
         {
+            get { return titleSeparator; }
             set
             {
                 titleSeparator = value;
@@ -325,6 +341,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public string GroupWeekendsTitleSeparator
         {
+            get { return groupWeekendsTitleSeparator; }
             set
             {
                 groupWeekendsTitleSeparator = value;
@@ -341,6 +358,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public DayOfWeekFormat DayOfWeekFormat
         {
+            get { return daysOfWeekFormat; }
             set
             {
                 daysOfWeekFormat = value;
@@ -357,6 +375,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int VisibleColumns
         {
+            get { return visibleColumns; }
             set
             {
                 // At least one column must be visible.
@@ -387,6 +406,7 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public override Style Style
         {
+            get { return style; }
             set
             {
                 // copy fields that are unlikely to be changed individually anyway
@@ -410,12 +430,14 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int Margin
         {
+            get { return margin; }
             set
             {
                 if (value < 0)
                     throw new ArgumentOutOfRangeException("Value should be non-negative");
 
                 margin = value;
+                OnChanged();
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -429,9 +451,11 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public Position HeaderPosition
         {
+            get { return headerPos; }
             set
             {
                 headerPos = value;
+                OnChanged();
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -445,12 +469,14 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int HeaderSize
         {
+            get { return headerSize; }
             set
             {
                 if (value < 0)
                     throw new ArgumentOutOfRangeException("Value should be non-negative");
 
                 headerSize = value;
+                OnChanged();
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -464,9 +490,11 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State ShowToday
         {
+            get { return showToday; }
             set
             {
                 showToday = value;
+                OnChanged();
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -480,9 +508,11 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public Color TodayColor
         {
+            get { return todayColor; }
             set
             {
                 todayColor = value;
+                OnChanged();
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -496,6 +526,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public string GeneralFormat
         {
+            get { return generalFormat; }
             set
             {
                 generalFormat = value;
@@ -504,6 +535,7 @@ namespace MindFusion.Scheduling.Compact
                 // an invalid format raises FormatException from the setter. The field has already
                 // been stored before the check runs.
                 now.ToString(generalFormat);
+                OnChanged();
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -517,6 +549,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public string FirstDayOfMonthFormat
         {
+            get { return firstDayOfMonthFormat; }
             set
             {
                 firstDayOfMonthFormat = value;
@@ -525,6 +558,7 @@ namespace MindFusion.Scheduling.Compact
                 // output thrown away, so a bad pattern fails here rather than when a cell is
                 // drawn.
                 now.ToString(firstDayOfMonthFormat);
+                OnChanged();
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -538,6 +572,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public string FirstDayOfYearFormat
         {
+            get { return firstDayOfYearFormat; }
             set
             {
                 firstDayOfYearFormat = value;
@@ -545,6 +580,7 @@ namespace MindFusion.Scheduling.Compact
                 // Formatting the current time and discarding the output checks the pattern while
                 // the property is being set; the new value is already stored if this throws.
                 now.ToString(firstDayOfYearFormat);
+                OnChanged();
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -568,6 +604,7 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public Style SelectedElementsStyle
         {
+            get { return selectedElementsStyle; }
             set
             {
                 // copy fields that are unlikely to be changed individually anyway
@@ -657,9 +694,10 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State AllowMultiple
         {
+            get { return Pick(allowMultiple, CurrentTheme != null ? CurrentTheme.SelectionAllowMultiple : State.Unspecified, State.Enabled); }
             set
             {
-                // Only stored; no repaint and no change to the current selection.
+                // Stored and used by the next Add; the current selection is not changed.
                 allowMultiple = value;
             }
         }
@@ -671,6 +709,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State Continuous
         {
+            get { return Pick(continuous, CurrentTheme != null ? CurrentTheme.SelectionContinuous : State.Unspecified, State.Disabled); }
             set
             {
                 continuous = value;
@@ -684,6 +723,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State Enabled
         {
+            get { return Pick(enabled, CurrentTheme != null ? CurrentTheme.SelectionEnabled : State.Unspecified, State.Enabled); }
             set
             {
                 enabled = value;
@@ -697,9 +737,13 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public SelectionStyle Style
         {
+            get { return selectionStyle != SelectionStyle.Unspecified ? selectionStyle : CurrentTheme != null && CurrentTheme.SelectionStyle != SelectionStyle.Unspecified ? CurrentTheme.SelectionStyle : SelectionStyle.None; }
             set
             {
                 selectionStyle = value;
+
+                if (calendar != null)
+                    calendar.Invalidate();
             }
         }
 
@@ -760,6 +804,18 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public void Dispose()
         {
+            selectedElementsStyle.Changed -= new EventHandler(OnSelectedElementsStyleChanged);
+            selectedElementsStyle.SetCascadeStyle(null);
+            if (calendar != null)
+                calendar.ThemeChanged -= new EventHandler(OnThemeChanged);
+        }
+
+        /// <summary>
+        /// Returns a snapshot of the selection, which Restore can bring back.
+        /// </summary>
+        public SelectionState Copy()
+        {
+            return new SelectionState(ranges, contact, resource, location, task);
         }
 
         /// <summary>
@@ -768,6 +824,16 @@ namespace MindFusion.Scheduling.Compact
         /// <param name="state">A SelectionState object obtained from a copy of this Selection.</param>
         public void Restore(SelectionState state)
         {
+            if (state == null)
+                throw new ArgumentNullException("state");
+
+            ranges.Clear();
+            ranges.AddRange(state.ranges);
+            contact = state.contact;
+            resource = state.resource;
+            location = state.location;
+            task = state.task;
+            OnChanged();
         }
 
         /// <summary>
@@ -776,6 +842,7 @@ namespace MindFusion.Scheduling.Compact
         /// <param name="date">The desired date.</param>
         public void Set(DateTime date)
         {
+            SetCore(date.Date, date.Date.AddDays(1), null, null, null, null);
         }
 
         /// <summary>
@@ -785,6 +852,7 @@ namespace MindFusion.Scheduling.Compact
         /// <param name="end">The range's end.</param>
         public void Set(DateTime start, DateTime end)
         {
+            SetCore(start, end, null, null, null, null);
         }
 
         /// <summary>
@@ -799,6 +867,7 @@ namespace MindFusion.Scheduling.Compact
         public void Set(DateTime start, DateTime end,
         Contact contact, Resource resource, Location location, Task task)
         {
+            SetCore(start, end, contact, resource, location, task);
         }
 
         /// <summary>
@@ -807,6 +876,7 @@ namespace MindFusion.Scheduling.Compact
         /// <param name="date">The date to add to the selection.</param>
         public void Add(DateTime date)
         {
+            AddCore(date.Date, date.Date.AddDays(1), false, null, null, null, null);
         }
 
         /// <summary>
@@ -816,6 +886,7 @@ namespace MindFusion.Scheduling.Compact
         /// <param name="end">The range's end.</param>
         public void Add(DateTime start, DateTime end)
         {
+            AddCore(start, end, false, null, null, null, null);
         }
 
         /// <summary>
@@ -830,6 +901,7 @@ namespace MindFusion.Scheduling.Compact
         public void Add(DateTime start, DateTime end,
         Contact contact, Resource resource, Location location, Task task)
         {
+            AddCore(start, end, true, contact, resource, location, task);
         }
 
         /// <summary>
@@ -838,6 +910,7 @@ namespace MindFusion.Scheduling.Compact
         /// <param name="date">The date to remove.</param>
         public void Remove(DateTime date)
         {
+            RemoveCore(date.Date, date.Date.AddDays(1));
         }
 
         /// <summary>
@@ -847,6 +920,7 @@ namespace MindFusion.Scheduling.Compact
         /// <param name="end">The range's end.</param>
         public void Remove(DateTime start, DateTime end)
         {
+            RemoveCore(start, end);
         }
 
         /// <summary>
@@ -854,6 +928,12 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public void Reset()
         {
+            ranges.Clear();
+            contact = null;
+            resource = null;
+            location = null;
+            task = null;
+            OnChanged();
         }
     }
 
@@ -862,6 +942,23 @@ namespace MindFusion.Scheduling.Compact
     /// </summary>
     public sealed class SelectionState
     {
+        // A copy of the selected ranges (DateRange objects are never changed, so sharing them
+        // is safe) and the selected reference objects.
+        internal ArrayList ranges;
+        internal Contact contact;
+        internal Resource resource;
+        internal Location location;
+        internal Task task;
+
+        internal SelectionState(ArrayList ranges, Contact contact, Resource resource,
+            Location location, Task task)
+        {
+            this.ranges = new ArrayList(ranges);
+            this.contact = contact;
+            this.resource = resource;
+            this.location = location;
+            this.task = task;
+        }
     }
 
     /// <summary>
@@ -1022,53 +1119,6 @@ namespace MindFusion.Scheduling.Compact
         public Theme()
         {
         }
-
-        /// <summary>
-        /// Gets an instance of the standard theme.
-        /// </summary>
-        public static Theme Standard
-        {
-            get
-            {
-                // Created lazily and cached, so every caller shares the same instance and changes
-                // to it affect all users. The null check has no lock, so a race between threads
-                // can create two instances.
-                if (standard == null)
-                    standard = new Theme("Standard");
-
-                return standard;
-            }
-        }
-
-        /// <summary>
-        /// Gets an instance of the light-blue theme.
-        /// </summary>
-        public static Theme LightBlue
-        {
-            get
-            {
-                // Lazily created and shared; the null check is not synchronized.
-                if (lightBlue == null)
-                    lightBlue = new Theme("LightBlue");
-
-                return lightBlue;
-            }
-        }
-
-        /// <summary>
-        /// Gets an instance of the light-brown theme.
-        /// </summary>
-        public static Theme LightBrown
-        {
-            get
-            {
-                // Lazily created and shared; the null check is not synchronized.
-                if (lightBrown == null)
-                    lightBrown = new Theme("LightBrown");
-
-                return lightBrown;
-            }
-        }
     }
 
     /// <summary>
@@ -1204,7 +1254,8 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public DateTime NewStartTime
         {
-            set { }
+            get { return newStartTime; }
+            set { newStartTime = value; }
         }
 
         /// <summary>
@@ -1212,7 +1263,8 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public DateTime NewEndTime
         {
-            set { }
+            get { return newEndTime; }
+            set { newEndTime = value; }
         }
 
         /// <summary>
@@ -1220,7 +1272,8 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public int NewListLane
         {
-            set { }
+            get { return newListLane; }
+            set { newListLane = value; }
         }
 
         /// <summary>
@@ -1338,6 +1391,7 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public override Style Style
         {
+            get { return style; }
             set
             {
                 // copy fields that are unlikely to be changed individually anyway
@@ -1361,6 +1415,7 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public Style GroupHeaderStyle
         {
+            get { return groupHeaderStyle; }
             set
             {
                 // copy fields that are unlikely to be changed individually anyway
@@ -1387,6 +1442,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public TimeUnit CellUnits
         {
+            get { return cellUnits; }
             set
             {
                 cellUnits = value;
@@ -1403,6 +1459,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int NumberOfCells
         {
+            get { return ItemOrientation == Orientation.Vertical ? totalCellsHorizontal : totalCellsVertical; }
             set
             {
                 // At least one cell is required; the check runs before the no-change test.
@@ -1444,6 +1501,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int VisibleCells
         {
+            get { return ItemOrientation == Orientation.Vertical ? visibleCellsHorizontal : visibleCellsVertical; }
             set
             {
                 if (value < 1)
@@ -1473,6 +1531,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public ListViewHeaderStyles HeaderStyle
         {
+            get { return headerStyle; }
             set
             {
                 headerStyle = value;
@@ -1492,6 +1551,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int HeaderSize
         {
+            get { return headerNames; }
             set
             {
                 if (value < 0)
@@ -1512,6 +1572,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int SubHeaderSize
         {
+            get { return headerTicks; }
             set
             {
                 if (value < 0)
@@ -1531,6 +1592,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int ContentsMargin
         {
+            get { return margin; }
             set
             {
                 if (value < 0)
@@ -1551,6 +1613,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public Orientation Orientation
         {
+            get { return orientation; }
             set
             {
                 orientation = value;
@@ -1564,6 +1627,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public Orientation ItemOrientation
         {
+            get { return itemOrientation; }
             set
             {
                 itemOrientation = value;
@@ -1585,6 +1649,7 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public MindFusion.Drawing.Brush OddWeeksBrush
         {
+            get { return oddWeeksBrush; }
             set
             {
                 oddWeeksBrush = value;
@@ -1601,6 +1666,7 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
         public MindFusion.Drawing.Brush EvenWeeksBrush
         {
+            get { return evenWeeksBrush; }
             set
             {
                 evenWeeksBrush = value;
@@ -1617,6 +1683,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int CellSpacing
         {
+            get { return cellSpacing; }
             set
             {
                 // The int is compared against 0.0 after widening to double, which is equivalent to
@@ -1638,6 +1705,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public string TitleFormat
         {
+            get { return titleFormat; }
             set
             {
                 titleFormat = value;
@@ -1657,6 +1725,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public string SubTitleFormat
         {
+            get { return subTitleFormat; }
             set
             {
                 subTitleFormat = value;
@@ -1676,6 +1745,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int VisibleColumns
         {
+            get { return visibleColumns; }
             set
             {
                 // At least one group column is required.
@@ -1696,6 +1766,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State ShowGroupHeader
         {
+            get { return showGroupHeader; }
             set
             {
                 showGroupHeader = value;
@@ -1712,6 +1783,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int GroupHeaderSize
         {
+            get { return groupHeaderSize; }
             set
             {
                 // Zero is rejected as well, so the group header size must be at least 1 even
@@ -1733,6 +1805,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State EnableSnapping
         {
+            get { return enableSnapping; }
             set
             {
                 enableSnapping = value;
@@ -1748,6 +1821,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State FreeDrag
         {
+            get { return freeDrag; }
             set
             {
                 freeDrag = value;
@@ -1761,6 +1835,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State EnableVirtualItemSpace
         {
+            get { return useVirtualItemSpace; }
             set
             {
                 useVirtualItemSpace = value;
@@ -1782,6 +1857,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int TotalLaneCount
         {
+            get { return ItemOrientation == Orientation.Vertical ? totalLaneCountHorizontal : totalLaneCountVertical; }
             set
             {
                 // At least one lane is required.
@@ -1821,6 +1897,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State ShowNavigationButtons
         {
+            get { return showNavigationButtons; }
             set
             {
                 showNavigationButtons = value;
@@ -1842,6 +1919,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int ScrollStep
         {
+            get { return scrollStep; }
             set
             {
                 // No check and no repaint; the value is only read when the navigation buttons are
@@ -1857,6 +1935,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int SubHeaderDivisions
         {
+            get { return subHeaderDivisions; }
             set
             {
                 // A sub-header needs at least one division.
@@ -1879,6 +1958,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public TimeUnit SnapUnit
         {
+            get { return snapUnit; }
             set
             {
                 snapUnit = value;

@@ -17,6 +17,7 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public DayOfWeekStyle()
         {
+            style.Changed += new EventHandler(OnStyleChanged);
         }
 
         /// <summary>
@@ -27,10 +28,12 @@ namespace MindFusion.Scheduling.Compact
         Description("The day of the week to which this DayOfWeekStyle object is assigned.")]
         public DayOfWeek DayOfWeek
         {
+            get { return dayOfWeek; }
             set
             {
-                // Only stored; no repaint follows.
+                // Stored; the owning collection repaints its calendar.
                 dayOfWeek = value;
+                OnChanged();
             }
         }
 
@@ -42,6 +45,7 @@ namespace MindFusion.Scheduling.Compact
         DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public Style Style
         {
+            get { return style; }
             set
             {
                 // copy fields that are unlikely to be changed individually anyway
@@ -55,6 +59,7 @@ namespace MindFusion.Scheduling.Compact
                 style.DoubleFrame = value.DoubleFrame;
                 style.Font = value.Font;
                 style.Frame = value.Frame;
+                OnChanged();
             }
         }
 
@@ -66,10 +71,12 @@ namespace MindFusion.Scheduling.Compact
         Description("The format priority.")]
         public int Priority
         {
+            get { return priority; }
             set
             {
                 // Only stored; its value is not checked here.
                 priority = value;
+                OnChanged();
             }
         }
 
@@ -81,9 +88,11 @@ namespace MindFusion.Scheduling.Compact
         Description("Indicates whether the specified day of the week can be selected.")]
         public bool AllowSelect
         {
+            get { return allowSelect; }
             set
             {
                 allowSelect = value;
+                OnChanged();
             }
         }
 
@@ -97,9 +106,11 @@ namespace MindFusion.Scheduling.Compact
           "to be placed or created in it interactively.")]
         public bool AllowItems
         {
+            get { return allowItems; }
             set
             {
                 allowItems = value;
+                OnChanged();
             }
         }
     }
@@ -114,8 +125,10 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public DayOfWeekStyle this[int index]
         {
+            get { return (DayOfWeekStyle)List[index]; }
             set
             {
+                List[index] = value;
             }
         }
 
@@ -124,6 +137,7 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public void Add(DayOfWeekStyle style)
         {
+            List.Add(style);
         }
 
         /// <summary>
@@ -131,6 +145,7 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public void Remove(DayOfWeekStyle style)
         {
+            List.Remove(style);
         }
 
         /// <summary>
@@ -138,6 +153,7 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public void Insert(int index, DayOfWeekStyle style)
         {
+            List.Insert(index, style);
         }
 
         /// <summary>
@@ -145,6 +161,57 @@ namespace MindFusion.Scheduling.Compact
         /// </summary>
         public void CopyTo(DayOfWeekStyleCollection array, int index)
         {
+            object[] styles = InnerList.ToArray();
+            for (int i = 0; i < styles.Length; i++)
+                array.Insert(index + i, (DayOfWeekStyle)styles[i]);
+        }
+
+        /// <summary>
+        /// The calendar that shows the styles; it is repainted when the collection or a style
+        /// in it changes.
+        /// </summary>
+        internal Calendar Calendar { get; set; }
+
+        private void OnStyleChanged(object sender, EventArgs e)
+        {
+            if (Calendar != null)
+                Calendar.Invalidate();
+        }
+
+        protected override void OnValidate(object value)
+        {
+            if (!(value is DayOfWeekStyle))
+                throw new ArgumentException("The value must be a DayOfWeekStyle.", "value");
+        }
+
+        protected override void OnInsertComplete(int index, object value)
+        {
+            ((DayOfWeekStyle)value).Changed += new EventHandler(OnStyleChanged);
+            OnStyleChanged(this, EventArgs.Empty);
+        }
+
+        protected override void OnRemoveComplete(int index, object value)
+        {
+            ((DayOfWeekStyle)value).Changed -= new EventHandler(OnStyleChanged);
+            OnStyleChanged(this, EventArgs.Empty);
+        }
+
+        protected override void OnSetComplete(int index, object oldValue, object newValue)
+        {
+            ((DayOfWeekStyle)oldValue).Changed -= new EventHandler(OnStyleChanged);
+            ((DayOfWeekStyle)newValue).Changed += new EventHandler(OnStyleChanged);
+            OnStyleChanged(this, EventArgs.Empty);
+        }
+
+        protected override void OnClear()
+        {
+            foreach (DayOfWeekStyle style in InnerList)
+                style.Changed -= new EventHandler(OnStyleChanged);
+        }
+
+        protected override void OnClearComplete()
+        {
+            OnStyleChanged(this, EventArgs.Empty);
         }
     }
 
@@ -164,9 +231,11 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public Style Style
         {
+            get { return styleProps; }
             set
             {
-                // The style object is created on first use, so the copy below always has a target.
+                // The style object is created by the constructor; the check keeps the copy below
+                // from ever lacking a target.
                 if (styleProps == null)
                     styleProps = new Style();
 
@@ -194,6 +263,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public TimeUnit Unit
         {
+            get { return unit; }
             set
             {
                 unit = value;
@@ -210,6 +280,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int UnitCount
         {
+            get { return unitCount; }
             set
             {
                 // Zero is rejected along with negatives; a tick spacing of zero units would not
@@ -231,6 +302,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public string Format
         {
+            get { return dateFormat; }
             set
             {
                 dateFormat = value;
@@ -250,6 +322,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int Size
         {
+            get { return size; }
             set
             {
                 // Zero is accepted; only negative sizes throw.
@@ -270,6 +343,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State ShowTicks
         {
+            get { return showTicks; }
             set
             {
                 showTicks = value;
@@ -286,6 +360,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int TickSize
         {
+            get { return tickSize; }
             set
             {
                 // Tick size must be at least 1 pixel.
@@ -306,6 +381,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State SpanTexts
         {
+            get { return spanTexts; }
             set
             {
                 spanTexts = value;
@@ -322,6 +398,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int SpanCellCount
         {
+            get { return spanCellCount; }
             set
             {
                 // At least one cell must be spanned.
@@ -342,6 +419,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public State ShowCurrentTime
         {
+            get { return showCurrentTime; }
             set
             {
                 showCurrentTime = value;
@@ -358,6 +436,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public Color NowColor
         {
+            get { return nowColor; }
             set
             {
                 nowColor = value;

@@ -14,14 +14,14 @@ namespace MindFusion.Scheduling.Compact
     public sealed class DateCollection : System.Collections.CollectionBase
     {
 		/// <summary>
-		/// The indexer declares only a setter, so reading an element by index does not compile;
-		/// enumerate the collection to read the dates.
+		/// Gets or sets the date at the given index; the time of day of a date set is dropped.
 		/// </summary>
 		public DateTime this[int index]
 		{
-            // The index is passed as given; CollectionBase raises its OnSet and OnSetComplete
-            // hooks only when an assignment goes through its IList members.
-            set {}
+            // The index is passed as given; the assignment goes through the IList of
+            // CollectionBase, which raises its OnSet and OnSetComplete hooks.
+            get { return (DateTime)List[index]; }
+            set { List[index] = value.Date; }
 		}
 
 		/// <summary>
@@ -29,6 +29,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void Clear ()
 		{
+			List.Clear();
 		}
 
 		/// <summary>
@@ -36,6 +37,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void Add (DateTime rect)
 		{
+			List.Add(rect.Date);
 		}
         
 		/// <summary>
@@ -43,6 +45,8 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void Remove (DateTime rect)
 		{
+			if (List.Contains(rect.Date))
+				List.Remove(rect.Date);
 		}
 
 		/// <summary>
@@ -50,6 +54,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void RemoveAt(int index)
 		{
+			List.RemoveAt(index);
 		}
 
 		/// <summary>
@@ -57,6 +62,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void Insert(int index, DateTime rect)
 		{
+			List.Insert(index, rect.Date);
 		}
         
 		/// <summary>
@@ -64,6 +70,29 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void CopyTo (DateCollection destination, int offset)
 		{
+			object[] dates = InnerList.ToArray();
+			for (int i = 0; i < dates.Length; i++)
+				destination.Insert(offset + i, (DateTime)dates[i]);
+		}
+
+		/// <summary>
+		///  Raised after every change of the collection; the owning settings repaint the calendar.
+		/// </summary>
+		internal event EventHandler Changed;
+
+		private void OnChanged()
+		{
+			if (Changed != null)
+				Changed(this, EventArgs.Empty);
+		}
+
+		/// <summary>
+		///  Accepts only dates.
+		/// </summary>
+		protected override void OnValidate(object value)
+		{
+			if (!(value is DateTime))
+				throw new ArgumentException("The value must be a DateTime.", "value");
 		}
 
 		/// <summary>
@@ -71,6 +100,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		protected override void OnClearComplete()
 		{
+			OnChanged();
 		}
 
 		/// <summary>
@@ -78,6 +108,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		protected override void OnInsertComplete(int index, object value)
 		{
+			OnChanged();
 		}
 
 		/// <summary>
@@ -85,6 +116,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		protected override void OnRemoveComplete(int index, object value)
 		{
+			OnChanged();
 		}
 
 		/// <summary>
@@ -92,6 +124,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		protected override void OnSetComplete(int index, object oldValue, object newValue)
 		{
+			OnChanged();
 		}
 
     }

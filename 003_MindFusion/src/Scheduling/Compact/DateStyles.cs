@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Collections;
 
 using MindFusion.Drawing;
-using MindFusion.Scheduling.Compact.WmCalendar;
 
 namespace MindFusion.Scheduling.Compact
 {
@@ -17,9 +16,9 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public DateStyle this[int index]
 		{
-			// The indexer has only a setter, so elements are read back through the CollectionBase
-			// list.
-			set { }
+			// Elements are kept in the CollectionBase list.
+			get { return (DateStyle)List[index]; }
+			set { List[index] = value; }
 		}
 
 		/// <summary>
@@ -28,6 +27,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void Add(DateStyle value)
 		{
+			List.Add(value);
 		}
 
 		/// <summary>
@@ -35,6 +35,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void Remove(DateStyle value)
 		{
+			List.Remove(value);
 		}
 
 		/// <summary>
@@ -43,6 +44,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void Insert(int index, DateStyle value)
 		{
+			List.Insert(index, value);
 		}
 
 		/// <summary>
@@ -51,6 +53,57 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void CopyTo(DateStyleCollection toArray, int index)
 		{
+			object[] styles = InnerList.ToArray();
+			for (int i = 0; i < styles.Length; i++)
+				toArray.Insert(index + i, (DateStyle)styles[i]);
+		}
+
+		/// <summary>
+		/// The calendar that shows the styles; it is repainted when the collection or a style
+		/// in it changes.
+		/// </summary>
+		internal Calendar Calendar { get; set; }
+
+		private void OnStyleChanged(object sender, EventArgs e)
+		{
+			if (Calendar != null)
+				Calendar.Invalidate();
+		}
+
+		protected override void OnValidate(object value)
+		{
+			if (!(value is DateStyle))
+				throw new ArgumentException("The value must be a DateStyle.", "value");
+		}
+
+		protected override void OnInsertComplete(int index, object value)
+		{
+			((DateStyle)value).Changed += new EventHandler(OnStyleChanged);
+			OnStyleChanged(this, EventArgs.Empty);
+		}
+
+		protected override void OnRemoveComplete(int index, object value)
+		{
+			((DateStyle)value).Changed -= new EventHandler(OnStyleChanged);
+			OnStyleChanged(this, EventArgs.Empty);
+		}
+
+		protected override void OnSetComplete(int index, object oldValue, object newValue)
+		{
+			((DateStyle)oldValue).Changed -= new EventHandler(OnStyleChanged);
+			((DateStyle)newValue).Changed += new EventHandler(OnStyleChanged);
+			OnStyleChanged(this, EventArgs.Empty);
+		}
+
+		protected override void OnClear()
+		{
+			foreach (DateStyle style in InnerList)
+				style.Changed -= new EventHandler(OnStyleChanged);
+		}
+
+		protected override void OnClearComplete()
+		{
+			OnStyleChanged(this, EventArgs.Empty);
 		}
 	}
 
@@ -64,6 +117,32 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public DateStyle()
 		{
+			style = new Style();
+			style.Changed += new EventHandler(OnStyleChanged);
+		}
+
+		private DateTime from = DateTime.MinValue;
+		private DateTime to = DateTime.MinValue;
+		private Style style;
+		private int priority = 0;
+		private bool allowSelect = true;
+		private bool allowItems = true;
+
+		/// <summary>
+		/// Raised when a value or the style has changed; the owning collection repaints its
+		/// calendar.
+		/// </summary>
+		internal event EventHandler Changed;
+
+		private void OnChanged()
+		{
+			if (Changed != null)
+				Changed(this, EventArgs.Empty);
+		}
+
+		private void OnStyleChanged(object sender, EventArgs e)
+		{
+			OnChanged();
 		}
 
 		/// <summary>
@@ -73,7 +152,8 @@ namespace MindFusion.Scheduling.Compact
 		[Category("Format")]
 		public DateTime From
 		{
-			set { }
+			get { return from; }
+			set { from = value; OnChanged(); }
 		}
 
 		/// <summary>
@@ -83,7 +163,8 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The end date of the formatted range.")]
 		public DateTime To
 		{
-			set { }
+			get { return to; }
+			set { to = value; OnChanged(); }
 		}
 
 		/// <summary>
@@ -95,7 +176,17 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The visualization style of the date cells included in the formatted range.")]
 		public Style Style
 		{
-			set { }
+			get { return style; }
+			set
+			{
+				if (value == null)
+					throw new ArgumentNullException("value");
+
+				style.Changed -= new EventHandler(OnStyleChanged);
+				style = value;
+				style.Changed += new EventHandler(OnStyleChanged);
+				OnChanged();
+			}
 		}
 
 		/// <summary>
@@ -107,7 +198,8 @@ namespace MindFusion.Scheduling.Compact
 		{
 			// DefaultValue(0) lets the designer skip writing Priority when it is 0. A designer
 			// writes only the values that differ from the default.
-			set { }
+			get { return priority; }
+			set { priority = value; OnChanged(); }
 		}
 
 		/// <summary>
@@ -119,7 +211,8 @@ namespace MindFusion.Scheduling.Compact
 		public bool AllowSelect
 		{
 			// DefaultValue(true) means the designer writes AllowSelect only when it is false.
-			set { }
+			get { return allowSelect; }
+			set { allowSelect = value; OnChanged(); }
 		}
 
 		/// <summary>
@@ -132,7 +225,8 @@ namespace MindFusion.Scheduling.Compact
 		public bool AllowItems
 		{
 			// The same applies to AllowItems: the designer writes it only when it is false.
-			set { }
+			get { return allowItems; }
+			set { allowItems = value; OnChanged(); }
 		}
 	}
 }

@@ -1,6 +1,4 @@
-using MindFusion.Collections;
 using MindFusion.Drawing;
-using MindFusion.Drawing.Interactive;
 
 namespace MindFusion.Scheduling.Compact
 {

@@ -5,6 +5,8 @@ namespace MindFusion.Scheduling.Compact
 	/// </summary>
 	public sealed class ItemSelection
 	{
+		private System.Collections.ArrayList items = new System.Collections.ArrayList();
+
 		/// <summary>
 		/// Returns an array that contains all selected items.
 		/// </summary>
@@ -12,7 +14,7 @@ namespace MindFusion.Scheduling.Compact
 		{
 			get
 			{
-				return null;
+				return (Item[])items.ToArray(typeof(Item));
 			}
 		}
 
@@ -23,7 +25,7 @@ namespace MindFusion.Scheduling.Compact
 		{
 			get
 			{
-				return 0;
+				return items.Count;
 			}
 		}
 
@@ -32,6 +34,8 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void Add(Item item)
 		{
+			if (item != null && !items.Contains(item))
+				items.Add(item);
 		}
 
 		/// <summary>
@@ -39,6 +43,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void Remove(Item item)
 		{
+			items.Remove(item);
 		}
 
 		/// <summary>
@@ -46,6 +51,15 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		public void Clear()
 		{
+			items.Clear();
+		}
+
+		/// <summary>
+		/// Tells whether the item is selected.
+		/// </summary>
+		internal bool Contains(Item item)
+		{
+			return items.Contains(item);
 		}
 	}
 }

@@ -12,6 +12,66 @@ namespace MindFusion.Scheduling.Compact
 	[TypeConverter("System.ComponentModel.ExpandableObjectConverter, System, Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089")]
 	public class ItemSettings
 	{
+		private Calendar calendar;
+		private Style style;
+		private Style selectedItemStyle;
+		private int size = 16;
+		private int spacing = 2;
+		private int padding = 2;
+		private State showMoreItemsCue = State.Enabled;
+		private State showContinuationArrows = State.Enabled;
+		private State capIncompleteSegments = State.Disabled;
+		private State itemsVisible = State.Enabled;
+		private ShadowStyle shadowStyle = ShadowStyle.None;
+		private Color shadowColor = Color.Black;
+		private int shadowOffset = 3;
+		private int moveBandSize = 3;
+		private int resizeBandSize = 3;
+		private int headerSize = 16;
+		private State showRecurrenceIcons = State.Enabled;
+		private State showRecurrenceExceptionIcons = State.Enabled;
+		private State showReminderIcons = State.Enabled;
+		private State enableDefaultRendering = State.Enabled;
+
+		/// <summary>
+		/// Creates the item settings of a calendar, or of a theme when calendar is null. The
+		/// unset members of the styles of a calendar's settings come from its theme.
+		/// </summary>
+		internal ItemSettings(Calendar calendar)
+		{
+			this.calendar = calendar;
+			style = new Style();
+			selectedItemStyle = new Style();
+			style.Changed += new EventHandler(OnStyleChanged);
+			selectedItemStyle.Changed += new EventHandler(OnStyleChanged);
+
+			if (calendar != null)
+			{
+				SetCascadeStyles();
+				calendar.ThemeChanged += new EventHandler(OnThemeChanged);
+			}
+		}
+
+		private void SetCascadeStyles()
+		{
+			if (calendar == null)
+				return;
+
+			ItemSettings theme = calendar.GetTheme().ItemSettings;
+			style.SetCascadeStyle(theme != null ? theme.Style : null);
+			selectedItemStyle.SetCascadeStyle(theme != null ? theme.SelectedItemStyle : null);
+		}
+
+		private void OnThemeChanged(object sender, EventArgs e)
+		{
+			SetCascadeStyles();
+		}
+
+		private void OnStyleChanged(object sender, EventArgs e)
+		{
+			OnSettingsChanged(EventArgs.Empty);
+		}
+
 		/// <summary>
 		/// The appearance Style used to paint schedule items that don't have 
 		/// a distinct style assigned to them.
@@ -21,7 +81,19 @@ namespace MindFusion.Scheduling.Compact
 		public Style Style
 		{
 			// Content visibility makes the designer write the style's members in place.
-			set { }
+			get { return style; }
+			set
+			{
+				if (value == null)
+					throw new ArgumentNullException("value");
+
+				style.Changed -= new EventHandler(OnStyleChanged);
+				style.SetCascadeStyle(null);
+				style = value;
+				SetCascadeStyles();
+				style.Changed += new EventHandler(OnStyleChanged);
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -31,7 +103,19 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The Style used to paint selected schedule items.")]
 		public Style SelectedItemStyle
 		{
-			set { }
+			get { return selectedItemStyle; }
+			set
+			{
+				if (value == null)
+					throw new ArgumentNullException("value");
+
+				selectedItemStyle.Changed -= new EventHandler(OnStyleChanged);
+				selectedItemStyle.SetCascadeStyle(null);
+				selectedItemStyle = value;
+				SetCascadeStyles();
+				selectedItemStyle.Changed += new EventHandler(OnStyleChanged);
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -43,7 +127,12 @@ namespace MindFusion.Scheduling.Compact
 		{
 			// Every layout value here carries RefreshProperties.All, so editing one refreshes the
 			// whole grid.
-			set { }
+			get { return size; }
+			set
+			{
+				size = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -53,7 +142,12 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The amount of space between adjacent items.")]
 		public int Spacing
 		{
-			set { }
+			get { return spacing; }
+			set
+			{
+				spacing = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -64,7 +158,12 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The amount of space between each item and the frame lines of the calendar cell that contains the item.")]
 		public int Padding
 		{
-			set { }
+			get { return padding; }
+			set
+			{
+				padding = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -75,7 +174,12 @@ namespace MindFusion.Scheduling.Compact
 		[Description("Specifies whether to display a 'more items' icon in a calendar cell which isn't big enough to contain all of its items.")]
 		public MindFusion.Scheduling.Compact.State ShowMoreItemsCue
 		{
-			set { }
+			get { return showMoreItemsCue; }
+			set
+			{
+				showMoreItemsCue = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 
@@ -88,7 +192,12 @@ namespace MindFusion.Scheduling.Compact
 		[Description("Specifies whether to display small arrows at the beginning or at the end of each incomplete segment to indicate that the schedule item continues in an adjacent calendar cell.")]
 		public MindFusion.Scheduling.Compact.State ShowContinuationArrows
 		{
-			set { }
+			get { return showContinuationArrows; }
+			set
+			{
+				showContinuationArrows = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 		
 		/// <summary>
@@ -98,7 +207,12 @@ namespace MindFusion.Scheduling.Compact
 		[Description("Specifies whether to cap incomplete item segments.")]
 		public MindFusion.Scheduling.Compact.State CapIncompleteSegments
 		{
-			set { }
+			get { return capIncompleteSegments; }
+			set
+			{
+				capIncompleteSegments = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -108,7 +222,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.All)]
 		public MindFusion.Scheduling.Compact.State ItemsVisible
 		{
-			set { }
+			get { return itemsVisible; }
+			set
+			{
+				itemsVisible = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -118,7 +237,12 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The style of the shadow cast by the items.")]
 		public ShadowStyle ShadowStyle
 		{
-			set { }
+			get { return shadowStyle; }
+			set
+			{
+				shadowStyle = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -129,7 +253,12 @@ namespace MindFusion.Scheduling.Compact
 		public Color ShadowColor
 		{
 			// ShadowColor is a System.Drawing.Color, which the designer writes by value.
-			set { }
+			get { return shadowColor; }
+			set
+			{
+				shadowColor = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -139,7 +268,12 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The offset of the shadows from the items that cast them.")]
 		public int ShadowOffset
 		{
-			set { }
+			get { return shadowOffset; }
+			set
+			{
+				shadowOffset = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -149,7 +283,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.All)]
 		public int MoveBandSize
 		{
-			set { }
+			get { return moveBandSize; }
+			set
+			{
+				moveBandSize = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -159,7 +298,12 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The size of the bands used to resize an item in the Timetable view.")]
 		public int ResizeBandSize
 		{
-			set { }
+			get { return resizeBandSize; }
+			set
+			{
+				resizeBandSize = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -169,7 +313,12 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The size of the item header for non all-day items in the Timetable view.")]
 		public int HeaderSize
 		{
-			set { }
+			get { return headerSize; }
+			set
+			{
+				headerSize = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -179,7 +328,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.All)]
 		public MindFusion.Scheduling.Compact.State ShowRecurrenceIcons
 		{
-			set { }
+			get { return showRecurrenceIcons; }
+			set
+			{
+				showRecurrenceIcons = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -189,7 +343,12 @@ namespace MindFusion.Scheduling.Compact
 		[Description("Specifies whether the icon of recurrence exception items is displayed.")]
 		public MindFusion.Scheduling.Compact.State ShowRecurrenceExceptionIcons
 		{
-			set { }
+			get { return showRecurrenceExceptionIcons; }
+			set
+			{
+				showRecurrenceExceptionIcons = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -199,7 +358,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.All)]
 		public MindFusion.Scheduling.Compact.State ShowReminderIcons
 		{
-			set { }
+			get { return showReminderIcons; }
+			set
+			{
+				showReminderIcons = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		/// <summary>
@@ -209,11 +373,21 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.All)]
 		public MindFusion.Scheduling.Compact.State EnableDefaultRendering
 		{
-			set { }
+			get { return enableDefaultRendering; }
+			set
+			{
+				enableDefaultRendering = value;
+				OnSettingsChanged(EventArgs.Empty);
+			}
 		}
 
 		protected virtual void OnSettingsChanged(EventArgs e)
 		{
+			if (SettingsChanged != null)
+				SettingsChanged(this, e);
+
+			if (calendar != null)
+				calendar.Invalidate();
 		}
 
 		/// <summary>

@@ -15,6 +15,93 @@ namespace MindFusion.Scheduling.Compact
     [TypeConverter("\r\n      System.ComponentModel.ExpandableObjectConverter, System,\r\n      Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\r\n    ")]
     public class ResourceViewSettings : ViewSettings
     {
+        private Style style;
+        private Style weekendStyle;
+        private TimelineSettings bottomTimeline;
+        private TimelineSettings middleTimeline;
+        private TimelineSettings topTimeline;
+        private ResourceViewStyle viewStyle = ResourceViewStyle.Lanes;
+        private int timelines = 3;
+        private int timelineScale = 100;
+        private TimeSpan scrollStep = TimeSpan.FromDays(1);
+        private int headerSpacing = 0;
+        private int laneSize = 20;
+        private State groupRowHeader = State.Disabled;
+        private int rowHeaderSize = 60;
+        private State expandableRows = State.Disabled;
+        private ItemAction expandActiveItemOn = ItemAction.None;
+        private LineStyle gridStyle = LineStyle.Solid;
+        private LineStyle innerGridStyle = LineStyle.Solid;
+        private ResourceLengthMethod resourceLengthMethod = ResourceLengthMethod.Exact;
+        private int minResourceLength = 10;
+        private int visibleRows = 3;
+        private int minRowSize = 20;
+        private int minItemSize = 5;
+        private TimeUnit snapUnit = TimeUnit.Day;
+        private int snapUnitCount = 1;
+        private State showSubTicks = State.Disabled;
+        private int subTickSize = 3;
+        private State showResourceDuration = State.Disabled;
+        private ResourceResizeMethod resourceResizeMethod = ResourceResizeMethod.ItemBounds;
+        private State showPaddingDates = State.Disabled;
+        private DaysOfWeek hiddenDays = DaysOfWeek.None;
+        private TimeSpan visibleStartTime = TimeSpan.Zero;
+        private TimeSpan visibleEndTime = TimeSpan.FromDays(1);
+        private float cellOffset = 0;
+
+        /// <summary>
+        /// Creates the settings of a calendar, or of a theme when calendar is null. The view
+        /// has three timelines: months at the top, weeks in the middle and days at the bottom.
+        /// </summary>
+        internal ResourceViewSettings(Calendar calendar)
+            : base(calendar)
+        {
+            style = new Style();
+            weekendStyle = new Style();
+            style.Changed += new EventHandler(OnStyleChanged);
+            weekendStyle.Changed += new EventHandler(OnStyleChanged);
+            topTimeline = new TimelineSettings(calendar, TimeUnit.Month, "MMMM yyyy", 18);
+            middleTimeline = new TimelineSettings(calendar, TimeUnit.Week, "d MMM", 18);
+            bottomTimeline = new TimelineSettings(calendar, TimeUnit.Day, "%d", 18);
+
+            if (calendar != null)
+            {
+                SetCascadeStyles();
+                calendar.ThemeChanged += new EventHandler(OnThemeChanged);
+            }
+        }
+
+        private void SetCascadeStyles()
+        {
+            if (Calendar == null)
+                return;
+
+            ResourceViewSettings theme = Calendar.GetTheme().ResourceViewSettings;
+            style.SetCascadeStyle(theme != null ? theme.Style : null);
+            weekendStyle.SetCascadeStyle(theme != null ? theme.WeekendStyle : null);
+            topTimeline.SetCascadeStyle(theme != null ? theme.TopTimelineSettings.Style : null);
+            middleTimeline.SetCascadeStyle(theme != null ? theme.MiddleTimelineSettings.Style : null);
+            bottomTimeline.SetCascadeStyle(theme != null ? theme.BottomTimelineSettings.Style : null);
+        }
+
+        private void OnThemeChanged(object sender, EventArgs e)
+        {
+            SetCascadeStyles();
+        }
+
+        private void OnStyleChanged(object sender, EventArgs e)
+        {
+            OnInternalSettingsChanged(UpdateType.Repaint, CellTypes.None);
+        }
+
+        /// <summary>
+        /// Raises the settings-changed events and repaints the calendar.
+        /// </summary>
+        private void OnChanged()
+        {
+            OnInternalSettingsChanged(UpdateType.Rebuild, CellTypes.None);
+        }
+
         /// <summary>
         /// Content serialization makes the designer write out the members of the style object
         /// rather than assigning a new instance, so the style's own values are what persist.
@@ -23,7 +110,19 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public override Style Style
         {
-            set { }
+            get { return style; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+
+                style.Changed -= new EventHandler(OnStyleChanged);
+                style.SetCascadeStyle(null);
+                style = value;
+                SetCascadeStyles();
+                style.Changed += new EventHandler(OnStyleChanged);
+                OnChanged();
+            }
         }
 
         /// <summary>
@@ -34,7 +133,19 @@ namespace MindFusion.Scheduling.Compact
         [Description("The style of the weekend cells.")]
         public Style WeekendStyle
         {
-            set { }
+            get { return weekendStyle; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+
+                weekendStyle.Changed -= new EventHandler(OnStyleChanged);
+                weekendStyle.SetCascadeStyle(null);
+                weekendStyle = value;
+                SetCascadeStyles();
+                weekendStyle.Changed += new EventHandler(OnStyleChanged);
+                OnChanged();
+            }
         }
 
         /// <summary>
@@ -46,21 +157,40 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         public ResourceViewStyle ViewStyle
         {
-            set { }
+            get { return viewStyle; }
+            set
+            {
+                viewStyle = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The number of timelines displayed in the view.")]
         public int Timelines
         {
-            set { }
+            get { return timelines; }
+            set
+            {
+                // The view has three timelines: bottom, middle and top.
+                if (value < 1 || value > 3)
+                    throw new ArgumentOutOfRangeException("value", "Timelines should be between 1 and 3.");
+
+                timelines = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The scale factor of the timeline.")]
         public int TimelineScale
         {
-            set { }
+            get { return timelineScale; }
+            set
+            {
+                timelineScale = value;
+                OnChanged();
+            }
         }
 
         /// <summary>
@@ -72,91 +202,141 @@ namespace MindFusion.Scheduling.Compact
         [Description("The bottom timeline settings.")]
         public TimelineSettings BottomTimelineSettings
         {
-            get { return default(TimelineSettings); }
+            get { return bottomTimeline; }
         }
 
         [DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         [Description("The middle timeline settings.")]
         public TimelineSettings MiddleTimelineSettings
         {
-            get { return default(TimelineSettings); }
+            get { return middleTimeline; }
         }
 
         [Description("The top timeline settings.")]
         [DesignerSerializationVisibility(System.ComponentModel.DesignerSerializationVisibility.Content)]
         public TimelineSettings TopTimelineSettings
         {
-            get { return default(TimelineSettings); }
+            get { return topTimeline; }
         }
 
         [Description("The time modification interval when the user scrolls the view.")]
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         public TimeSpan ScrollStep
         {
-            set { }
+            get { return scrollStep; }
+            set
+            {
+                scrollStep = value;
+                OnChanged();
+            }
         }
 
         [Description("The amount of space between headers.")]
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         public int HeaderSpacing
         {
-            set { }
+            get { return headerSpacing; }
+            set
+            {
+                headerSpacing = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The size of a single lane.")]
         public int LaneSize
         {
-            set { }
+            get { return laneSize; }
+            set
+            {
+                laneSize = value;
+                OnChanged();
+            }
         }
 
         [Description("Specifies whether the rows display the header as a group header.")]
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         public State GroupRowHeader
         {
-            set { }
+            get { return groupRowHeader; }
+            set
+            {
+                groupRowHeader = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The size of a row header.")]
         public int RowHeaderSize
         {
-            set { }
+            get { return rowHeaderSize; }
+            set
+            {
+                rowHeaderSize = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("Specifies whether the rows in the resource view can be collapsed.")]
         public State ExpandableRows
         {
-            set { }
+            get { return expandableRows; }
+            set
+            {
+                expandableRows = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("Specifies whether and when the active (selected) item should ignore collisions.")]
         public ItemAction ExpandActiveItemOn
         {
-            set { }
+            get { return expandActiveItemOn; }
+            set
+            {
+                expandActiveItemOn = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The style of the grid lines.")]
         public LineStyle GridStyle
         {
-            set { }
+            get { return gridStyle; }
+            set
+            {
+                gridStyle = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The style of the internal grid lines.")]
         public LineStyle InnerGridStyle
         {
-            set { }
+            get { return innerGridStyle; }
+            set
+            {
+                innerGridStyle = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The method used to calculate the length of the resources.")]
         public ResourceLengthMethod ResourceLengthMethod
         {
-            set { }
+            get { return resourceLengthMethod; }
+            set
+            {
+                resourceLengthMethod = value;
+                OnChanged();
+            }
         }
 
         /// <summary>
@@ -167,28 +347,48 @@ namespace MindFusion.Scheduling.Compact
         [Description("The minimum length for resources when the ResourceLengthMethod is set to MinimumFixed.")]
         public int MinResourceLength
         {
-            set { }
+            get { return minResourceLength; }
+            set
+            {
+                minResourceLength = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The number of rows visible in the view.")]
         public int VisibleRows
         {
-            set { }
+            get { return visibleRows; }
+            set
+            {
+                visibleRows = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The smallest size allowed for resource rows.")]
         public int MinRowSize
         {
-            set { }
+            get { return minRowSize; }
+            set
+            {
+                minRowSize = value;
+                OnChanged();
+            }
         }
 
         [Description("The smallest size allowed for resource items.")]
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         public int MinItemSize
         {
-            set { }
+            get { return minItemSize; }
+            set
+            {
+                minItemSize = value;
+                OnChanged();
+            }
         }
 
         /// <summary>
@@ -199,14 +399,24 @@ namespace MindFusion.Scheduling.Compact
         [Description("The time unit of the snap value.")]
         public TimeUnit SnapUnit
         {
-            set { }
+            get { return snapUnit; }
+            set
+            {
+                snapUnit = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The snap unit count.")]
         public int SnapUnitCount
         {
-            set { }
+            get { return snapUnitCount; }
+            set
+            {
+                snapUnitCount = value;
+                OnChanged();
+            }
         }
 
         /// <summary>
@@ -217,42 +427,72 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         public State ShowSubTicks
         {
-            set { }
+            get { return showSubTicks; }
+            set
+            {
+                showSubTicks = value;
+                OnChanged();
+            }
         }
 
         [Description("The size of the sub ticks displayed in the bottom timeline.")]
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         public int SubTickSize
         {
-            set { }
+            get { return subTickSize; }
+            set
+            {
+                subTickSize = value;
+                OnChanged();
+            }
         }
 
         [Description("Specifies whether to display the duration of individual resources.")]
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         public State ShowResourceDuration
         {
-            set { }
+            get { return showResourceDuration; }
+            set
+            {
+                showResourceDuration = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The method to be used when resizing resources in the view.")]
         public ResourceResizeMethod ResourceResizeMethod
         {
-            set { }
+            get { return resourceResizeMethod; }
+            set
+            {
+                resourceResizeMethod = value;
+                OnChanged();
+            }
         }
 
         [Description("Specifies whether to display padding days.")]
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         public State ShowPaddingDates
         {
-            set { }
+            get { return showPaddingDates; }
+            set
+            {
+                showPaddingDates = value;
+                OnChanged();
+            }
         }
 
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         [Description("The days of the week that should not be displayed in the view.")]
         public DaysOfWeek HiddenDays
         {
-            set { }
+            get { return hiddenDays; }
+            set
+            {
+                hiddenDays = value;
+                OnChanged();
+            }
         }
 
         /// <summary>
@@ -263,14 +503,24 @@ namespace MindFusion.Scheduling.Compact
         [Description("The first visible time of displayed days.")]
         public TimeSpan VisibleStartTime
         {
-            set { }
+            get { return visibleStartTime; }
+            set
+            {
+                visibleStartTime = value;
+                OnChanged();
+            }
         }
 
         [Description("The last visible time of displayed days.")]
         [RefreshProperties(System.ComponentModel.RefreshProperties.Repaint)]
         public TimeSpan VisibleEndTime
         {
-            set { }
+            get { return visibleEndTime; }
+            set
+            {
+                visibleEndTime = value;
+                OnChanged();
+            }
         }
 
         /// <summary>
@@ -281,7 +531,12 @@ namespace MindFusion.Scheduling.Compact
         [Description("The time offset of the first cell from the origin of the resource view.")]
         public float CellOffset
         {
-            set { }
+            get { return cellOffset; }
+            set
+            {
+                cellOffset = value;
+                OnChanged();
+            }
         }
     }
 }

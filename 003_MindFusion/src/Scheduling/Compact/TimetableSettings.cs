@@ -18,6 +18,120 @@ namespace MindFusion.Scheduling.Compact
 	[TypeConverter("\r\n      System.ComponentModel.ExpandableObjectConverter, System,\r\n      Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\r\n    ")]
 	public sealed class TimetableSettings : ViewSettings
 	{
+		private Style style;
+		private Style timelineStyle;
+		private Style cellStyle;
+		private Style workTimeCellStyle;
+		private int timelineSize = 40;
+		private int mainHeaderSize = 20;
+		private int subHeaderSize = 18;
+		private int cellSize = 18;
+		private MindFusion.Drawing.Brush dayHeaderBrush = new MindFusion.Drawing.SolidBrush(Color.FromArgb(240, 240, 240));
+		private MindFusion.Drawing.Brush infoHeaderBrush = new MindFusion.Drawing.SolidBrush(Color.FromArgb(240, 240, 240));
+		private int startTime = 0;
+		private int endTime = 1440;
+		private TimeSpan cellTime = TimeSpan.FromMinutes(30);
+		private int workTimeStartHour = 8;
+		private int workTimeEndHour = 17;
+		private MinuteFormat minuteFormat = MinuteFormat.Colons;
+		private State showAM = State.Enabled;
+		private State twelveHourFormat = State.Disabled;
+		private State showMinutesInHourHeaders = State.Enabled;
+		private State showCurrentTime = State.Enabled;
+		private Color nowColor = Color.Red;
+		private DateCollection dates;
+		private int visibleColumns = 1;
+		private State showDayHeader = State.Enabled;
+		private State showInfoHeader = State.Enabled;
+		private int dayHeaderMinSize = 16;
+		private int infoHeaderSize = 18;
+		private int maxAllDayItems = 3;
+		private State allowResizeColumns = State.Disabled;
+		private string headerDateFormat = "dddd, MMMM d";
+		private int minColumnSize = 40;
+		private int minItemSize = 10;
+		private int columnBandSize = 5;
+		private State showNavigationButtons = State.Enabled;
+		private State showMoreItemsCue = State.Enabled;
+		private Orientation orientation = Orientation.Vertical;
+		private State useZoom = State.Disabled;
+		private int zoomFactor = 100;
+		private string generalFormat = "{0}{1}{2}";
+		private State groupHours = State.Disabled;
+		private State showWorkTime = State.Enabled;
+		private State selectWholeDayOnHeaderClick = State.Enabled;
+		private int scrollStep = 1;
+		private State reverseGrouping = State.Disabled;
+		private State showPadding = State.Disabled;
+		private State enableSnapping = State.Disabled;
+		private TimeSpan snapInterval = TimeSpan.FromMinutes(15);
+		private State enableCollisions = State.Enabled;
+		private ItemAction expandActiveItemOn = ItemAction.None;
+		private State enableDayItems = State.Enabled;
+		private State showItemSpans = State.Enabled;
+		private int itemOffset = 0;
+		private State enableAutoDayChange = State.Disabled;
+
+		/// <summary>
+		/// Creates the settings of a calendar, or of a theme when calendar is null. The unset
+		/// members of the styles of a calendar's settings come from its theme.
+		/// </summary>
+		internal TimetableSettings(Calendar calendar)
+			: base(calendar)
+		{
+			style = new Style();
+			timelineStyle = new Style();
+			cellStyle = new Style();
+			workTimeCellStyle = new Style();
+			style.Changed += new EventHandler(OnStyleChanged);
+			timelineStyle.Changed += new EventHandler(OnStyleChanged);
+			cellStyle.Changed += new EventHandler(OnStyleChanged);
+			workTimeCellStyle.Changed += new EventHandler(OnStyleChanged);
+			dates = new DateCollection();
+			dates.Changed += new EventHandler(OnDatesChanged);
+
+			if (calendar != null)
+			{
+				SetCascadeStyles();
+				calendar.ThemeChanged += new EventHandler(OnThemeChanged);
+			}
+		}
+
+		private void SetCascadeStyles()
+		{
+			if (Calendar == null)
+				return;
+
+			TimetableSettings theme = Calendar.GetTheme().TimetableSettings;
+			style.SetCascadeStyle(theme != null ? theme.Style : null);
+			timelineStyle.SetCascadeStyle(theme != null ? theme.TimelineStyle : null);
+			cellStyle.SetCascadeStyle(theme != null ? theme.CellStyle : null);
+			workTimeCellStyle.SetCascadeStyle(theme != null ? theme.WorkTimeCellStyle : null);
+		}
+
+		private void OnThemeChanged(object sender, EventArgs e)
+		{
+			SetCascadeStyles();
+		}
+
+		private void OnStyleChanged(object sender, EventArgs e)
+		{
+			OnInternalSettingsChanged(UpdateType.Repaint, CellTypes.None);
+		}
+
+		private void OnDatesChanged(object sender, EventArgs e)
+		{
+			OnChanged();
+		}
+
+		/// <summary>
+		/// Raises the settings-changed events and repaints the calendar.
+		/// </summary>
+		private void OnChanged()
+		{
+			OnInternalSettingsChanged(UpdateType.Rebuild, CellTypes.None);
+		}
+
 		/// <summary>
 		/// Gets or sets the default visual appearance of calendar elements.
 		/// </summary>
@@ -27,8 +141,19 @@ namespace MindFusion.Scheduling.Compact
 		{
             // This getter satisfies the abstract Style member of ViewSettings; an override must
             // keep both accessors because the base declares get and set.
-            get { return null; }
-            set {}
+            get { return style; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+
+                style.Changed -= new EventHandler(OnStyleChanged);
+                style.SetCascadeStyle(null);
+                style = value;
+                SetCascadeStyles();
+                style.Changed += new EventHandler(OnStyleChanged);
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -38,9 +163,19 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The style of the timeline header.")]
 		public Style TimelineStyle
 		{
-            // Only a setter is declared, so code that reads TimelineStyle, or uses compound
-            // assignment on it, does not compile.
-            set {}
+            get { return timelineStyle; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+
+                timelineStyle.Changed -= new EventHandler(OnStyleChanged);
+                timelineStyle.SetCascadeStyle(null);
+                timelineStyle = value;
+                SetCascadeStyles();
+                timelineStyle.Changed += new EventHandler(OnStyleChanged);
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -50,7 +185,19 @@ namespace MindFusion.Scheduling.Compact
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public Style CellStyle
 		{
-            set {}
+            get { return cellStyle; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+
+                cellStyle.Changed -= new EventHandler(OnStyleChanged);
+                cellStyle.SetCascadeStyle(null);
+                cellStyle = value;
+                SetCascadeStyles();
+                cellStyle.Changed += new EventHandler(OnStyleChanged);
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -62,7 +209,19 @@ namespace MindFusion.Scheduling.Compact
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
 		public Style WorkTimeCellStyle
 		{
-            set {}
+            get { return workTimeCellStyle; }
+            set
+            {
+                if (value == null)
+                    throw new ArgumentNullException("value");
+
+                workTimeCellStyle.Changed -= new EventHandler(OnStyleChanged);
+                workTimeCellStyle.SetCascadeStyle(null);
+                workTimeCellStyle = value;
+                SetCascadeStyles();
+                workTimeCellStyle.Changed += new EventHandler(OnStyleChanged);
+                OnChanged();
+            }
 		}
 
 		#region Sizes
@@ -74,9 +233,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int TimelineSize
 		{
-            // The size properties declare only setters, so an expression such as TimelineSize += 1
-            // does not compile, because it needs a getter.
-            set {}
+            get { return timelineSize; }
+            set
+            {
+                timelineSize = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -86,7 +248,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int MainHeaderSize
 		{
-            set {}
+            get { return mainHeaderSize; }
+            set
+            {
+                mainHeaderSize = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -96,7 +263,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int SubHeaderSize
 		{
-            set {}
+            get { return subHeaderSize; }
+            set
+            {
+                subHeaderSize = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -113,7 +285,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int CellSize
 		{
-            set {}
+            get { return cellSize; }
+            set
+            {
+                cellSize = value;
+                OnChanged();
+            }
 		}
 
 		#endregion
@@ -134,7 +311,12 @@ namespace MindFusion.Scheduling.Compact
 		[Browsable(false)]
 		public MindFusion.Drawing.Brush DayHeaderBrush
 		{
-            set { }
+            get { return dayHeaderBrush; }
+            set
+            {
+                dayHeaderBrush = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -151,7 +333,12 @@ namespace MindFusion.Scheduling.Compact
 		[Browsable(false)]
 		public MindFusion.Drawing.Brush InfoHeaderBrush
 		{
-            set { }
+            get { return infoHeaderBrush; }
+            set
+            {
+                infoHeaderBrush = value;
+                OnChanged();
+            }
 		}
 
 		#endregion
@@ -175,7 +362,15 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int StartTime
 		{
-            set {}
+            get { return startTime; }
+            set
+            {
+                if (value < 0 || value > 1410)
+                    throw new ArgumentOutOfRangeException("value", "StartTime should be between 0 and 1410.");
+
+                startTime = value;
+                OnChanged();
+            }
 		}
 
 		// EndTime
@@ -196,7 +391,15 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int EndTime
 		{
-            set {}
+            get { return endTime; }
+            set
+            {
+                if (value < 70 || value > 1440)
+                    throw new ArgumentOutOfRangeException("value", "EndTime should be between 70 and 1440.");
+
+                endTime = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -215,7 +418,19 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public TimeSpan CellTime
 		{
-            set {}
+            get { return cellTime; }
+            set
+            {
+                if (value < TimeSpan.Zero || value > TimeSpan.FromMinutes(60))
+                    throw new ArgumentOutOfRangeException("value", "CellTime should be between 0 and 60 minutes.");
+
+                // The cell time is kept at a 10 minutes resolution, at least 10 minutes.
+                int minutes = (int)Math.Round(value.TotalMinutes / 10, MidpointRounding.AwayFromZero) * 10;
+                value = TimeSpan.FromMinutes(Math.Max(minutes, 10));
+
+                cellTime = value;
+                OnChanged();
+            }
 		}
 
 		// WorkTimeStartHour
@@ -232,7 +447,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int WorkTimeStartHour
 		{
-            set {}
+            get { return workTimeStartHour; }
+            set
+            {
+                workTimeStartHour = value;
+                OnChanged();
+            }
 		}
 
 		//WorkTimeEndHour
@@ -251,7 +471,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int WorkTimeEndHour
 		{
-            set {}
+            get { return workTimeEndHour; }
+            set
+            {
+                workTimeEndHour = value;
+                OnChanged();
+            }
 		}
 
 		#endregion
@@ -269,9 +494,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public MinuteFormat MinuteFormat
 		{
-            set 
-			{
-			}
+            get { return minuteFormat; }
+            set
+            {
+                minuteFormat = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -281,8 +509,11 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ShowAM
 		{
+			get { return showAM; }
 			set
 			{
+				showAM = value;
+				OnChanged();
 			}
 		}
 
@@ -293,7 +524,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State TwelveHourFormat
 		{
-            set {}
+            get { return twelveHourFormat; }
+            set
+            {
+                twelveHourFormat = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -311,7 +547,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ShowMinutesInHourHeaders
 		{
-            set {}
+            get { return showMinutesInHourHeaders; }
+            set
+            {
+                showMinutesInHourHeaders = value;
+                OnChanged();
+            }
 		}
 
 		#endregion
@@ -332,7 +573,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ShowCurrentTime
 		{
-            set {}
+            get { return showCurrentTime; }
+            set
+            {
+                showCurrentTime = value;
+                OnChanged();
+            }
 		}
 
 		// NowColor
@@ -349,7 +595,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Color NowColor
 		{
-            set {}
+            get { return nowColor; }
+            set
+            {
+                nowColor = value;
+                OnChanged();
+            }
 		}
 
 		#region Timetable Columns and Navigation
@@ -366,7 +617,7 @@ namespace MindFusion.Scheduling.Compact
 			// returned collection rather than by assigning a new one.
 			get 
 			{
-				return null;
+				return dates;
 			}
 		}
 
@@ -384,7 +635,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int VisibleColumns
 		{
-            set {}
+            get { return visibleColumns; }
+            set
+            {
+                visibleColumns = value;
+                OnChanged();
+            }
 		}
 
 		// ShowDayHeader
@@ -401,7 +657,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ShowDayHeader
 		{
-            set {}
+            get { return showDayHeader; }
+            set
+            {
+                showDayHeader = value;
+                OnChanged();
+            }
 		}
 
 		// ShowInfoHeader
@@ -412,7 +673,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ShowInfoHeader
 		{
-            set {}
+            get { return showInfoHeader; }
+            set
+            {
+                showInfoHeader = value;
+                OnChanged();
+            }
 		}
 
 		// DayHeaderMinSize
@@ -436,7 +702,15 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int DayHeaderMinSize
 		{
-            set {}
+            get { return dayHeaderMinSize; }
+            set
+            {
+                if (value < 0)
+                    throw new ArgumentOutOfRangeException("value", "DayHeaderMinSize should be non-negative.");
+
+                dayHeaderMinSize = value;
+                OnChanged();
+            }
 		}
 
 		// InfoHeaderSize
@@ -451,7 +725,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int InfoHeaderSize
 		{
-            set {}
+            get { return infoHeaderSize; }
+            set
+            {
+                infoHeaderSize = value;
+                OnChanged();
+            }
 		}
 
 		// MaxAllDayItems
@@ -472,7 +751,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int MaxAllDayItems
 		{
-            set {}
+            get { return maxAllDayItems; }
+            set
+            {
+                maxAllDayItems = value;
+                OnChanged();
+            }
 		}
 
 		// AllowResizeColumns	
@@ -484,7 +768,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State AllowResizeColumns
 		{
-            set {}
+            get { return allowResizeColumns; }
+            set
+            {
+                allowResizeColumns = value;
+                OnChanged();
+            }
 		}
 
 		// HeaderDateFormat
@@ -497,7 +786,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public string HeaderDateFormat
 		{
-            set {}
+            get { return headerDateFormat; }
+            set
+            {
+                headerDateFormat = value;
+                OnChanged();
+            }
 		}
 
 		// MinColumnSize		
@@ -513,7 +807,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int MinColumnSize
 		{
-            set {}
+            get { return minColumnSize; }
+            set
+            {
+                minColumnSize = value;
+                OnChanged();
+            }
 		}
 
 		// MinItemSize
@@ -529,7 +828,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int MinItemSize
 		{
-            set {}
+            get { return minItemSize; }
+            set
+            {
+                minItemSize = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -546,7 +850,16 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int ColumnBandSize
 		{
-            set {}
+            get { return columnBandSize; }
+            set
+            {
+                // A negative band size is taken as 0.
+                if (value < 0)
+                    value = 0;
+
+                columnBandSize = value;
+                OnChanged();
+            }
 		}
 
 		// ShowNavigationButtons
@@ -558,7 +871,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ShowNavigationButtons
 		{
-            set {}
+            get { return showNavigationButtons; }
+            set
+            {
+                showNavigationButtons = value;
+                OnChanged();
+            }
 		}
 
 		// ShowMoreItemsCue
@@ -569,7 +887,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ShowMoreItemsCue
 		{
-            set {}
+            get { return showMoreItemsCue; }
+            set
+            {
+                showMoreItemsCue = value;
+                OnChanged();
+            }
 		}
 
 		// Orientation
@@ -581,7 +904,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public Orientation Orientation
 		{
-            set {}
+            get { return orientation; }
+            set
+            {
+                orientation = value;
+                OnChanged();
+            }
 		}
 
 		// UseZoom
@@ -593,8 +921,11 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State UseZoom
 		{
+			get { return useZoom; }
 			set
 			{
+				useZoom = value;
+				OnChanged();
 			}
 		}
 
@@ -623,7 +954,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int ZoomFactor
 		{
-            set {}
+            get { return zoomFactor; }
+            set
+            {
+                zoomFactor = value;
+                OnChanged();
+            }
 		}
 
 		// GeneralFormat
@@ -640,7 +976,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public string GeneralFormat
 		{
-            set {}
+            get { return generalFormat; }
+            set
+            {
+                generalFormat = value;
+                OnChanged();
+            }
 		}
 
 		// GroupHours
@@ -657,7 +998,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State GroupHours
 		{
-            set {}
+            get { return groupHours; }
+            set
+            {
+                groupHours = value;
+                OnChanged();
+            }
 		}
 
 		// ShowWorkTime
@@ -676,7 +1022,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ShowWorkTime
 		{
-            set {}
+            get { return showWorkTime; }
+            set
+            {
+                showWorkTime = value;
+                OnChanged();
+            }
 		}
 
 		// SelectWholeDayOnHeaderClick
@@ -688,7 +1039,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State SelectWholeDayOnHeaderClick
 		{
-            set {}
+            get { return selectWholeDayOnHeaderClick; }
+            set
+            {
+                selectWholeDayOnHeaderClick = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -698,9 +1054,11 @@ namespace MindFusion.Scheduling.Compact
 		[Description("The number of days to scroll when the user clicks the navigation buttons.")]
 		public int ScrollStep
 		{
+			get { return scrollStep; }
 			set
 			{
-				
+				scrollStep = value;
+				OnChanged();
 			}
 		}
 
@@ -718,7 +1076,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ReverseGrouping
 		{
-            set {}
+            get { return reverseGrouping; }
+            set
+            {
+                reverseGrouping = value;
+                OnChanged();
+            }
 		}
 
 		#endregion
@@ -732,7 +1095,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ShowPadding
 		{
-            set {}
+            get { return showPadding; }
+            set
+            {
+                showPadding = value;
+                OnChanged();
+            }
 		}
 
 		#endregion
@@ -753,7 +1121,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State EnableSnapping
 		{
-            set {}
+            get { return enableSnapping; }
+            set
+            {
+                enableSnapping = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -772,7 +1145,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public TimeSpan SnapInterval
 		{
-            set {}
+            get { return snapInterval; }
+            set
+            {
+                snapInterval = value;
+                OnChanged();
+            }
 		}
 
 		#endregion
@@ -793,7 +1171,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State EnableCollisions
 		{
-            set {}
+            get { return enableCollisions; }
+            set
+            {
+                enableCollisions = value;
+                OnChanged();
+            }
 		}
 
 		#endregion
@@ -809,7 +1192,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public ItemAction ExpandActiveItemOn
 		{
-            set {}
+            get { return expandActiveItemOn; }
+            set
+            {
+                expandActiveItemOn = value;
+                OnChanged();
+            }
 		}
 
 		// EnableDayItems
@@ -826,7 +1214,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State EnableDayItems
 		{
-            set {}
+            get { return enableDayItems; }
+            set
+            {
+                enableDayItems = value;
+                OnChanged();
+            }
 		}
 
 		// ShowItemSpans
@@ -842,7 +1235,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State ShowItemSpans
 		{
-            set {}
+            get { return showItemSpans; }
+            set
+            {
+                showItemSpans = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -856,7 +1254,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public int ItemOffset
 		{
-            set {}
+            get { return itemOffset; }
+            set
+            {
+                itemOffset = value;
+                OnChanged();
+            }
 		}
 
 		/// <summary>
@@ -875,7 +1278,12 @@ namespace MindFusion.Scheduling.Compact
 		[RefreshProperties(RefreshProperties.Repaint)]
 		public State EnableAutoDayChange
 		{
-            set {}
+            get { return enableAutoDayChange; }
+            set
+            {
+                enableAutoDayChange = value;
+                OnChanged();
+            }
 		}
 		#endregion
 	}

@@ -16,6 +16,60 @@ namespace MindFusion.Scheduling.Compact
 		public ViewSettings() {}
 
 		/// <summary>
+		///   Initializes a new instance of the ViewSettings class owned by a calendar.
+		/// </summary>
+		internal ViewSettings(Calendar calendar)
+		{
+			_calendar = calendar;
+		}
+
+		private Calendar _calendar;
+		private EventHandler _settingsChanged;
+
+		/// <summary>
+		///   The calendar that owns these settings; null for the settings of a theme.
+		/// </summary>
+		internal Calendar Calendar
+		{
+			get { return _calendar; }
+		}
+
+		/// <summary>
+		///   The direction in which the cells of the view follow each other.
+		/// </summary>
+		internal virtual Orientation Layout
+		{
+			get { return Orientation.Horizontal; }
+		}
+
+		/// <summary>
+		///   The offset by which an arrow key moves the selection; zero for other keys.
+		/// </summary>
+		internal virtual TimeSpan GetKeyOffset(DateTime current, System.Windows.Forms.Keys key,
+			bool allowTurn, System.Drawing.Rectangle contents, RightToLeft rtl)
+		{
+			return TimeSpan.Zero;
+		}
+
+		/// <summary>
+		///   Occurs, for the calendar, when a setting has changed.
+		/// </summary>
+		internal event SettingsEventHandler InternalSettingsChanged;
+
+		/// <summary>
+		///   Raises InternalSettingsChanged and SettingsChanged and repaints the calendar.
+		/// </summary>
+		internal void OnInternalSettingsChanged(UpdateType updateType, CellTypes cellTypes)
+		{
+			if (InternalSettingsChanged != null)
+				InternalSettingsChanged(this, new SettingsChangedArgs(updateType, cellTypes));
+			if (_settingsChanged != null)
+				_settingsChanged(this, EventArgs.Empty);
+			if (_calendar != null)
+				_calendar.Invalidate();
+		}
+
+		/// <summary>
 		///   Gets or sets an object that defines the appearance of calendar
 		///   elements.
 		/// </summary>
@@ -29,10 +83,10 @@ namespace MindFusion.Scheduling.Compact
 		/// </remarks>
 		public event EventHandler SettingsChanged
 		{
-            // Custom add and remove accessors take the place of the compiler-generated delegate
-            // field, so handlers are stored only where these bodies put them.
-            add { }
-            remove { }
+            // Custom add and remove accessors keep the handlers in _settingsChanged, which
+            // OnInternalSettingsChanged invokes.
+            add { _settingsChanged += value; }
+            remove { _settingsChanged -= value; }
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Collections;
+using System.Collections.Specialized;
 using System.Xml;
 
 using MindFusion.Drawing;
