@@ -114,6 +114,8 @@ namespace MindFusion.Scheduling
 		public void LoadFrom(string fileName)
 		{
 			XmlDocument document = new XmlDocument();
+			// Keeps values made only of white space; indentation between elements is skipped.
+			document.PreserveWhitespace = true;
 			document.Load(fileName);
 			LoadFrom(document.DocumentElement);
 		}

@@ -134,8 +134,12 @@ namespace MindFusion.Scheduling
 		/// </summary>
 		public void WriteString(string value, string name, XmlElement element)
 		{
-			if (value != null)
-				AddElement(name, element).InnerText = value;
+			if (value == null)
+				return;
+			XmlElement child = AddElement(name, element);
+			// An empty string is an empty element, which an indenting writer leaves empty.
+			if (value.Length > 0)
+				child.InnerText = value;
 		}
 
 		/// <summary>

@@ -85,12 +85,14 @@ namespace MindFusion
 		}
 
 		/// <summary>
-		/// A font as "family;size;style;unit", the size in the round-trip number format and
+		/// A font as "name;size;style;unit", the size in the round-trip number format and
 		/// style and unit as numbers.
 		/// </summary>
 		public static string FromFont(Font font)
 		{
-			return font.FontFamily.Name + ";" + font.Size.ToString("R", CultureInfo.InvariantCulture) + ";" +
+			// The name asked for, not the family the system substituted for it.
+			string name = font.OriginalFontName != null ? font.OriginalFontName : font.Name;
+			return name + ";" + font.Size.ToString("R", CultureInfo.InvariantCulture) + ";" +
 				FromInt32((int)font.Style) + ";" + FromInt32((int)font.Unit);
 		}
 
