@@ -8,7 +8,7 @@ namespace MindFusion.Scheduling.Compact.Samples.CS.CustomEvents
 		/// <summary>
 		/// The main entry point for the application.
 		/// </summary>
-		[MTAThread]
+		[STAThread]
 		static void Main()
 		{
 			// Runs until MainForm closes, for example through File > Exit.

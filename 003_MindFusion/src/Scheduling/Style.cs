@@ -760,9 +760,9 @@ namespace MindFusion.Scheduling
             // Attributes on the add and remove accessors target the accessor methods, not the
             // event; designers read the Description on the event declaration above.
             [Description("Occurs when an aspect of the style has changed.")]
-            add { changed += value; }
+            add { ListenToCascade(false); changed += value; ListenToCascade(true); }
             [Description("Occurs when an aspect of the style has changed.")]
-            remove { changed -= value; }
+            remove { ListenToCascade(false); changed -= value; ListenToCascade(true); }
 		}
 
 		/// <summary>
@@ -818,11 +818,9 @@ namespace MindFusion.Scheduling
 				if (s == this)
 					throw new ArgumentException("A style cannot cascade from itself.", "style");
 			}
-			if (cascade != null)
-				cascade.Changed -= new EventHandler(OnCascadeChanged);
+			ListenToCascade(false);
 			cascade = style;
-			if (cascade != null)
-				cascade.Changed += new EventHandler(OnCascadeChanged);
+			ListenToCascade(true);
 			OnChanged(EventArgs.Empty);
 		}
 
@@ -886,6 +884,21 @@ namespace MindFusion.Scheduling
 		private void OnCascadeChanged(object sender, EventArgs e)
 		{
 			OnChanged(e);
+		}
+
+		/// <summary>
+		///   Attaches to (or detaches from) the cascade style's Changed event. Only a
+		///   style with Changed handlers of its own listens, so a short-lived style
+		///   built on a long-lived one is not kept alive by it.
+		/// </summary>
+		private void ListenToCascade(bool listen)
+		{
+			if (cascade == null || changed == null)
+				return;
+			if (listen)
+				cascade.Changed += new EventHandler(OnCascadeChanged);
+			else
+				cascade.Changed -= new EventHandler(OnCascadeChanged);
 		}
 
 		private static string Format(object value)
