@@ -320,10 +320,7 @@ namespace MindFusion.Scheduling.Compact
 			Style result = baseStyle;
 			foreach (object[] match in matches)
 			{
-				Style layered = new Style(result);
-				if (match[2] != null)
-					layered.Restore(((Style)match[2]).Store());
-				result = layered;
+				result = Layer((Style)match[2], result);
 				allowSelect = (bool)match[3];
 				allowItems = (bool)match[4];
 			}
@@ -355,16 +352,20 @@ namespace MindFusion.Scheduling.Compact
 		/// <summary>The style an item is drawn with: its own values over the item settings.</summary>
 		internal Style GetItemStyle(Item item, bool selected)
 		{
-			Style style = new Style(_itemSettings.Style);
-			if (item.Style != null)
-				style.Restore(item.Style.Store());
+			Style style = Layer(item.Style, _itemSettings.Style);
 			if (!selected)
 				return style;
-			Style selectedStyle = new Style(style);
-			selectedStyle.Restore(_itemSettings.SelectedItemStyle.Store());
-			if (item.SelectedStyle != null)
-				selectedStyle.Restore(item.SelectedStyle.Store());
-			return selectedStyle;
+			return Layer(item.SelectedStyle, Layer(_itemSettings.SelectedItemStyle, style));
+		}
+
+		/// <summary>A style with the local values of top over the values of under.</summary>
+		internal static Style Layer(Style top, Style under)
+		{
+			if (top == null)
+				return under;
+			Style layered = top.Clone();
+			layered.SetCascadeStyle(under);
+			return layered;
 		}
 
 		/// <summary>The item being moved or resized, if any.</summary>
