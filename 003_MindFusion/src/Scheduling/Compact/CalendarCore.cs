@@ -1079,10 +1079,10 @@ namespace MindFusion.Scheduling.Compact
 			switch (info.Element)
 			{
 				case CalendarElement.PrevButton:
-					Navigate(-1);
+					Navigate(-Math.Max(1, info.Index));
 					return;
 				case CalendarElement.NextButton:
-					Navigate(1);
+					Navigate(Math.Max(1, info.Index));
 					return;
 				case CalendarElement.Header:
 					if (_currentView == CalendarView.SingleMonth)

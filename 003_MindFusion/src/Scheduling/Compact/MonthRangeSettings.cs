@@ -164,5 +164,26 @@ namespace MindFusion.Scheduling.Compact
 				OnInternalSettingsChanged(UpdateType.Rebuild, CellTypes.All);
 			}
 		}
+
+		/// <summary>
+		/// The months are grids of weeks as in the SingleMonth view: the arrow keys move by one
+		/// day horizontally and one week vertically; other keys do not move.
+		/// </summary>
+		internal override TimeSpan GetKeyOffset(DateTime current, System.Windows.Forms.Keys key, bool allowTurn,
+			System.Drawing.Rectangle contents, RightToLeft rtl)
+		{
+			switch (key)
+			{
+				case System.Windows.Forms.Keys.Left:
+					return TimeSpans.MinusDay;
+				case System.Windows.Forms.Keys.Up:
+					return TimeSpans.MinusWeek;
+				case System.Windows.Forms.Keys.Right:
+					return TimeSpans.Day;
+				case System.Windows.Forms.Keys.Down:
+					return TimeSpans.Week;
+			}
+			return TimeSpan.Zero;
+		}
 	}
 }
