@@ -229,7 +229,7 @@ namespace MindFusion.Scheduling.Compact
 			{
 				if (!MonthCell.HitButton(point, _buttons, info, this))
 				{
-					info.SetCell(this, CalendarElement.Header, FirstVisible.Month, LastVisible.Month.AddMonths(1), _header);
+					info.SetCell(this, CalendarElement.Header, FirstVisible.Month, FirstVisible.Month, _header);
 					info.Index = -1;
 				}
 			}
@@ -345,8 +345,7 @@ namespace MindFusion.Scheduling.Compact
 				base.HitTest(point, info);
 				return;
 			}
-			info.SetCell(this, CalendarElement.Header, ((MonthCell)Children[0]).Month,
-				((MonthCell)Children[Children.Count - 1]).Month.AddMonths(1), _band);
+			info.SetCell(this, CalendarElement.Header, ((MonthCell)Children[0]).Month, ((MonthCell)Children[0]).Month, _band);
 			info.Index = _year;
 		}
 
@@ -361,6 +360,10 @@ namespace MindFusion.Scheduling.Compact
 	/// headers and a grid of day cells (UnitCell for the month's days, PaddingDayCell for those
 	/// of the months around it), over which the items are laid out a week at a time.
 	/// </summary>
+	/// <remarks>
+	/// Header hits report an empty date range (EndDate = Date), so dragging a selection or an
+	/// item over a header changes nothing.
+	/// </remarks>
 	internal class MonthCell : Cell
 	{
 		private MonthSettings _settings;
@@ -473,7 +476,9 @@ namespace MindFusion.Scheduling.Compact
 			{
 				if (_settings.WeekHeaderStyle != MonthWeekHeaderStyle.Left && _settings.WeekHeaderStyle != MonthWeekHeaderStyle.Right)
 					return 0;
-				return _settings.WeekNumbersHeaderWidth > 0 ? _settings.WeekNumbersHeaderWidth : 24;
+				if (_settings.WeekNumbersHeaderWidth > 0)
+					return _settings.WeekNumbersHeaderWidth;
+				return TextRenderer.MeasureText(WeekText(53), HeaderFont(_settings.DaySettings.Style)).Width + 6;
 			}
 		}
 
@@ -552,6 +557,12 @@ namespace MindFusion.Scheduling.Compact
 			return format.Calendar.GetWeekOfYear(day, format.CalendarWeekRule, format.FirstDayOfWeek);
 		}
 
+		/// <summary>The week header text of a week number: WeekHeaderFormat with %w replaced.</summary>
+		private string WeekText(int week)
+		{
+			return (_settings.WeekHeaderFormat ?? "%w").Replace("%w", week.ToString(Calendar.Culture));
+		}
+
 		public override Rectangle ContentsBounds
 		{
 			get { return _grid; }
@@ -593,7 +604,7 @@ namespace MindFusion.Scheduling.Compact
 			{
 				Rectangle r = WeekRectangle(row);
 				painter.DrawHeaderFrame(r, dayStyle);
-				painter.DrawHeaderText((_settings.WeekHeaderFormat ?? "%w").Replace("%w", WeekNumber(row).ToString()), r, dayStyle);
+				painter.DrawHeaderText(WeekText(WeekNumber(row)), r, dayStyle);
 			}
 			base.Draw(context);
 			Region clip = context.Graphics.SetClip(_grid);
@@ -636,7 +647,7 @@ namespace MindFusion.Scheduling.Compact
 			{
 				if (!HitButton(point, _buttons, info, this))
 				{
-					info.SetCell(this, CalendarElement.Header, _month, _month.AddMonths(1), _header);
+					info.SetCell(this, CalendarElement.Header, _month, _month, _header);
 					info.Index = _index;
 				}
 				return;
@@ -646,7 +657,7 @@ namespace MindFusion.Scheduling.Compact
 				Rectangle r = DayOfWeekRectangle(column);
 				if (r.Contains(point))
 				{
-					info.SetCell(this, CalendarElement.DayOfWeekHeader, _date.AddDays(column), _date.AddDays(column + 1), r);
+					info.SetCell(this, CalendarElement.DayOfWeekHeader, _date.AddDays(column), _date.AddDays(column), r);
 					info.Index = (int)_date.AddDays(column).DayOfWeek;
 					return;
 				}
@@ -656,7 +667,7 @@ namespace MindFusion.Scheduling.Compact
 				Rectangle r = WeekRectangle(row);
 				if (r.Contains(point))
 				{
-					info.SetCell(this, CalendarElement.WeekHeader, _date.AddDays(7 * row), _date.AddDays(7 * row + 7), r);
+					info.SetCell(this, CalendarElement.WeekHeader, _date.AddDays(7 * row), _date.AddDays(7 * row), r);
 					info.Index = WeekNumber(row);
 					return;
 				}
