@@ -72,8 +72,9 @@ namespace MindFusion.Scheduling.Compact
 	/// <summary>
 	/// The root of the MonthRange view: a header with the title and navigation buttons over the
 	/// months from Date to EndDate, MonthRangeSettings.Columns a row, grouped by year (each year
-	/// starts a row and has a header band at the left of its rows), scrolled by rows of months
-	/// with MonthRangeSettings.Rows visible.
+	/// starts a row and has a header band, HeaderHeight wide, at the left of its rows), scrolled
+	/// by rows of months with MonthRangeSettings.Rows visible. The months show navigation
+	/// buttons (first and last visible month) only when the view's header shows none.
 	/// </summary>
 	internal class MultiCalendarCell : Cell
 	{
