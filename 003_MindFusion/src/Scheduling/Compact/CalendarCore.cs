@@ -1294,6 +1294,10 @@ namespace MindFusion.Scheduling.Compact
 				return;
 			if (_selection.IsEmpty || end - start > offset.Duration() && offset.Duration() < TimeSpan.FromDays(1))
 				end = start + (offset.Duration() < TimeSpan.FromDays(1) ? offset.Duration() : TimeSpan.FromDays(1));
+			bool allowSelect, allowItems;
+			GetDayStyle(start + offset, null, true, out allowSelect, out allowItems);
+			if (!allowSelect)
+				return;
 			Resource reference = SelectedReference;
 			SelectRange(start + offset, end + offset, reference);
 			if (_ensureVisibleSelection)
