@@ -1060,19 +1060,22 @@ namespace MindFusion.Scheduling.Compact
 
 		/// Saves the settings of the calendar control into the given file.
 		/// 
-		public void SaveTo(string filename) {}
+		public void SaveTo(string filename) { SaveToCore(filename); }
 		
 		/// Saves the settings of the calendar control into the given XML document.
+		/// indent is the path of the element that holds the settings: element names separated
+		/// by '/' from the document element down; null or empty means "calendar".
 		/// 
-		public void SaveViewSettings(System.Xml.XmlDocument xml, string indent) {}
+		public void SaveViewSettings(System.Xml.XmlDocument xml, string indent) { SaveViewSettingsCore(xml, indent); }
 		
 		/// Loads the settings of the calendar control from the given XML document.
+		/// indent is the path of the element that holds the settings, as in SaveViewSettings.
 		/// 
-		public void LoadViewSettings(System.Xml.XmlDocument xml, string indent) {}
+		public void LoadViewSettings(System.Xml.XmlDocument xml, string indent) { LoadViewSettingsCore(xml, indent); }
     
 		/// Loads the settings of the calendar control from the given file.
 		/// 
-		public void LoadFrom(string filename) {}
+		public void LoadFrom(string filename) { LoadFromCore(filename); }
 
 		/// Resets current item view state.
 		/// 

@@ -138,7 +138,7 @@ namespace MindFusion.Scheduling.Compact
 			_monthStyles.Calendar = this;
 			_dayOfWeekStyles.Calendar = this;
 			SetSchedule(new Schedule());
-			CopySettings(_theme, true);
+			CopySettings(_theme, null, true);
 
 			foreach (string name in new string[] { "Recurrence", "RecurrenceException", "Bell" })
 				_images[name] = new Bitmap(11, 11);
@@ -685,59 +685,81 @@ namespace MindFusion.Scheduling.Compact
 			Invalidate();
 		}
 
-		private void SetTheme(ThemeType type)
+		private static Theme ThemeOf(ThemeType type)
 		{
-			_themeType = type;
 			switch (type)
 			{
-				case ThemeType.LightBlue: ApplyThemeCore(MindFusion.Scheduling.Compact.Theme.LightBlue, true); break;
-				case ThemeType.LightBrown: ApplyThemeCore(MindFusion.Scheduling.Compact.Theme.LightBrown, true); break;
-				case ThemeType.Green: ApplyThemeCore(MindFusion.Scheduling.Compact.Theme.Green, true); break;
-				default: ApplyThemeCore(MindFusion.Scheduling.Compact.Theme.Standard, true); break;
+				case ThemeType.LightBlue: return MindFusion.Scheduling.Compact.Theme.LightBlue;
+				case ThemeType.LightBrown: return MindFusion.Scheduling.Compact.Theme.LightBrown;
+				case ThemeType.Green: return MindFusion.Scheduling.Compact.Theme.Green;
+				default: return MindFusion.Scheduling.Compact.Theme.Standard;
 			}
 		}
 
+		private void SetTheme(ThemeType type)
+		{
+			_themeType = type;
+			ApplyThemeCore(ThemeOf(type), true);
+		}
+
 		/// <summary>
-		/// Makes a theme current: settings that cascade (MonthSettings) read it from now on;
-		/// the other settings objects receive its values, all of them or, with keepLayout,
-		/// only the appearance (styles, brushes, colours, fonts).
+		/// Makes a theme current. Styles and the MonthSettings values cascade: what is not set
+		/// locally is read from the current theme. The other values of the settings objects are
+		/// copied from the theme. With keepLayout (the Theme property too) only the appearance
+		/// (colours, fonts, brushes) is copied, and only where the calendar still has the value
+		/// of the previous theme: a value that differs from it was set locally and is kept.
+		/// Without keepLayout the calendar takes every value of the theme: layout values are
+		/// copied as well, and the local values of styles, MonthSettings and Selection cleared.
 		/// </summary>
 		private void ApplyThemeCore(Theme theme, bool keepLayout)
 		{
 			if (theme == null)
 				throw new ArgumentNullException("theme");
+			if (theme.MonthSettings == null)
+				throw new ArgumentException("The theme has no settings to apply.", "theme");
+			Theme previous = _theme;
 			_theme = theme;
-			CopySettings(theme, keepLayout);
+			foreach (ThemeType type in Enum.GetValues(typeof(ThemeType)))
+			{
+				if (ThemeOf(type) == theme)
+					_themeType = type;
+			}
+			CopySettings(theme, previous, keepLayout);
 			if (ThemeChanged != null)
 				ThemeChanged(this, EventArgs.Empty);
 			InvalidateView();
 		}
 
-		private void CopySettings(Theme theme, bool keepLayout)
+		private void CopySettings(Theme theme, Theme previous, bool keepLayout)
 		{
-			CopyValues(_itemSettings, theme.ItemSettings, keepLayout);
-			CopyValues(_monthRangeSettings, theme.MonthRangeSettings, keepLayout);
-			CopyValues(_listViewSettings, theme.ListViewSettings, keepLayout);
-			CopyValues(_weekRangeSettings, theme.WeekRangeSettings, keepLayout);
-			CopyValues(_timetableSettings, theme.TimetableSettings, keepLayout);
-			CopyValues(_resourceViewSettings, theme.ResourceViewSettings, keepLayout);
-			if (theme.SelectionSelectedElementsStyle != null)
-				CopyStyle(_selection.SelectedElementsStyle, theme.SelectionSelectedElementsStyle);
 			if (!keepLayout)
 			{
-				_selection.Style = theme.SelectionStyle;
-				_selection.Enabled = theme.SelectionEnabled;
-				_selection.AllowMultiple = theme.SelectionAllowMultiple;
-				_selection.Continuous = theme.SelectionContinuous;
+				_monthSettings.Reset();
+				_selection.SelectedElementsStyle.Reset();
+				_selection.Style = SelectionStyle.Unspecified;
+				_selection.Enabled = State.Unspecified;
+				_selection.AllowMultiple = State.Unspecified;
+				_selection.Continuous = State.Unspecified;
 			}
+			object[] targets = SettingsOf(this);
+			object[] sources = SettingsOf(theme);
+			object[] olds = previous != null ? SettingsOf(previous) : new object[targets.Length];
+			for (int i = 0; i < targets.Length; i++)
+				CopyValues(targets[i], sources[i], olds[i], keepLayout);
 		}
 
-		private static void CopyStyle(Style target, Style source)
+		/// <summary>
+		/// The settings objects whose values a theme gives by copying, of a calendar or a theme.
+		/// </summary>
+		private static object[] SettingsOf(object owner)
 		{
-			if (target == null || source == null || target == source)
-				return;
-			target.Reset();
-			target.Restore(source.Store());
+			Calendar c = owner as Calendar;
+			Theme t = owner as Theme;
+			return c != null ?
+				new object[] { c._itemSettings, c._monthSettings.DaySettings, c._monthRangeSettings, c._listViewSettings,
+					c._weekRangeSettings, c._timetableSettings, c._resourceViewSettings } :
+				new object[] { t.ItemSettings, t.MonthSettings.DaySettings, t.MonthRangeSettings, t.ListViewSettings,
+					t.WeekRangeSettings, t.TimetableSettings, t.ResourceViewSettings };
 		}
 
 		private static bool IsAppearance(Type type)
@@ -747,10 +769,22 @@ namespace MindFusion.Scheduling.Compact
 		}
 
 		/// <summary>
-		/// Copies the public read/write properties of one settings object into another;
-		/// Style properties and nested settings objects are copied member by member.
+		/// Whether two values are equal; solid brushes are equal when their colours are.
 		/// </summary>
-		private static void CopyValues(object target, object source, bool keepLayout)
+		private static bool SameValue(object a, object b)
+		{
+			MindFusion.Drawing.SolidBrush x = a as MindFusion.Drawing.SolidBrush;
+			MindFusion.Drawing.SolidBrush y = b as MindFusion.Drawing.SolidBrush;
+			return x != null && y != null ? x.Color == y.Color : Equals(a, b);
+		}
+
+		/// <summary>
+		/// Copies the public read/write properties of a theme's settings object into the
+		/// calendar's (see ApplyThemeCore); nested settings objects are copied member by member.
+		/// Styles are not copied: they cascade, and without keepLayout lose their local values.
+		/// Brushes are cloned, so the calendar never changes the theme's.
+		/// </summary>
+		private static void CopyValues(object target, object source, object previous, bool keepLayout)
 		{
 			if (target == null || source == null)
 				return;
@@ -761,13 +795,17 @@ namespace MindFusion.Scheduling.Compact
 					continue;
 				Type type = property.PropertyType;
 				object value = property.GetValue(source, null);
+				object old = previous != null ? property.GetValue(previous, null) : null;
 				if (type == typeof(Style))
-					CopyStyle((Style)property.GetValue(target, null), (Style)value);
+				{
+					if (!keepLayout)
+						((Style)property.GetValue(target, null)).Reset();
+				}
 				else if (type == typeof(CellSettings) || type == typeof(TimelineSettings))
-					CopyValues(property.GetValue(target, null), value, keepLayout);
-				else if (property.CanWrite && property.GetSetMethod() != null &&
-					(!keepLayout || IsAppearance(type)) && type != typeof(DateCollection))
-					property.SetValue(target, value, null);
+					CopyValues(property.GetValue(target, null), value, old, keepLayout);
+				else if (property.CanWrite && property.GetSetMethod() != null && type != typeof(DateCollection) &&
+					(!keepLayout || IsAppearance(type) && (previous == null || SameValue(property.GetValue(target, null), old))))
+					property.SetValue(target, value is GraphicObject ? ((GraphicObject)value).Clone() : value, null);
 			}
 		}
 
