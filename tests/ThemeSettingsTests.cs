@@ -54,10 +54,16 @@ namespace Tests
 				Color cell = ColorOf(calendar.TimetableSettings.CellStyle.Brush);
 				Assert.Equal(ColorOf(themes[i].TimetableSettings.CellStyle.Brush), cell);
 				Color header = ColorOf(calendar.TimetableSettings.DayHeaderBrush);
+				Appointment item = new Appointment();
+				item.StartTime = calendar.Date.AddHours(1);
+				item.EndTime = calendar.Date.AddHours(3);
+				calendar.Schedule.Items.Add(item);
+				calendar.ItemSelection.Add(item);
 				using (Bitmap bitmap = Ui.Render(calendar))
 				{
 					Assert.True(Count(bitmap, cell) > 10000);
 					Assert.True(Count(bitmap, header) > 200);
+					Assert.True(Count(bitmap, ColorOf(themes[i].ItemSettings.SelectedItemStyle.Brush)) > 2000);
 				}
 				cells[i] = cell.ToArgb();
 				calendar.Dispose();

@@ -361,6 +361,8 @@ namespace MindFusion.Scheduling.Compact
 			if (!selected)
 				return style;
 			Style selectedStyle = new Style(style);
+			// The selected style's values are the theme's, overlaid by those set locally.
+			selectedStyle.Restore(_theme.ItemSettings.SelectedItemStyle.Store());
 			selectedStyle.Restore(_itemSettings.SelectedItemStyle.Store());
 			if (item.SelectedStyle != null)
 				selectedStyle.Restore(item.SelectedStyle.Store());
