@@ -293,7 +293,8 @@ namespace MindFusion.Scheduling.Compact
 			p.Frame = Color.FromArgb(70, 140, 50);
 			p.Text = Color.FromArgb(20, 50, 10);
 			p.HeaderText = Color.FromArgb(16, 64, 8);
-			p.TitleText = Color.White;
+			// Dark, so the text and the arrows of buttons drawn on the light background read too.
+			p.TitleText = Color.FromArgb(10, 44, 4);
 			p.GrayText = Color.FromArgb(130, 160, 120);
 			p.Today = Color.FromArgb(200, 60, 30);
 			p.ItemBack = Color.FromArgb(212, 240, 195);

@@ -216,7 +216,7 @@ namespace MindFusion.Scheduling.Compact
 
 		/// <summary>
 		/// A value as culture-invariant text; colours, fonts, dates, times and brushes as
-		/// MindFusion.Convert and GraphicObject.Serialize write them.
+		/// the library's Convert class and GraphicObject.Serialize write them.
 		/// </summary>
 		private static string FormatValue(object value)
 		{
