@@ -700,7 +700,6 @@ namespace MindFusion.Scheduling.Compact
 
 		private void SetTheme(ThemeType type)
 		{
-			_themeType = type;
 			ApplyThemeCore(ThemeOf(type), true);
 		}
 
