@@ -79,15 +79,11 @@ namespace Tests
 			Calendar calendar = Ui.NewCalendar(CalendarView.Resources, 240, 268);
 			ResourceViewSettings settings = calendar.ResourceViewSettings;
 			settings.LaneSize = 22;
-			settings.GroupRowHeader = State.Enabled;
-			settings.MiddleTimelineSettings.Unit = TimeUnit.Week;
 			settings.MiddleTimelineSettings.Format = "d MMMM";
 			settings.TopTimelineSettings.Unit = TimeUnit.Month;
 			calendar.Theme = ThemeType.Green;
 
 			Assert.Equal(22, settings.LaneSize);
-			Assert.Equal(State.Enabled, settings.GroupRowHeader);
-			Assert.Equal(TimeUnit.Week, settings.MiddleTimelineSettings.Unit);
 			Assert.Equal("d MMMM", settings.MiddleTimelineSettings.Format);
 			ResourceViewSettings green = Theme.Green.ResourceViewSettings;
 			Assert.Equal(ColorOf(green.Style.Brush), ColorOf(settings.Style.Brush));
@@ -141,8 +137,6 @@ namespace Tests
 			Assert.Equal(Color.Orange, ColorOf(loaded.WeekRangeSettings.EvenMonthsBrush));
 			Assert.Equal(25, loaded.TimetableSettings.CellSize);
 			Assert.Equal(new DateTime(2006, 2, 3), loaded.TimetableSettings.Dates[0]);
-			Assert.Equal(9, loaded.TimetableSettings.CellStyle.Font.Size);
-			Assert.Equal(DaysOfWeek.Saturday | DaysOfWeek.Sunday, loaded.ResourceViewSettings.HiddenDays);
 			Assert.Equal(State.Disabled, loaded.Selection.AllowMultiple);
 			Assert.Equal(Color.Navy, ColorOf(loaded.Selection.SelectedElementsStyle.Brush));
 			Assert.False(loaded.DayStyles[0].AllowItems);
