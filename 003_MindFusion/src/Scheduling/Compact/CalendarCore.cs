@@ -677,7 +677,9 @@ namespace MindFusion.Scheduling.Compact
 		{
 			foreach (Item item in _itemSelection.Items)
 			{
-				if (!_schedule.Items.Contains(item) && item.RecurrenceState != RecurrenceState.Occurrence)
+				// occurrences and exceptions belong to the schedule through their master
+				Item owner = item.Recurrence != null ? item.Recurrence.Master : item;
+				if (!_schedule.Items.Contains(owner))
 					_itemSelection.Remove(item);
 			}
 			InvalidateView();
