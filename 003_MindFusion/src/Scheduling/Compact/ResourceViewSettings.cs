@@ -13,7 +13,7 @@ namespace MindFusion.Scheduling.Compact
     /// edited in place.
     /// </summary>
     [TypeConverter("\r\n      System.ComponentModel.ExpandableObjectConverter, System,\r\n      Version=2.0.0.0, Culture=neutral, PublicKeyToken=b77a5c561934e089\r\n    ")]
-    public class ResourceViewSettings : ViewSettings
+    public partial class ResourceViewSettings : ViewSettings
     {
         private Style style;
         private Style weekendStyle;
