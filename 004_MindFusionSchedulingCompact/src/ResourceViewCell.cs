@@ -209,16 +209,18 @@ namespace MindFusion.Scheduling.Compact
 			_timelineHeight = 0;
 			foreach (TimelineSettings timeline in _timelines)
 				_timelineHeight += timeline.Size + _settings.HeaderSpacing;
-			bool group = _settings.GroupRowHeader == State.Enabled;
-			_headerWidth = group ? 0 : Math.Max(0, Math.Min(_settings.RowHeaderSize, Bounds.Width / 2));
-			_groupHeader = group ? HeaderFont(_settings.Style).Height + 4 : 0;
+			// rows of a grouped view show their reference in a header column, or in a band across
+			// the row with GroupRowHeader
+			bool grouped = Calendar.RealGroupType != GroupType.None, group = _settings.GroupRowHeader == State.Enabled;
+			_headerWidth = group || !grouped ? 0 : Math.Max(0, Math.Min(_settings.RowHeaderSize, Bounds.Width / 2));
+			_groupHeader = group && grouped ? HeaderFont(_settings.Style).Height + 4 : 0;
 			int bodyHeight = Math.Max(0, Bounds.Height - _timelineHeight);
 			int baseHeight = Math.Max(_settings.MinRowSize, bodyHeight / Math.Max(1, _settings.VisibleRows));
 			bool lanes = _settings.ViewStyle != ResourceViewStyle.General;
 			foreach (ResourceRowCell row in Children)
 			{
 				if (row.Collapsed)
-					row.Height = group ? _groupHeader : _settings.MinRowSize;
+					row.Height = _groupHeader > 0 ? _groupHeader : _settings.MinRowSize;
 				else
 					row.Height = Math.Max(baseHeight, _groupHeader + (lanes ? row.Lanes * _settings.LaneSize + 2 : _settings.MinRowSize));
 			}
