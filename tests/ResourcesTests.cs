@@ -64,9 +64,24 @@ namespace Tests
 			return text != null ? (string)text.GetValue(box) : box.Text;
 		}
 
+		/// <summary>Puts the mouse pointer over a point of a control (the program reads MousePosition).</summary>
+		private static void PointAt(Control control, Point p)
+		{
+			Point screen = control.PointToScreen(p);
+			Cursor.Position = screen;
+			for (int i = 0; i < 100 && Control.MousePosition != screen; i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			}
+		}
+
+		/// <summary>The booking that starts first, scrolled into view.</summary>
 		private static Item Earliest(Calendar calendar)
 		{
-			return calendar.Schedule.Items.Cast<Item>().OrderBy(i => i.StartTime).First();
+			Item item = calendar.Schedule.Items.Cast<Item>().OrderBy(i => i.StartTime).First();
+			calendar.EnsureVisible(item);
+			return item;
 		}
 
 		[Fact]
@@ -169,8 +184,8 @@ namespace Tests
 			try
 			{
 				Rectangle area = Row(calendar, 1).ContentsBounds;
-				Point p = new Point(area.Left + 3, area.Bottom - 3);
-				Cursor.Position = calendar.PointToScreen(p);
+				Point p = new Point(area.Left + 3, area.Top + 3);
+				PointAt(calendar, p);
 				string from = null, to = null;
 				int person = -1;
 				using (OnDialog("ResourceForm", delegate(Form f)
@@ -191,7 +206,7 @@ namespace Tests
 
 				bool opened = false;
 				Point timeline = new Point(p.X, 5);
-				Cursor.Position = calendar.PointToScreen(timeline);
+				PointAt(calendar, timeline);
 				using (OnDialog("ResourceForm", delegate(Form f) { opened = true; f.Close(); }))
 					Ui.Down(calendar, timeline, MouseButtons.Right);
 				Assert.False(opened);
@@ -249,6 +264,7 @@ namespace Tests
 				Assert.Equal(end.AddDays(-1), item.EndTime);
 
 				Rectangle r = calendar.View.GetItemRectangle(item);
+				p = Ui.Center(r);
 				Ui.Drag(calendar, new Point(r.Right - 1, p.Y), new Point(r.Right - 1 + width, p.Y));
 				Assert.Equal(end.AddDays(-1).AddTicks(-1).Date.AddDays(2), item.EndTime);
 

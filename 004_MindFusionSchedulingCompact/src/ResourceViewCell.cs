@@ -324,9 +324,8 @@ namespace MindFusion.Scheduling.Compact
 		{
 			if (t < _starts[0] || t >= RangeEnd)
 				return -1;
-			int i = (int)(RelX(t) / _cellWidth);
-			i = Math.Max(0, Math.Min(_starts.Length - 1, i));
-			return t >= _ends[i] && i + 1 < _starts.Length ? i + 1 : i;
+			int i = Math.Max(0, Math.Min(_starts.Length - 1, (int)(RelX(t) / _cellWidth)));
+			return i > 0 && t < _ends[i - 1] ? i - 1 : i;
 		}
 
 		internal int CellAt(int x)
