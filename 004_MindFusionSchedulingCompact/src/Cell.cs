@@ -78,6 +78,8 @@ namespace MindFusion.Scheduling.Compact
 		public bool AllowItems = true;
 		/// <summary>Whether the date cell at the point can be selected (date styles).</summary>
 		public bool AllowSelect = true;
+		/// <summary>The List view lane at the point, or -1.</summary>
+		public int Lane = -1;
 
 		/// <summary>
 		/// Records a date cell at the point.

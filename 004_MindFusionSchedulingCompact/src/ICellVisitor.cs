@@ -29,5 +29,7 @@ namespace MindFusion.Scheduling.Compact
     void VisitResourceRowCell(ResourceRowCell cell);
 
     void VisitListColumnCell(ListColumnCell cell);
+
+    void VisitWeekRangeCell(WeekRangeCell cell);
   }
 }

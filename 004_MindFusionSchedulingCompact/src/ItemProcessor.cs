@@ -20,6 +20,7 @@ namespace MindFusion.Scheduling.Compact
 		private SortedList _items;
 		private Orientation _orientation;
 		private TimeUnit _cellUnit;
+		private Hashtable _lanes;
 
 		protected ItemProcessor(Calendar calendar, SortedList items, Orientation orientation, TimeUnit cellUnit)
 		{
@@ -42,6 +43,16 @@ namespace MindFusion.Scheduling.Compact
 		public TimeUnit CellUnit
 		{
 			get { return _cellUnit; }
+		}
+
+		/// <summary>
+		/// The lanes ProcessCells puts the items in (the List view's, scrolled), instead of the
+		/// first free lane; items it lacks or gives a negative lane are skipped.
+		/// </summary>
+		public Hashtable Lanes
+		{
+			get { return _lanes; }
+			set { _lanes = value; }
 		}
 
 		/// <summary>
@@ -132,12 +143,21 @@ namespace MindFusion.Scheduling.Compact
 				if (first < 0)
 					continue;
 				int lane = 0;
-				while (lane < laneEnds.Count && (int)laneEnds[lane] >= first)
-					lane++;
-				if (lane == laneEnds.Count)
-					laneEnds.Add(last);
+				if (_lanes != null)
+				{
+					if (_lanes[item] == null || (int)_lanes[item] < 0)
+						continue;
+					lane = (int)_lanes[item];
+				}
 				else
-					laneEnds[lane] = last;
+				{
+					while (lane < laneEnds.Count && (int)laneEnds[lane] >= first)
+						lane++;
+					if (lane == laneEnds.Count)
+						laneEnds.Add(last);
+					else
+						laneEnds[lane] = last;
+				}
 
 				int shownTo = first - 1;
 				for (int i = first; i <= last && lane < visible[i]; i++)

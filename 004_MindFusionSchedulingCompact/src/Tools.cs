@@ -21,6 +21,7 @@ namespace MindFusion.Scheduling.Compact
 		private ContactCollection _oldContacts;
 		private Location _oldLocation;
 		private Task _oldTask;
+		private int _oldLane;
 		private bool _changed;
 
 		public ItemTool(Calendar calendar, Item item, ItemToolAction action, HitTestInfo start)
@@ -39,6 +40,7 @@ namespace MindFusion.Scheduling.Compact
 				_oldContacts.Add(contact);
 			_oldLocation = item.Location;
 			_oldTask = item.Task;
+			_oldLane = calendar.GetItemData(item).ListLane;
 		}
 
 		public Item Item
@@ -56,6 +58,7 @@ namespace MindFusion.Scheduling.Compact
 
 			DateTime start = _oldStart, end = _oldEnd;
 			Resource reference = null;
+			int lane = _calendar.GetItemData(_item).ListLane;
 			switch (_action)
 			{
 				case ItemToolAction.Move:
@@ -65,6 +68,10 @@ namespace MindFusion.Scheduling.Compact
 					end = _oldEnd + delta;
 					if (hit.Resource != null && hit.Resource != _start.Resource)
 						reference = hit.Resource;
+					// with FreeDrag the List view lane follows the mouse
+					if (hit.Lane >= 0 && _calendar.CurrentView == CalendarView.List &&
+						_calendar.ListViewSettings.FreeDrag == State.Enabled)
+						lane = hit.Lane;
 					break;
 				case ItemToolAction.ResizeStart:
 					start = hit.Date < _oldEnd ? hit.Date : _oldEnd - (hit.EndDate - hit.Date);
@@ -73,11 +80,12 @@ namespace MindFusion.Scheduling.Compact
 					end = hit.EndDate > _oldStart ? hit.EndDate : _oldStart + (hit.EndDate - hit.Date);
 					break;
 			}
-			if (start == _item.StartTime && end == _item.EndTime && reference == null)
+			if (start == _item.StartTime && end == _item.EndTime && reference == null &&
+				lane == _calendar.GetItemData(_item).ListLane)
 				return;
 
 			ItemModifyConfirmEventArgs args = new ItemModifyConfirmEventArgs(_item, start, end,
-				_calendar.GetItemData(_item).ListLane, hit.Resource,
+				lane, hit.Resource,
 				_action == ItemToolAction.ResizeStart, _action == ItemToolAction.ResizeEnd);
 			if (!_calendar.RaiseItemModifying(args))
 				return;
@@ -87,6 +95,7 @@ namespace MindFusion.Scheduling.Compact
 			_item.EndTime = args.NewEndTime;
 			if (reference != null)
 				_calendar.AssignReference(_item, reference);
+			_calendar.SetItemListLane(_item, args.NewListLane);
 			_changed = true;
 		}
 
@@ -106,6 +115,7 @@ namespace MindFusion.Scheduling.Compact
 				_item.Contacts.Add(contact);
 			_item.Location = _oldLocation;
 			_item.Task = _oldTask;
+			_calendar.SetItemListLane(_item, _oldLane);
 			_changed = false;
 			_calendar.RaiseItemModificationCanceled(_item);
 		}

@@ -541,7 +541,7 @@ namespace MindFusion.Scheduling.Compact
       // The default is 0. The description ties this to List views with EnableVirtualItemSpace
       // enabled.
       get { return _itemScroll; }
-      set { if (_itemScroll == value) return; _itemScroll = value; InvalidateView(); }
+      set { if (_itemScroll == value) return; _itemScroll = value; if (_currentView == CalendarView.List && ListCell.ScrollsLanes(this)) { if (_listViewSettings.ItemOrientation == Orientation.Vertical) _hScrollPos = value; else _vScrollPos = value; } InvalidateView(); }
     }
 
 		/// The current vertical scroll position.

@@ -440,19 +440,19 @@ namespace MindFusion.Scheduling.Compact
 		}
 
 		/// <summary>
-		/// Gives every item of the List view its lane back to automatic placement, which packs
-		/// the lanes, and raises ItemListLaneChanged for each item whose lane was set.
+		/// Packs the lanes of the List view's items: keeping their order, each item takes the
+		/// first lane free over its cells and keeps it; raises ItemListLaneChanged for each item
+		/// that moved.
 		/// </summary>
 		private void CompactItemLanesCore()
 		{
-			foreach (DictionaryEntry entry in new Hashtable(_itemData))
-			{
-				ItemAttachedData data = (ItemAttachedData)entry.Value;
-				if (data.ListLane < 0)
-					continue;
-				data.ListLane = -1;
-				OnItemListLaneChanged(new ItemEventArgs((Item)entry.Key));
-			}
+			ListCell list = new ListCell(this);
+			list.Rebuild();
+			ArrayList moved = new ArrayList();
+			foreach (DictionaryEntry entry in list.PackLanes(moved))
+				GetItemData((Item)entry.Key).ListLane = (int)entry.Value;
+			foreach (Item item in moved)
+				OnItemListLaneChanged(new ItemEventArgs(item));
 			InvalidateView();
 		}
 
