@@ -119,15 +119,10 @@ namespace MindFusion.Scheduling.Compact
 				calendar.GetViewReferences().Count <= calendar.ListViewSettings.VisibleColumns;
 		}
 
-		internal static TimeUnit GetUnit(TimeUnit unit)
-		{
-			return unit == TimeUnit.Unspecified ? TimeUnit.Day : unit;
-		}
-
 		/// <summary>The start of the unit that contains the date.</summary>
 		internal static DateTime Floor(Calendar calendar, DateTime date, TimeUnit unit)
 		{
-			switch (GetUnit(unit))
+			switch (unit)
 			{
 				case TimeUnit.Second: return new DateTime(date.Ticks - date.Ticks % TimeSpan.TicksPerSecond);
 				case TimeUnit.Minute: return new DateTime(date.Ticks - date.Ticks % TimeSpan.TicksPerMinute);
@@ -141,7 +136,7 @@ namespace MindFusion.Scheduling.Compact
 
 		internal static DateTime Add(DateTime date, TimeUnit unit, int count)
 		{
-			switch (GetUnit(unit))
+			switch (unit)
 			{
 				case TimeUnit.Second: return date.AddSeconds(count);
 				case TimeUnit.Minute: return date.AddMinutes(count);
@@ -535,13 +530,17 @@ namespace MindFusion.Scheduling.Compact
 
 		/// <summary>
 		/// Scrolls to the cell of the date (through the item's last cell), the band of the
-		/// reference or of the item, and the item's lane.
+		/// reference or of the item, and the item's lane; a date out of the cells becomes the
+		/// calendar's Date, so the view pages to it.
 		/// </summary>
 		public override bool EnsureVisible(DateTime date, Resource param, Item item)
 		{
 			int cell = CellOf(date);
 			if (cell < 0)
-				return false;
+			{
+				Calendar.Date = Floor(Calendar, date, _settings.CellUnits);
+				return true;
+			}
 			int last = cell;
 			if (item != null)
 			{
