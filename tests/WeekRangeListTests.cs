@@ -79,6 +79,7 @@ namespace Tests
 			Item wednesday = Add(calendar, May(15, 9), May(15, 10));
 			Item nextWeek = Add(calendar, May(21, 9), May(23, 10));
 			Assert.Equal(May(15), At(calendar, wednesday).Date);
+			Assert.Equal(May(19), At(calendar, Add(calendar, May(19, 9), May(19, 10))).Date);
 			Rectangle next = calendar.View.GetItemRectangle(nextWeek);
 			Assert.Equal(May(21), calendar.HitTest(new Point(next.Left + 2, next.Top + 2)).Date);
 			Assert.Equal(May(23), calendar.HitTest(new Point(next.Right - 2, next.Top + 2)).Date);

@@ -194,14 +194,14 @@ namespace MindFusion.Scheduling.Compact
 				_visibleCells, cell - FirstCell, out pos, out size);
 		}
 
-		/// <summary>The visible cell at a position along the time, or -1.</summary>
+		/// <summary>The visible cell at a position along the time (or in the spacing after it), or -1.</summary>
 		internal int CellAt(int along)
 		{
 			for (int i = FirstCell; i < Math.Min(_starts.Length, FirstCell + _visibleCells); i++)
 			{
 				int pos, size;
 				CellSpan(i, out pos, out size);
-				if (pos <= along && along < pos + size)
+				if (pos <= along && along < pos + size + _settings.CellSpacing)
 					return i;
 			}
 			return -1;

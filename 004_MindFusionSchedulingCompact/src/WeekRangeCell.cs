@@ -405,7 +405,10 @@ namespace MindFusion.Scheduling.Compact
 					for (int day = 0; day < 7; day++)
 					{
 						Rectangle cell, header, items;
-						if (!GetDay(grid, row, day, out cell, out header, out items) || !cell.Contains(point))
+						// a day takes the gap after it, so that items across the gap are hit there too
+						int gap = _settings.DayDistance;
+						if (!GetDay(grid, row, day, out cell, out header, out items) ||
+							!new Rectangle(cell.X, cell.Y, cell.Width + gap, cell.Height + gap).Contains(point))
 							continue;
 						DateTime date = RowStart(row).AddDays(day);
 						bool allowSelect, allowItems;
