@@ -1068,5 +1068,6 @@ namespace MindFusion.Scheduling.Compact
 		public void VisitResourceViewCell(ResourceViewCell cell) { }
 		public void VisitResourceRowCell(ResourceRowCell cell) { }
 		public void VisitListColumnCell(ListColumnCell cell) { }
+		public void VisitWeekRangeCell(WeekRangeCell cell) { }
 	}
 }
