@@ -321,9 +321,18 @@ namespace MindFusion.Scheduling.Compact
 			return Contains(date);
 		}
 
+		/// <summary>
+		/// Limits the rows and columns shown at a time (0 = no limit), for cells that show all
+		/// of theirs otherwise.
+		/// </summary>
 		public virtual void OverrideVisibleRange(int rows, int columns)
 		{
+			_rowsOverride = rows;
+			_columnsOverride = columns;
 		}
+
+		private int _rowsOverride;
+		private int _columnsOverride;
 
 		public virtual bool IsVisible(ICell child)
 		{
@@ -374,12 +383,12 @@ namespace MindFusion.Scheduling.Compact
 
 		public virtual int VisibleRowCount
 		{
-			get { return RowCount; }
+			get { return _rowsOverride > 0 ? Math.Min(_rowsOverride, RowCount) : RowCount; }
 		}
 
 		public virtual int VisibleColumnCount
 		{
-			get { return ColumnCount; }
+			get { return _columnsOverride > 0 ? Math.Min(_columnsOverride, ColumnCount) : ColumnCount; }
 		}
 
 		/// <summary>

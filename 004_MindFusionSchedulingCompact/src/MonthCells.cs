@@ -1058,6 +1058,7 @@ namespace MindFusion.Scheduling.Compact
 				_found = cell;
 		}
 
+		// the other cells hold no day of their own
 		public void VisitMonthCell(MonthCell cell) { }
 		public void VisitCalendarCell(CalendarCell cell) { }
 		public void VisitMultiCalendarCell(MultiCalendarCell cell) { }
