@@ -238,6 +238,22 @@ namespace Tests
 		}
 
 		[Fact]
+		public void ArrowKeysMoveTheSelectionByACellAndByADay()
+		{
+			Appointment item;
+			Calendar calendar = Timetable(out item);
+			calendar.TimetableSettings.Dates.Add(Day.AddDays(1));
+			calendar.TimetableSettings.VisibleColumns = 2;
+			Ui.Key(calendar, Keys.Down);
+			Assert.Equal(Day.AddMinutes(30), calendar.Selection.StartDate);
+			Assert.Equal(Day.AddMinutes(60), calendar.Selection.EndDate);
+			Ui.Key(calendar, Keys.Right);
+			Assert.Equal(Day.AddDays(1).AddMinutes(30), calendar.Selection.StartDate);
+			Ui.Key(calendar, Keys.Up);
+			Assert.Equal(Day.AddDays(1), calendar.Selection.StartDate);
+		}
+
+		[Fact]
 		public void ScrollingShowsLaterCellsAndRaisesTheScrollEvents()
 		{
 			Appointment item;

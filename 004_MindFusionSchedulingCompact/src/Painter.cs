@@ -195,7 +195,21 @@ namespace MindFusion.Scheduling.Compact
 					shadow.Offset(settings.ShadowOffset, settings.ShadowOffset);
 					_graphics.FillRectangle(settings.ShadowColor, shadow);
 				}
-				DrawFrame(bounds, style);
+				// the ends of an item that continues into other cells are left open unless
+				// CapIncompleteSegments asks for them to be closed
+				bool cap = settings.CapIncompleteSegments != State.Disabled;
+				bool openStart = !cap && !context.StartsHere, openEnd = !cap && !context.EndsHere;
+				bool horizontal = context.IsHorizontal;
+				Style frame = style;
+				if (openStart || openEnd)
+				{
+					frame = Calendar.Layer(new Style(), style);
+					if (openStart && horizontal) frame.BorderLeftWidth = 0;
+					if (openStart && !horizontal) frame.BorderTopWidth = 0;
+					if (openEnd && horizontal) frame.BorderRightWidth = 0;
+					if (openEnd && !horizontal) frame.BorderBottomWidth = 0;
+				}
+				DrawFrame(bounds, frame);
 			}
 
 			Rectangle content = Rectangle.FromLTRB(bounds.Left + style.BorderLeftWidth + 1,

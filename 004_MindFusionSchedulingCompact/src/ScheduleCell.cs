@@ -344,22 +344,13 @@ namespace MindFusion.Scheduling.Compact
 			bool twelve = _settings.TwelveHourFormat == State.Enabled;
 			int hour = twelve ? (time.Hour % 12 == 0 ? 12 : time.Hour % 12) : time.Hour;
 			string minutes = time.Minute.ToString("00");
-			string text;
-			switch (_settings.MinuteFormat)
-			{
-				case MinuteFormat.LeadingZero:
-					text = hour.ToString("00") + format.TimeSeparator + minutes;
-					break;
-				case MinuteFormat.Colons:
-					text = hour + format.TimeSeparator + minutes;
-					break;
-				default:
-					text = hour + " " + minutes;
-					break;
-			}
-			if (twelve && _settings.ShowAM == State.Enabled)
-				text += " " + (time.Hour < 12 ? format.AMDesignator : format.PMDesignator);
-			return text;
+			string hours = _settings.MinuteFormat == MinuteFormat.LeadingZero ? hour.ToString("00") : hour.ToString();
+			minutes = (_settings.MinuteFormat == MinuteFormat.NoLeadingZero ? " " : format.TimeSeparator) + minutes;
+			string suffix = twelve && _settings.ShowAM == State.Enabled ?
+				" " + (time.Hour < 12 ? format.AMDesignator : format.PMDesignator) : "";
+			// GeneralFormat combines the hour {0}, the minutes {1} and the AM/PM suffix {2}
+			string general = string.IsNullOrEmpty(_settings.GeneralFormat) ? "{0}{1}{2}" : _settings.GeneralFormat;
+			return string.Format(general, hours, minutes, suffix);
 		}
 
 		public override void HitTest(Point point, HitTestInfo info)
@@ -381,6 +372,16 @@ namespace MindFusion.Scheduling.Compact
 				return;
 			}
 			base.HitTest(point, info);
+		}
+
+		/// <summary>
+		/// A click on a column header selects its whole day when SelectWholeDayOnHeaderClick is on.
+		/// </summary>
+		internal override void OnClick(HitTestInfo info, MouseButtons button)
+		{
+			if (info.Element == CalendarElement.ColumnHeader && button == MouseButtons.Left &&
+				_settings.SelectWholeDayOnHeaderClick == State.Enabled)
+				Calendar.SelectRange(info.Date, info.EndDate, info.Resource);
 		}
 
 		internal override DateTime Navigate(DateTime date, int direction)

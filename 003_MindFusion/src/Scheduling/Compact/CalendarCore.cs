@@ -1327,8 +1327,9 @@ namespace MindFusion.Scheduling.Compact
 		{
 			if (_selection.Enabled == State.Disabled)
 				return;
-			DateTime start = _selection.IsEmpty ? _date : _selection.StartDate;
-			DateTime end = _selection.IsEmpty ? _date.AddDays(1) : _selection.EndDate;
+			DateTime first = View.Contains(_date) ? _date : View.GetFirstVisibleDate();
+			DateTime start = _selection.IsEmpty ? first : _selection.StartDate;
+			DateTime end = _selection.IsEmpty ? first.AddDays(1) : _selection.EndDate;
 			TimeSpan offset = CurrentSettings.GetKeyOffset(start, key, false, View.ContentsBounds,
 				MindFusion.Scheduling.Compact.RightToLeft.WhoCares);
 			if (offset == TimeSpan.Zero)

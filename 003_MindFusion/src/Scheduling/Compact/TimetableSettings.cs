@@ -1286,5 +1286,26 @@ namespace MindFusion.Scheduling.Compact
             }
 		}
 		#endregion
+
+		/// <summary>
+		///   The arrow keys move along the time by a cell and across the columns by a day.
+		/// </summary>
+		internal override TimeSpan GetKeyOffset(DateTime current, System.Windows.Forms.Keys key,
+			bool allowTurn, Rectangle contents, RightToLeft rtl)
+		{
+			bool vertical = Orientation != Orientation.Horizontal;
+			switch (key)
+			{
+				case System.Windows.Forms.Keys.Up:
+					return vertical ? -CellTime : TimeSpan.FromDays(-1);
+				case System.Windows.Forms.Keys.Down:
+					return vertical ? CellTime : TimeSpan.FromDays(1);
+				case System.Windows.Forms.Keys.Left:
+					return vertical ? TimeSpan.FromDays(-1) : -CellTime;
+				case System.Windows.Forms.Keys.Right:
+					return vertical ? TimeSpan.FromDays(1) : CellTime;
+			}
+			return TimeSpan.Zero;
+		}
 	}
 }
