@@ -119,35 +119,6 @@ namespace MindFusion.Scheduling.Compact
 				calendar.GetViewReferences().Count <= calendar.ListViewSettings.VisibleColumns;
 		}
 
-		/// <summary>The start of the unit that contains the date.</summary>
-		internal static DateTime Floor(Calendar calendar, DateTime date, TimeUnit unit)
-		{
-			switch (unit)
-			{
-				case TimeUnit.Second: return new DateTime(date.Ticks - date.Ticks % TimeSpan.TicksPerSecond);
-				case TimeUnit.Minute: return new DateTime(date.Ticks - date.Ticks % TimeSpan.TicksPerMinute);
-				case TimeUnit.Hour: return new DateTime(date.Ticks - date.Ticks % TimeSpan.TicksPerHour);
-				case TimeUnit.Week: return date.Date.AddDays(-(((int)date.DayOfWeek - (int)calendar.DateTimeFormat.FirstDayOfWeek + 7) % 7));
-				case TimeUnit.Month: return new DateTime(date.Year, date.Month, 1);
-				case TimeUnit.Year: return new DateTime(date.Year, 1, 1);
-			}
-			return date.Date;
-		}
-
-		internal static DateTime Add(DateTime date, TimeUnit unit, int count)
-		{
-			switch (unit)
-			{
-				case TimeUnit.Second: return date.AddSeconds(count);
-				case TimeUnit.Minute: return date.AddMinutes(count);
-				case TimeUnit.Hour: return date.AddHours(count);
-				case TimeUnit.Week: return date.AddDays(7 * count);
-				case TimeUnit.Month: return date.AddMonths(count);
-				case TimeUnit.Year: return date.AddYears(count);
-			}
-			return date.AddDays(count);
-		}
-
 		private int Along(Point p)
 		{
 			return _horizontal ? p.X : p.Y;
@@ -317,11 +288,11 @@ namespace MindFusion.Scheduling.Compact
 			int count = Math.Max(1, _settings.NumberOfCells);
 			_starts = new DateTime[count];
 			_ends = new DateTime[count];
-			DateTime start = Floor(Calendar, Calendar.Date, _settings.CellUnits);
+			DateTime start = ResourceViewCell.FloorUnit(Calendar.Date, _settings.CellUnits, Calendar.DateTimeFormat.FirstDayOfWeek);
 			for (int i = 0; i < count; i++)
 			{
-				_starts[i] = Add(start, _settings.CellUnits, i);
-				_ends[i] = Add(start, _settings.CellUnits, i + 1);
+				_starts[i] = ResourceViewCell.AddUnits(start, _settings.CellUnits, i);
+				_ends[i] = ResourceViewCell.AddUnits(start, _settings.CellUnits, i + 1);
 			}
 			bool grouped = Calendar.RealGroupType != GroupType.None;
 			_visibleCells = Math.Max(1, Math.Min(_settings.VisibleCells, count));
@@ -525,7 +496,7 @@ namespace MindFusion.Scheduling.Compact
 
 		internal override DateTime Navigate(DateTime date, int direction)
 		{
-			return Add(date, _settings.CellUnits, _settings.ScrollStep * direction);
+			return ResourceViewCell.AddUnits(date, _settings.CellUnits, _settings.ScrollStep * direction);
 		}
 
 		/// <summary>
@@ -538,7 +509,7 @@ namespace MindFusion.Scheduling.Compact
 			int cell = CellOf(date);
 			if (cell < 0)
 			{
-				Calendar.Date = Floor(Calendar, date, _settings.CellUnits);
+				Calendar.Date = ResourceViewCell.FloorUnit(date, _settings.CellUnits, Calendar.DateTimeFormat.FirstDayOfWeek);
 				return true;
 			}
 			int last = cell;
@@ -772,8 +743,8 @@ namespace MindFusion.Scheduling.Compact
 				int pos, size;
 				_owner.CellSpan(cell, out pos, out size);
 				DateTime time = start + TimeSpan.FromTicks((long)((end - start).Ticks * (double)(along - pos) / Math.Max(1, size)));
-				start = ListCell.Floor(Calendar, time, Settings.SnapUnit);
-				end = ListCell.Add(start, Settings.SnapUnit, 1);
+				start = ResourceViewCell.FloorUnit(time, Settings.SnapUnit, Calendar.DateTimeFormat.FirstDayOfWeek);
+				end = ResourceViewCell.AddUnits(start, Settings.SnapUnit, 1);
 			}
 			bool allowSelect, allowItems;
 			Calendar.GetDayStyle(_owner.Starts[cell], null, true, out allowSelect, out allowItems);

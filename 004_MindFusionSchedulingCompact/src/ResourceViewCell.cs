@@ -70,16 +70,7 @@ namespace MindFusion.Scheduling.Compact
 
 		internal static DateTime AddUnits(DateTime t, TimeUnit unit, int count)
 		{
-			switch (Unit(unit))
-			{
-				case TimeUnit.Year: return t.AddYears(count);
-				case TimeUnit.Month: return t.AddMonths(count);
-				case TimeUnit.Week: return t.AddDays(7 * count);
-				case TimeUnit.Day: return t.AddDays(count);
-				case TimeUnit.Hour: return t.AddHours(count);
-				case TimeUnit.Minute: return t.AddMinutes(count);
-			}
-			return t.AddSeconds(count);
+			return Utilities.Advance(t, count, Unit(unit));
 		}
 
 		/// <summary>The length of a unit; months and years approximately.</summary>

@@ -45,7 +45,7 @@ namespace MindFusion.Scheduling.Compact
 		{
 			bool horizontal = itemOrientation != Orientation.Vertical;
 			int direction = key == (horizontal ? Keys.Left : Keys.Up) ? -1 : key == (horizontal ? Keys.Right : Keys.Down) ? 1 : 0;
-			return direction == 0 ? TimeSpan.Zero : ListCell.Add(current, cellUnits, direction) - current;
+			return direction == 0 ? TimeSpan.Zero : ResourceViewCell.AddUnits(current, cellUnits, direction) - current;
 		}
 	}
 }
