@@ -86,6 +86,28 @@ namespace Tests
 		}
 
 		[Fact]
+		public void OverlappingItemsShareTheColumnUntilTheActiveOneExpands()
+		{
+			Appointment item;
+			Calendar calendar = Timetable(out item);
+			Appointment other = new Appointment();
+			other.StartTime = Day.AddHours(3);
+			other.EndTime = Day.AddHours(5);
+			calendar.Schedule.Items.Add(other);
+			Rectangle first = calendar.View.GetItemRectangle(item), second = calendar.View.GetItemRectangle(other);
+			Assert.False(first.IntersectsWith(second));
+			Assert.InRange(second.Width, first.Width - 1, first.Width + 1);
+
+			calendar.TimetableSettings.ExpandActiveItemOn = ItemAction.Move;
+			Point center = Ui.Center(first);
+			Ui.Down(calendar, center);
+			Ui.Move(calendar, new Point(center.X, center.Y + Cell(calendar)));
+			Assert.True(calendar.View.GetItemRectangle(item).Width > first.Width * 3 / 2);
+			Ui.Up(calendar, new Point(center.X, center.Y + Cell(calendar)));
+			Assert.InRange(calendar.View.GetItemRectangle(item).Width, first.Width - 1, first.Width + 1);
+		}
+
+		[Fact]
 		public void ResetDragRestoresTheItemAndSuspendDragStopsDragging()
 		{
 			Appointment item;

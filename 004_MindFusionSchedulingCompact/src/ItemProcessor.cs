@@ -46,6 +46,12 @@ namespace MindFusion.Scheduling.Compact
 		}
 
 		/// <summary>
+		/// An item that ProcessColumn lays over the whole width of the column, ignoring the
+		/// items it overlaps (the active item of TimetableSettings.ExpandActiveItemOn).
+		/// </summary>
+		internal Item ExpandedItem;
+
+		/// <summary>
 		/// The lanes ProcessCells puts the items in (the List view's, scrolled), instead of the
 		/// first free lane; items it lacks or gives a negative lane are skipped.
 		/// </summary>
@@ -226,7 +232,9 @@ namespace MindFusion.Scheduling.Compact
 				while (arrangeLanes && lane < laneEnds.Count && (DateTime)laneEnds[lane] > item.StartTime)
 					lane++;
 				DateTime itemEnd = item.EndTime > item.StartTime ? item.EndTime : item.StartTime.AddTicks(1);
-				if (lane == laneEnds.Count)
+				if (item == ExpandedItem)
+					lane = -1;
+				else if (lane == laneEnds.Count)
 					laneEnds.Add(itemEnd);
 				else
 					laneEnds[lane] = itemEnd;
@@ -251,8 +259,8 @@ namespace MindFusion.Scheduling.Compact
 					int x2 = column.Left + (int)Math.Round(column.Width * (e - start).Ticks / ticks);
 					if (x2 - x1 < Math.Max(4, minItemSize))
 						x2 = x1 + Math.Max(4, minItemSize);
-					int y1 = column.Top + itemOffset + width * lane / lanes;
-					int y2 = column.Top + itemOffset + width * (lane + 1) / lanes - 1;
+					int y1 = column.Top + itemOffset + (lane < 0 ? 0 : width * lane / lanes);
+					int y2 = column.Top + itemOffset + (lane < 0 ? width : width * (lane + 1) / lanes) - 1;
 					Rectangle r = Rectangle.FromLTRB(x1, y1, x2, y2);
 					laid.Add(new object[] { item, vertical ? r : Transpose(r),
 						item.StartTime >= start, item.EndTime <= end });

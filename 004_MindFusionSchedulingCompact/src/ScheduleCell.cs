@@ -572,6 +572,16 @@ namespace MindFusion.Scheduling.Compact
 				time.Hour >= Settings.WorkTimeStartHour && time.Hour < Settings.WorkTimeEndHour;
 		}
 
+		/// <summary>The item that takes the whole column width while it is modified.</summary>
+		private Item Expanded
+		{
+			get
+			{
+				ItemAction on = Settings.ExpandActiveItemOn, action = Calendar.ModifiedAction;
+				return on != ItemAction.Unspecified && (on & action) != 0 ? Calendar.ModifiedItem : null;
+			}
+		}
+
 		public override void Draw(DrawContext context)
 		{
 			Painter painter = context.Painter;
@@ -635,8 +645,9 @@ namespace MindFusion.Scheduling.Compact
 					new ItemSpanPainter(graphics, Calendar, _timed, painter, TimeOrientation).ProcessColumn(
 						ViewStart, ViewEnd, _band, 0, 1, false);
 			}
-			new ItemPainter(graphics, Calendar, _timed, painter, TimeOrientation, TimeUnit.Minute).ProcessColumn(
-				ViewStart, ViewEnd, _items, Settings.ItemOffset, Settings.MinItemSize,
+			ItemPainter itemPainter = new ItemPainter(graphics, Calendar, _timed, painter, TimeOrientation, TimeUnit.Minute);
+			itemPainter.ExpandedItem = Expanded;
+			itemPainter.ProcessColumn(ViewStart, ViewEnd, _items, Settings.ItemOffset, Settings.MinItemSize,
 				Settings.EnableCollisions != State.Enabled);
 
 			DateTime now = Calendar.CurrentTime;
@@ -693,14 +704,16 @@ namespace MindFusion.Scheduling.Compact
 			int row = (int)((time - ViewStart).Ticks / _owner.CellTime.Ticks);
 			info.SetCell(this, CalendarElement.Cell, start, start + unit, RowRectangle(row));
 			info.Index = row;
-			new ItemTester(Calendar, _timed, TimeOrientation, point, info, TimeUnit.Minute).ProcessColumn(
-				ViewStart, ViewEnd, _items, Settings.ItemOffset, Settings.MinItemSize,
+			ItemTester tester = new ItemTester(Calendar, _timed, TimeOrientation, point, info, TimeUnit.Minute);
+			tester.ExpandedItem = Expanded;
+			tester.ProcessColumn(ViewStart, ViewEnd, _items, Settings.ItemOffset, Settings.MinItemSize,
 				Settings.EnableCollisions != State.Enabled);
 		}
 
 		public override Rectangle GetItemRectangle(Item item)
 		{
 			ItemBoundsRetriever retriever = new ItemBoundsRetriever(Calendar, _timed, TimeOrientation, item, TimeUnit.Minute);
+			retriever.ExpandedItem = Expanded;
 			retriever.ProcessColumn(ViewStart, ViewEnd, _items, Settings.ItemOffset, Settings.MinItemSize,
 				Settings.EnableCollisions != State.Enabled);
 			if (retriever.Found)

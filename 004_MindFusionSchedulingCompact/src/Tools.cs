@@ -90,6 +90,8 @@ namespace MindFusion.Scheduling.Compact
 			if (!_calendar.RaiseItemModifying(args))
 				return;
 			_calendar.ModifiedItem = _item;
+			_calendar.ModifiedAction = _action == ItemToolAction.ResizeStart ? ItemAction.ResizeStart :
+				_action == ItemToolAction.ResizeEnd ? ItemAction.ResizeEnd : ItemAction.Move;
 			_calendar.GetItemData(_item).ForcePriority = 1;
 			_item.StartTime = args.NewStartTime;
 			_item.EndTime = args.NewEndTime;
@@ -102,6 +104,7 @@ namespace MindFusion.Scheduling.Compact
 		public void Cancel()
 		{
 			_calendar.ModifiedItem = null;
+			_calendar.ModifiedAction = ItemAction.None;
 			_calendar.GetItemData(_item).ForcePriority = 0;
 			if (!_changed)
 				return;
@@ -123,6 +126,7 @@ namespace MindFusion.Scheduling.Compact
 		public void Complete(Point mouse)
 		{
 			_calendar.ModifiedItem = null;
+			_calendar.ModifiedAction = ItemAction.None;
 			_calendar.GetItemData(_item).ForcePriority = 0;
 			if (!_changed)
 				return;

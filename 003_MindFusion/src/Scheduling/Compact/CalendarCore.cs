@@ -377,6 +377,15 @@ namespace MindFusion.Scheduling.Compact
 			set { _modifiedItem = value; }
 		}
 
+		/// <summary>What is being done to ModifiedItem.</summary>
+		internal ItemAction ModifiedAction
+		{
+			get { return _modifiedAction; }
+			set { _modifiedAction = value; }
+		}
+
+		private ItemAction _modifiedAction = ItemAction.None;
+
 		/// <summary>Whether a date range (of a reference) is selected.</summary>
 		internal bool IsSelected(DateTime start, DateTime end, Resource reference)
 		{
@@ -1259,7 +1268,12 @@ namespace MindFusion.Scheduling.Compact
 			int dy = _lastMouse.Y < contents.Top + 4 ? -1 : _lastMouse.Y > contents.Bottom - 4 ? 1 : 0;
 			if (dx == 0 && dy == 0)
 				return;
+			int v = _vScrollPos;
 			SetScrollPosition(_hScrollPos + dx, _vScrollPos + dy);
+			// at the top or bottom of the timetable the view can move to the day before or after
+			if (dy != 0 && v == _vScrollPos && _currentView == CalendarView.Timetable &&
+				_timetableSettings.EnableAutoDayChange == State.Enabled && _tool is ItemTool)
+				Navigate(dy);
 			UpdateTool(_lastMouse);
 		}
 

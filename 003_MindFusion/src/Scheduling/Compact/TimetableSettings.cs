@@ -65,7 +65,7 @@ namespace MindFusion.Scheduling.Compact
 		private State showPadding = State.Disabled;
 		private State enableSnapping = State.Disabled;
 		private TimeSpan snapInterval = TimeSpan.FromMinutes(15);
-		private State enableCollisions = State.Enabled;
+		private State enableCollisions = State.Disabled;
 		private ItemAction expandActiveItemOn = ItemAction.None;
 		private State enableDayItems = State.Enabled;
 		private State showItemSpans = State.Enabled;
