@@ -1322,10 +1322,6 @@ namespace MindFusion.Scheduling.Compact
 					CancelTool();
 					e.Handled = true;
 					break;
-				case Keys.F2:
-					if (_allowInplaceEdit && _itemSelection.Count > 0)
-						StartInplaceEditCore(_itemSelection.Items[0], null);
-					break;
 				case Keys.Left:
 				case Keys.Right:
 				case Keys.Up:
