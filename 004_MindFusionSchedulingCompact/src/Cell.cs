@@ -128,34 +128,20 @@ namespace MindFusion.Scheduling.Compact
 	}
 
 	/// <summary>
-	/// The mouse state handed to an interactive tool.
+	/// The mouse state handed to an interactive tool: what lies under the mouse.
 	/// </summary>
 	internal class ToolInfo
 	{
-		private Point _mouse;
 		private HitTestInfo _hitTest;
-		private System.Windows.Forms.Keys _modifiers;
 
-		public ToolInfo(Point mouse, HitTestInfo hitTest, System.Windows.Forms.Keys modifiers)
+		public ToolInfo(HitTestInfo hitTest)
 		{
-			_mouse = mouse;
 			_hitTest = hitTest;
-			_modifiers = modifiers;
-		}
-
-		public Point Mouse
-		{
-			get { return _mouse; }
 		}
 
 		public HitTestInfo HitTest
 		{
 			get { return _hitTest; }
-		}
-
-		public System.Windows.Forms.Keys Modifiers
-		{
-			get { return _modifiers; }
 		}
 	}
 

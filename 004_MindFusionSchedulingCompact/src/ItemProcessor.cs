@@ -19,7 +19,6 @@ namespace MindFusion.Scheduling.Compact
 		private Calendar _calendar;
 		private SortedList _items;
 		private Orientation _orientation;
-		private TimeUnit _cellUnit;
 		private Hashtable _lanes;
 
 		protected ItemProcessor(Calendar calendar, SortedList items, Orientation orientation, TimeUnit cellUnit)
@@ -27,7 +26,6 @@ namespace MindFusion.Scheduling.Compact
 			_calendar = calendar;
 			_items = items;
 			_orientation = orientation;
-			_cellUnit = cellUnit;
 		}
 
 		public Calendar Calendar
@@ -38,11 +36,6 @@ namespace MindFusion.Scheduling.Compact
 		public Orientation Orientation
 		{
 			get { return _orientation; }
-		}
-
-		public TimeUnit CellUnit
-		{
-			get { return _cellUnit; }
 		}
 
 		/// <summary>

@@ -146,21 +146,6 @@ namespace MindFusion.Scheduling.Compact
 		}
 
 		/// <summary>
-		/// Draws a styled cell: frame, header (when headerRect is not empty) and text.
-		/// </summary>
-		public void DrawCell(Rectangle rect, Rectangle headerRect, Style style, string headerText, string text)
-		{
-			DrawFrame(rect, style);
-			if (!headerRect.IsEmpty)
-			{
-				DrawHeaderFrame(headerRect, style);
-				DrawHeaderText(headerText, headerRect, style);
-			}
-			if (!string.IsNullOrEmpty(text))
-				DrawText(text, rect, style);
-		}
-
-		/// <summary>
 		/// Raises the Draw event for an element named by the calendar's CustomDraw flags.
 		/// </summary>
 		public void CustomDraw(CustomDrawElements element, Rectangle bounds, Style style, string text,

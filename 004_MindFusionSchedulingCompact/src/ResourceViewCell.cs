@@ -46,7 +46,6 @@ namespace MindFusion.Scheduling.Compact
 		internal DateTime RangeStart { get { return _starts[0]; } }
 		internal DateTime RangeEnd { get { return _ends[_ends.Length - 1]; } }
 		internal DateTime CellStart(int i) { return _starts[i]; }
-		internal DateTime CellEnd(int i) { return _ends[i]; }
 
 		private static TimeUnit Unit(TimeUnit unit)
 		{

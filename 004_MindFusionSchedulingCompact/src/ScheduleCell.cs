@@ -642,7 +642,7 @@ namespace MindFusion.Scheduling.Compact
 			{
 				painter.DrawFrame(_band, Settings.TimelineStyle);
 				if (Settings.ShowItemSpans == State.Enabled)
-					new ItemSpanPainter(graphics, Calendar, _timed, painter, TimeOrientation).ProcessColumn(
+					new ItemSpanPainter(graphics, Calendar, _timed, TimeOrientation).ProcessColumn(
 						ViewStart, ViewEnd, _band, 0, 1, false);
 			}
 			ItemPainter itemPainter = new ItemPainter(graphics, Calendar, _timed, painter, TimeOrientation, TimeUnit.Minute);
@@ -751,8 +751,7 @@ namespace MindFusion.Scheduling.Compact
 	{
 		private GraphicsEx _graphics;
 
-		public ItemSpanPainter(GraphicsEx graphics, Calendar calendar, SortedList items, Painter painter,
-			Orientation orientation) : base(calendar, items, orientation, TimeUnit.Minute)
+		public ItemSpanPainter(GraphicsEx graphics, Calendar calendar, SortedList items, Orientation orientation) : base(calendar, items, orientation, TimeUnit.Minute)
 		{
 			_graphics = graphics;
 		}

@@ -408,15 +408,6 @@ namespace MindFusion.Scheduling
 		}
 
 		/// <summary>
-		/// Turns an item being loaded as an exception of a recurrence into one.
-		/// </summary>
-		internal void SetOccurrenceState(RecurrenceState state, int index)
-		{
-			recurrenceState = state;
-			occurrenceIndex = index;
-		}
-
-		/// <summary>
 		/// The collection of a schedule that holds the item (temporary collections excluded).
 		/// </summary>
 		internal ItemCollection collection;

@@ -155,18 +155,6 @@ namespace MindFusion.Scheduling
 		}
 
 		/// <summary>
-		/// Makes an occurrence follow the pattern again, dropping its deletion or changes.
-		/// </summary>
-		public void ResetException(int occurrenceIndex)
-		{
-			if (exceptions.ContainsKey(occurrenceIndex))
-			{
-				exceptions.Remove(occurrenceIndex);
-				OnChanged();
-			}
-		}
-
-		/// <summary>
 		/// The start of occurrence <paramref name="index"/>; DateTime.MaxValue past the range of
 		/// dates.
 		/// </summary>

@@ -93,7 +93,6 @@ namespace MindFusion.Scheduling.Compact
 		private Hashtable _images = new Hashtable();
 		private Hashtable _collapsedRows = new Hashtable();
 
-		private HitTestInfo _downInfo;
 		private Point _downPoint;
 		private MouseButtons _downButton;
 		private ITool _pendingTool;
@@ -466,11 +465,6 @@ namespace MindFusion.Scheduling.Compact
 			foreach (Item item in moved)
 				OnItemListLaneChanged(new ItemEventArgs(item));
 			InvalidateView();
-		}
-
-		internal void RaiseItemListLaneChanged(Item item)
-		{
-			OnItemListLaneChanged(new ItemEventArgs(item));
 		}
 
 		/// <summary>The settings of the current view.</summary>
@@ -1084,7 +1078,6 @@ namespace MindFusion.Scheduling.Compact
 			_editTimer.Stop();
 			_pendingEdit = null;
 			HitTestInfo info = HitTest(e.Location);
-			_downInfo = info;
 			_downPoint = e.Location;
 			_downButton = e.Button;
 			_lastMouse = e.Location;
@@ -1172,7 +1165,7 @@ namespace MindFusion.Scheduling.Compact
 					{
 						_pendingTool = new SelectionTool(this, info);
 						_tool = _pendingTool;
-						_tool.Update(new ToolInfo(e.Location, info, ModifierKeys));
+						_tool.Update(new ToolInfo(info));
 					}
 					OnDateClick(new ResourceDateEventArgs(info.Date, e.Button, info.Bounds, info.Index, info.Resource));
 					if (_currentView == CalendarView.SingleMonth || _currentView == CalendarView.MonthRange)
@@ -1215,7 +1208,7 @@ namespace MindFusion.Scheduling.Compact
 			Point clamped = new Point(Math.Max(contents.Left, Math.Min(contents.Right - 1, point.X)),
 				Math.Max(contents.Top, Math.Min(contents.Bottom - 1, point.Y)));
 			HitTestInfo info = HitTest(clamped);
-			_tool.Update(new ToolInfo(point, info, ModifierKeys));
+			_tool.Update(new ToolInfo(info));
 			if (_tool != null && _tool.RequiresRedraw)
 				InvalidateView();
 		}
