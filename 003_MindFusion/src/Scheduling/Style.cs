@@ -786,7 +786,7 @@ namespace MindFusion.Scheduling
 			{
 				System.Reflection.PropertyInfo property = typeof(Style).GetProperty(node.Name);
 				if (node.NodeType == XmlNodeType.Element && property != null)
-					values[node.Name] = Parse(property.PropertyType, node.InnerText);
+					values[node.Name] = MindFusion.Convert.ToValue(property.PropertyType, node.InnerText);
 			}
 			OnChanged(EventArgs.Empty);
 		}
@@ -803,7 +803,7 @@ namespace MindFusion.Scheduling
 			ArrayList names = new ArrayList(values.Keys);
 			names.Sort(StringComparer.Ordinal);
 			foreach (string name in names)
-				root.AppendChild(document.CreateElement(name)).InnerText = Format(values[name]);
+				root.AppendChild(document.CreateElement(name)).InnerText = MindFusion.Convert.FromValue(values[name]);
 			return root.OuterXml;
 		}
 
@@ -899,40 +899,6 @@ namespace MindFusion.Scheduling
 				cascade.Changed += new EventHandler(OnCascadeChanged);
 			else
 				cascade.Changed -= new EventHandler(OnCascadeChanged);
-		}
-
-		private static string Format(object value)
-		{
-			if (value is Color)
-				return MindFusion.Convert.FromColor((Color)value);
-			if (value is int)
-				return MindFusion.Convert.FromInt32((int)value);
-			if (value is bool)
-				return MindFusion.Convert.FromBoolean((bool)value);
-			if (value is Font)
-				return MindFusion.Convert.FromFont((Font)value);
-			if (value is Image)
-				return MindFusion.Convert.FromImage((Image)value);
-			if (value is GraphicObject)
-				return GraphicObject.Serialize((GraphicObject)value);
-			return value.ToString();
-		}
-
-		private static object Parse(Type type, string text)
-		{
-			if (type == typeof(Color))
-				return MindFusion.Convert.ToColor(text);
-			if (type == typeof(int))
-				return MindFusion.Convert.ToInt32(text);
-			if (type == typeof(bool))
-				return MindFusion.Convert.ToBoolean(text);
-			if (type == typeof(Font))
-				return MindFusion.Convert.ToFont(text);
-			if (type == typeof(Image))
-				return MindFusion.Convert.ToImage(text);
-			if (type.IsEnum)
-				return Enum.Parse(type, text);
-			return GraphicObject.Deserialize(text);
 		}
 
 		/// <summary>

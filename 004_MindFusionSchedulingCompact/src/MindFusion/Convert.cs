@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Globalization;
 using System.IO;
+using MindFusion.Drawing;
 
 namespace MindFusion
 {
@@ -124,6 +125,57 @@ namespace MindFusion
 			using (MemoryStream stream = new MemoryStream(System.Convert.FromBase64String(value)))
 			using (Image image = Image.FromStream(stream))
 				return new Bitmap(image);
+		}
+
+		/// <summary>
+		/// Any persisted value (colour, font, image, date, time span, bool, brush, enum or
+		/// number) as the matching FromX method writes it.
+		/// </summary>
+		public static string FromValue(object value)
+		{
+			if (value is Color)
+				return FromColor((Color)value);
+			if (value is Font)
+				return FromFont((Font)value);
+			if (value is Image)
+				return FromImage((Image)value);
+			if (value is DateTime)
+				return FromDateTime((DateTime)value);
+			if (value is TimeSpan)
+				return FromTimeSpan((TimeSpan)value);
+			if (value is bool)
+				return FromBoolean((bool)value);
+			if (value is GraphicObject)
+				return GraphicObject.Serialize((GraphicObject)value);
+			if (value is Enum)
+				return value.ToString();
+			if (value is float || value is double)
+				return ((IFormattable)value).ToString("R", CultureInfo.InvariantCulture);
+			return System.Convert.ToString(value, CultureInfo.InvariantCulture);
+		}
+
+		/// <summary>
+		/// Reads a value of the given type that FromValue wrote.
+		/// </summary>
+		public static object ToValue(Type type, string value)
+		{
+			if (type == typeof(Color))
+				return ToColor(value);
+			if (type == typeof(Font))
+				return ToFont(value);
+			if (type == typeof(Image))
+				return ToImage(value);
+			if (type == typeof(DateTime))
+				return ToDateTime(value);
+			if (type == typeof(TimeSpan))
+				return ToTimeSpan(value);
+			if (type == typeof(bool))
+				return ToBoolean(value);
+			if (typeof(GraphicObject).IsAssignableFrom(type))
+				return GraphicObject.Deserialize(value);
+			if (type.IsEnum)
+				return Enum.Parse(type, value);
+			return System.Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
 	}
 }

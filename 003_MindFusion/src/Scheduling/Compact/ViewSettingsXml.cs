@@ -156,7 +156,7 @@ namespace MindFusion.Scheduling.Compact
 			else if (IsSimple(value.GetType()))
 			{
 				// Empty text stays an empty element, which an indenting writer leaves empty.
-				string text = FormatValue(value);
+				string text = MindFusion.Convert.FromValue(value);
 				if (text.Length > 0)
 					element.InnerText = text;
 			}
@@ -188,7 +188,7 @@ namespace MindFusion.Scheduling.Compact
 					((Style)current).Restore(element.InnerXml.Trim());
 				}
 				else if (IsSimple(property.PropertyType))
-					property.SetValue(obj, ParseValue(property.PropertyType, element.InnerText), null);
+					property.SetValue(obj, MindFusion.Convert.ToValue(property.PropertyType, element.InnerText), null);
 				else if (current is IList)
 					ReadList(element, (IList)current);
 				else if (current != null)
@@ -207,54 +207,13 @@ namespace MindFusion.Scheduling.Compact
 			{
 				if (!(node is XmlElement))
 					continue;
-				object item = IsSimple(type) ? ParseValue(type, node.InnerText) : Activator.CreateInstance(type);
+				object item = IsSimple(type) ? MindFusion.Convert.ToValue(type, node.InnerText) : Activator.CreateInstance(type);
 				if (!IsSimple(type))
 					ReadValues((XmlElement)node, item, null);
 				list.Add(item);
 			}
 		}
 
-		/// <summary>
-		/// A value as culture-invariant text; colours, fonts, dates, times and brushes as
-		/// the library's Convert class and GraphicObject.Serialize write them.
-		/// </summary>
-		private static string FormatValue(object value)
-		{
-			if (value is Color)
-				return MindFusion.Convert.FromColor((Color)value);
-			if (value is Font)
-				return MindFusion.Convert.FromFont((Font)value);
-			if (value is DateTime)
-				return MindFusion.Convert.FromDateTime((DateTime)value);
-			if (value is TimeSpan)
-				return MindFusion.Convert.FromTimeSpan((TimeSpan)value);
-			if (value is GraphicObject)
-				return GraphicObject.Serialize((GraphicObject)value);
-			if (value is bool)
-				return MindFusion.Convert.FromBoolean((bool)value);
-			if (value is Enum)
-				return value.ToString();
-			if (value is float || value is double)
-				return ((IFormattable)value).ToString("R", CultureInfo.InvariantCulture);
-			return System.Convert.ToString(value, CultureInfo.InvariantCulture);
-		}
-
-		private static object ParseValue(Type type, string text)
-		{
-			if (type == typeof(Color))
-				return MindFusion.Convert.ToColor(text);
-			if (type == typeof(Font))
-				return MindFusion.Convert.ToFont(text);
-			if (type == typeof(DateTime))
-				return MindFusion.Convert.ToDateTime(text);
-			if (type == typeof(TimeSpan))
-				return MindFusion.Convert.ToTimeSpan(text);
-			if (typeof(GraphicObject).IsAssignableFrom(type))
-				return GraphicObject.Deserialize(text);
-			if (type.IsEnum)
-				return Enum.Parse(type, text);
-			return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
-		}
 	}
 
 	/// <summary>
