@@ -374,6 +374,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheDraggedBookingCoversItsRowWhenExpandActiveItemOnNamesTheAction()
+		{
+			Contact contact;
+			Calendar calendar = ContactCalendar(out contact);
+			calendar.ResourceViewSettings.LaneSize = 30;
+			calendar.ResourceViewSettings.ExpandActiveItemOn = ItemAction.Move;
+			Item a = Add(calendar, contact, 2, 5), b = Add(calendar, contact, 3, 6);
+			Rectangle lane = calendar.View.GetItemRectangle(b), row = Row(calendar, 0).ContentsBounds;
+			Point center = Ui.Center(lane);
+
+			Ui.Down(calendar, center);
+			Ui.Move(calendar, new Point(center.X + View(calendar).CellBounds(0, row).Width, center.Y));
+			Rectangle dragged = calendar.View.GetItemRectangle(b);
+			Assert.Equal(new DateTime(2006, 2, 4), b.StartTime);
+			Assert.Equal(row.Height - 2, dragged.Height);
+			Assert.True(dragged.IntersectsWith(calendar.View.GetItemRectangle(a)));
+			calendar.ResetDrag();
+			Assert.Equal(lane, calendar.View.GetItemRectangle(b));
+		}
+
+		[Fact]
 		public void HitTestsSnapCellsAndNameTimelinesAndRowHeaders()
 		{
 			Contact contact;

@@ -108,6 +108,27 @@ namespace Tests
 		}
 
 		[Fact]
+		public void DraggingTheBorderBetweenColumnHeadersResizesBothNeighbours()
+		{
+			Appointment item;
+			Calendar calendar = Timetable(out item);
+			calendar.TimetableSettings.Dates.Add(Day.AddDays(1));
+			calendar.TimetableSettings.Dates.Add(Day.AddDays(2));
+			calendar.TimetableSettings.VisibleColumns = 3;
+			calendar.TimetableSettings.AllowResizeColumns = State.Enabled;
+			Func<int, Rectangle> column = i => ((ICell)calendar.View.Children[i]).Bounds;
+			Rectangle first = column(0), second = column(1);
+			Point border = new Point(second.Left, Ui.Center(calendar.View.HeaderBounds).Y);
+
+			Ui.Move(calendar, border, MouseButtons.None);
+			Assert.Equal(Cursors.SizeWE, calendar.Cursor);
+			Ui.Drag(calendar, border, new Point(border.X + 200, border.Y));
+			Assert.Equal(first.Width + second.Width - calendar.TimetableSettings.MinColumnSize, column(0).Width);
+			Assert.Equal(calendar.TimetableSettings.MinColumnSize, column(1).Width);
+			Assert.Equal(second.Right, column(1).Right);
+		}
+
+		[Fact]
 		public void ResetDragRestoresTheItemAndSuspendDragStopsDragging()
 		{
 			Appointment item;

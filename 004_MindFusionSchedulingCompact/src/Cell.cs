@@ -25,6 +25,8 @@ namespace MindFusion.Scheduling.Compact
 		DayOfWeekHeader,
 		/// <summary>The header of a timetable column.</summary>
 		ColumnHeader,
+		/// <summary>The border between two timetable column headers (AllowResizeColumns).</summary>
+		ColumnBorder,
 		/// <summary>The time ruler of the timetable.</summary>
 		Timeline,
 		TopTimeline,
@@ -128,20 +130,28 @@ namespace MindFusion.Scheduling.Compact
 	}
 
 	/// <summary>
-	/// The mouse state handed to an interactive tool: what lies under the mouse.
+	/// The mouse state handed to an interactive tool: where the mouse is and what lies under it.
 	/// </summary>
 	internal class ToolInfo
 	{
 		private HitTestInfo _hitTest;
+		private Point _mouse;
 
-		public ToolInfo(HitTestInfo hitTest)
+		public ToolInfo(HitTestInfo hitTest, Point mouse)
 		{
 			_hitTest = hitTest;
+			_mouse = mouse;
 		}
 
 		public HitTestInfo HitTest
 		{
 			get { return _hitTest; }
+		}
+
+		/// <summary>The mouse position in the control (while dragging, kept within the view's contents).</summary>
+		public Point Mouse
+		{
+			get { return _mouse; }
 		}
 	}
 

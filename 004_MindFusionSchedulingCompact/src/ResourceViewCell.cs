@@ -771,10 +771,15 @@ namespace MindFusion.Scheduling.Compact
 			get { return true; }
 		}
 
-		/// <summary>The items in lanes: {item, left (RelX), width, duration length, lane}.</summary>
+		/// <summary>
+		/// The items in lanes: {item, left (RelX), width, duration length, lane}; the expanded item
+		/// (ExpandActiveItemOn) keeps its lane, so the row keeps its height, but gets lane -1: the
+		/// whole row.
+		/// </summary>
 		private ArrayList Arrange(ResourceViewCell view, out int lanes)
 		{
 			ResourceViewSettings settings = view.Settings;
+			Item expanded = _calendar.GetExpandedItem(settings.ExpandActiveItemOn);
 			ArrayList sorted = new ArrayList(_items.Keys), laneEnds = new ArrayList(), result = new ArrayList();
 			sorted.Sort(new ItemStartTimeComparer());
 			foreach (Item item in sorted)
@@ -796,7 +801,7 @@ namespace MindFusion.Scheduling.Compact
 					laneEnds.Add(left + width);
 				else
 					laneEnds[lane] = left + width;
-				result.Add(new object[] { item, left, width, length, lane });
+				result.Add(new object[] { item, left, width, length, item == expanded ? -1 : lane });
 			}
 			lanes = laneEnds.Count;
 			return result;
@@ -828,7 +833,8 @@ namespace MindFusion.Scheduling.Compact
 					if (_calendar.ItemSelection.Contains(item) != (ProcessSelectedLast == (pass == 1)))
 						continue;
 					int lane = (int)entry[4];
-					Rectangle r = new Rectangle(view.ScreenX((int)entry[1]), area.Top + 1 + lane * laneSize, (int)entry[2], laneSize - 2);
+					Rectangle r = new Rectangle(view.ScreenX((int)entry[1]), area.Top + 1 + Math.Max(0, lane) * laneSize,
+						(int)entry[2], (lane < 0 ? area.Height : laneSize) - 2);
 					if (r.Right < area.Left || r.Left > area.Right)
 						continue;
 					if (!ProcessItem(item, r, (int)entry[3], pass, lane))

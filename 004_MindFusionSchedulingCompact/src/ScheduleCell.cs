@@ -28,6 +28,8 @@ namespace MindFusion.Scheduling.Compact
 		private Rectangle _timeline;
 		private Rectangle _columnsArea;
 		private Rectangle _body;
+		private string _layout;
+		private int[] _edges;
 
 		public ScheduleCell(Calendar calendar) : base(calendar, null)
 		{
@@ -189,14 +191,47 @@ namespace MindFusion.Scheduling.Compact
 			_columnsArea = Map(timeline, 0, bodyAcross, AlongExtent);
 			_body = Map(timeline, header, bodyAcross, bodyAlong);
 			int first = ScrollPosition.X;
+			// the visible columns share the body evenly unless their borders were dragged; the
+			// dragged borders hold until other columns show or the view changes size
+			_layout = ColumnLayout(bodyAcross);
+			if (_layout != Calendar.ColumnLayout)
+				Calendar.ColumnEdges = null;
+			_edges = Calendar.ColumnEdges;
+			if (_edges == null)
+			{
+				_edges = new int[_visibleColumns + 1];
+				for (int k = 0; k <= _visibleColumns; k++)
+					_edges[k] = bodyAcross * k / _visibleColumns;
+			}
 			for (int i = 0; i < Children.Count; i++)
 			{
-				int from = bodyAcross * (i - first) / _visibleColumns;
-				int to = bodyAcross * (i - first + 1) / _visibleColumns;
+				int k = i - first;
+				bool shown = k >= 0 && k < _visibleColumns;
+				int from = shown ? _edges[k] : bodyAcross * k / _visibleColumns;
+				int to = shown ? _edges[k + 1] : bodyAcross * (k + 1) / _visibleColumns;
 				ScheduleColumnCell column = (ScheduleColumnCell)Children[i];
 				column.Bounds = Map(timeline + from, 0, to - from, AlongExtent);
 			}
 			base.UpdateBounds();
+		}
+
+		/// <summary>What column borders hold for: the view's and the body's size and the columns shown.</summary>
+		private string ColumnLayout(int bodyAcross)
+		{
+			System.Text.StringBuilder layout = new System.Text.StringBuilder(Bounds.Size + " " + bodyAcross);
+			for (int i = ScrollPosition.X; i < Math.Min(Children.Count, ScrollPosition.X + _visibleColumns); i++)
+			{
+				ScheduleColumnCell column = (ScheduleColumnCell)Children[i];
+				layout.Append(' ').Append(column.Date.Ticks).Append(':').Append(
+					column.Reference == null ? 0 : column.Reference.GetHashCode());
+			}
+			return layout.ToString();
+		}
+
+		/// <summary>A tool that drags the border before the visible column of the given number.</summary>
+		internal ITool CreateColumnTool(int border)
+		{
+			return new ColumnTool(Calendar, _layout, _edges, border, _vertical ? _body.X : _body.Y, _vertical);
 		}
 
 		public override Rectangle ContentsBounds
@@ -370,6 +405,19 @@ namespace MindFusion.Scheduling.Compact
 				info.SetCell(this, CalendarElement.Timeline, time, time + CellTime, _timeline);
 				info.Index = along;
 				return;
+			}
+			if (_settings.AllowResizeColumns == State.Enabled && HeaderBounds.Contains(point))
+			{
+				int across = _vertical ? point.X - _body.X : point.Y - _body.Y;
+				for (int k = 1; k < _visibleColumns; k++)
+				{
+					if (Math.Abs(across - _edges[k]) <= 2)
+					{
+						info.SetCell(this, CalendarElement.ColumnBorder, Calendar.Date, Calendar.Date, HeaderBounds);
+						info.Index = k;
+						return;
+					}
+				}
 			}
 			base.HitTest(point, info);
 		}
@@ -575,11 +623,7 @@ namespace MindFusion.Scheduling.Compact
 		/// <summary>The item that takes the whole column width while it is modified.</summary>
 		private Item Expanded
 		{
-			get
-			{
-				ItemAction on = Settings.ExpandActiveItemOn, action = Calendar.ModifiedAction;
-				return on != ItemAction.Unspecified && (on & action) != 0 ? Calendar.ModifiedItem : null;
-			}
+			get { return Calendar.GetExpandedItem(Settings.ExpandActiveItemOn); }
 		}
 
 		public override void Draw(DrawContext context)
@@ -741,6 +785,60 @@ namespace MindFusion.Scheduling.Compact
 		public override void Accept(ICellVisitor visitor)
 		{
 			visitor.VisitScheduleColumnCell(this);
+		}
+	}
+
+	/// <summary>
+	/// Moves the border between two timetable columns while the mouse is dragged: one neighbour
+	/// widens and the other narrows, neither below MinColumnSize; Cancel puts the border back.
+	/// </summary>
+	internal class ColumnTool : ITool
+	{
+		private Calendar _calendar;
+		private string _layout;
+		private int[] _edges;
+		private int _border;
+		private int _origin;
+		private bool _vertical;
+
+		public ColumnTool(Calendar calendar, string layout, int[] edges, int border, int origin, bool vertical)
+		{
+			_calendar = calendar;
+			_layout = layout;
+			_edges = edges;
+			_border = border;
+			_origin = origin;
+			_vertical = vertical;
+		}
+
+		public void Update(ToolInfo info)
+		{
+			int min = _calendar.TimetableSettings.MinColumnSize;
+			int[] edges = (int[])_edges.Clone();
+			edges[_border] = Math.Max(edges[_border - 1] + min, Math.Min(edges[_border + 1] - min,
+				(_vertical ? info.Mouse.X : info.Mouse.Y) - _origin));
+			_calendar.ColumnLayout = _layout;
+			_calendar.ColumnEdges = edges;
+		}
+
+		public void Cancel()
+		{
+			_calendar.ColumnLayout = _layout;
+			_calendar.ColumnEdges = _edges;
+		}
+
+		public void Complete(Point mouse)
+		{
+		}
+
+		/// <summary>Nothing is drawn over the view: the columns take their new sizes as the mouse moves.</summary>
+		public void Draw(GraphicsEx graphics)
+		{
+		}
+
+		public bool RequiresRedraw
+		{
+			get { return true; }
 		}
 	}
 

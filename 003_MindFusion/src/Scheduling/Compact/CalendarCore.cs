@@ -385,6 +385,22 @@ namespace MindFusion.Scheduling.Compact
 
 		private ItemAction _modifiedAction = ItemAction.None;
 
+		/// <summary>
+		/// The item a view lays out over the whole of its column or row, ignoring the others: the
+		/// modified item while one of the actions the view's ExpandActiveItemOn names is done to it.
+		/// </summary>
+		internal Item GetExpandedItem(ItemAction on)
+		{
+			return on != ItemAction.Unspecified && (on & _modifiedAction) != 0 ? _modifiedItem : null;
+		}
+
+		/// <summary>
+		/// The Timetable's column borders as dragged (AllowResizeColumns), from the start of its
+		/// body, and the columns (ScheduleCell.ColumnLayout) they hold for.
+		/// </summary>
+		internal int[] ColumnEdges;
+		internal string ColumnLayout;
+
 		/// <summary>Whether a date range (of a reference) is selected.</summary>
 		internal bool IsSelected(DateTime start, DateTime end, Resource reference)
 		{
@@ -1153,6 +1169,10 @@ namespace MindFusion.Scheduling.Compact
 				case CalendarElement.BottomTimeline:
 					OnResourceViewBottomTimelineClick(dateArgs);
 					break;
+				case CalendarElement.ColumnBorder:
+					if (e.Button == MouseButtons.Left && _dragSuspended == 0)
+						_pendingTool = ((ScheduleCell)info.Cell).CreateColumnTool(info.Index);
+					break;
 				case CalendarElement.RowHeader:
 					OnResourceViewRowHeaderClick(new ResourceDateEventArgs(info.Date, e.Button, info.Bounds,
 						info.Index, info.Resource));
@@ -1165,7 +1185,7 @@ namespace MindFusion.Scheduling.Compact
 					{
 						_pendingTool = new SelectionTool(this, info);
 						_tool = _pendingTool;
-						_tool.Update(new ToolInfo(info));
+						_tool.Update(new ToolInfo(info, e.Location));
 					}
 					OnDateClick(new ResourceDateEventArgs(info.Date, e.Button, info.Bounds, info.Index, info.Resource));
 					if (_currentView == CalendarView.SingleMonth || _currentView == CalendarView.MonthRange)
@@ -1188,7 +1208,7 @@ namespace MindFusion.Scheduling.Compact
 					_tool = _pendingTool;
 					_pendingEdit = null;
 					Capture = true;
-					if (_allowAutoScroll)
+					if (_allowAutoScroll && !(_tool is ColumnTool))
 						_scrollTimer.Start();
 				}
 			}
@@ -1208,13 +1228,15 @@ namespace MindFusion.Scheduling.Compact
 			Point clamped = new Point(Math.Max(contents.Left, Math.Min(contents.Right - 1, point.X)),
 				Math.Max(contents.Top, Math.Min(contents.Bottom - 1, point.Y)));
 			HitTestInfo info = HitTest(clamped);
-			_tool.Update(new ToolInfo(info));
+			_tool.Update(new ToolInfo(info, clamped));
 			if (_tool != null && _tool.RequiresRedraw)
 				InvalidateView();
 		}
 
 		private Cursor GetCursor(HitTestInfo info)
 		{
+			if (info.Element == CalendarElement.ColumnBorder && _dragSuspended == 0)
+				return info.Cell.Orientation == Orientation.Vertical ? Cursors.SizeWE : Cursors.SizeNS;
 			if (info.Item == null || _dragSuspended > 0)
 				return Cursors.Default;
 			bool vertical = info.Cell != null && info.Cell.Orientation == Orientation.Vertical &&
