@@ -31,25 +31,16 @@ namespace MindFusion.Scheduling.Compact
 			style = new Style();
 			style.Changed += new EventHandler(OnStyleChanged);
 
-			if (calendar != null)
-			{
-				SetCascadeStyles();
-				calendar.ThemeChanged += new EventHandler(OnThemeChanged);
-			}
+			FollowTheme();
 		}
 
-		private void SetCascadeStyles()
+		internal override void SetCascadeStyles()
 		{
 			if (Calendar == null)
 				return;
 
 			MonthRangeSettings theme = Calendar.GetTheme().MonthRangeSettings;
 			style.SetCascadeStyle(theme != null ? theme.Style : null);
-		}
-
-		private void OnThemeChanged(object sender, EventArgs e)
-		{
-			SetCascadeStyles();
 		}
 
 		private void OnStyleChanged(object sender, EventArgs e)

@@ -64,14 +64,10 @@ namespace MindFusion.Scheduling.Compact
             middleTimeline = new TimelineSettings(calendar, TimeUnit.Week, "d MMM", 18);
             bottomTimeline = new TimelineSettings(calendar, TimeUnit.Day, "%d", 18);
 
-            if (calendar != null)
-            {
-                SetCascadeStyles();
-                calendar.ThemeChanged += new EventHandler(OnThemeChanged);
-            }
+            FollowTheme();
         }
 
-        private void SetCascadeStyles()
+        internal override void SetCascadeStyles()
         {
             if (Calendar == null)
                 return;
@@ -82,11 +78,6 @@ namespace MindFusion.Scheduling.Compact
             topTimeline.SetCascadeStyle(theme != null ? theme.TopTimelineSettings.Style : null);
             middleTimeline.SetCascadeStyle(theme != null ? theme.MiddleTimelineSettings.Style : null);
             bottomTimeline.SetCascadeStyle(theme != null ? theme.BottomTimelineSettings.Style : null);
-        }
-
-        private void OnThemeChanged(object sender, EventArgs e)
-        {
-            SetCascadeStyles();
         }
 
         private void OnStyleChanged(object sender, EventArgs e)

@@ -76,25 +76,16 @@ namespace MindFusion.Scheduling.Compact
 			style = new Style();
 			style.Changed += new EventHandler(OnStyleChanged);
 
-			if (calendar != null)
-			{
-				SetCascadeStyles();
-				calendar.ThemeChanged += new EventHandler(OnThemeChanged);
-			}
+			FollowTheme();
 		}
 
-		private void SetCascadeStyles()
+		internal override void SetCascadeStyles()
 		{
 			if (Calendar == null)
 				return;
 
 			WeekRangeSettings theme = Calendar.GetTheme().WeekRangeSettings;
 			style.SetCascadeStyle(theme != null ? theme.Style : null);
-		}
-
-		private void OnThemeChanged(object sender, EventArgs e)
-		{
-			SetCascadeStyles();
 		}
 
 		private void OnStyleChanged(object sender, EventArgs e)
@@ -154,11 +145,7 @@ namespace MindFusion.Scheduling.Compact
 			style = new Style();
 			style.Changed += new EventHandler(OnStyleChanged);
 
-			if (calendar != null)
-			{
-				SetCascadeStyles();
-				calendar.ThemeChanged += new EventHandler(OnThemeChanged);
-			}
+			FollowTheme();
 		}
 
 		/// <summary>
@@ -195,7 +182,7 @@ namespace MindFusion.Scheduling.Compact
 			OnInternalSettingsChanged(UpdateType.Rebuild, CellTypes.All);
 		}
 
-		private void SetCascadeStyles()
+		internal override void SetCascadeStyles()
 		{
 			if (Calendar == null)
 				return;
@@ -220,11 +207,6 @@ namespace MindFusion.Scheduling.Compact
 			}
 
 			style.SetCascadeStyle(themeSettings != null ? themeSettings.Style : null);
-		}
-
-		private void OnThemeChanged(object sender, EventArgs e)
-		{
-			SetCascadeStyles();
 		}
 
 		private void OnStyleChanged(object sender, EventArgs e)
@@ -299,14 +281,10 @@ namespace MindFusion.Scheduling.Compact
 			groupHeaderStyle = new Style();
 			groupHeaderStyle.Changed += new EventHandler(OnStyleChanged);
 
-			if (calendar != null)
-			{
-				SetCascadeStyles();
-				calendar.ThemeChanged += new EventHandler(OnThemeChanged);
-			}
+			FollowTheme();
 		}
 
-		private void SetCascadeStyles()
+		internal override void SetCascadeStyles()
 		{
 			if (Calendar == null)
 				return;
@@ -314,11 +292,6 @@ namespace MindFusion.Scheduling.Compact
 			ListViewSettings theme = Calendar.GetTheme().ListViewSettings;
 			style.SetCascadeStyle(theme != null ? theme.Style : null);
 			groupHeaderStyle.SetCascadeStyle(theme != null ? theme.GroupHeaderStyle : null);
-		}
-
-		private void OnThemeChanged(object sender, EventArgs e)
-		{
-			SetCascadeStyles();
 		}
 
 		private void OnStyleChanged(object sender, EventArgs e)

@@ -90,14 +90,10 @@ namespace MindFusion.Scheduling.Compact
 			dates = new DateCollection();
 			dates.Changed += new EventHandler(OnDatesChanged);
 
-			if (calendar != null)
-			{
-				SetCascadeStyles();
-				calendar.ThemeChanged += new EventHandler(OnThemeChanged);
-			}
+			FollowTheme();
 		}
 
-		private void SetCascadeStyles()
+		internal override void SetCascadeStyles()
 		{
 			if (Calendar == null)
 				return;
@@ -107,11 +103,6 @@ namespace MindFusion.Scheduling.Compact
 			timelineStyle.SetCascadeStyle(theme != null ? theme.TimelineStyle : null);
 			cellStyle.SetCascadeStyle(theme != null ? theme.CellStyle : null);
 			workTimeCellStyle.SetCascadeStyle(theme != null ? theme.WorkTimeCellStyle : null);
-		}
-
-		private void OnThemeChanged(object sender, EventArgs e)
-		{
-			SetCascadeStyles();
 		}
 
 		private void OnStyleChanged(object sender, EventArgs e)

@@ -35,6 +35,31 @@ namespace MindFusion.Scheduling.Compact
 		}
 
 		/// <summary>
+		///   Makes the unset values of the styles come from the calendar's theme, now and whenever
+		///   another theme is applied; the settings of a theme follow nothing.
+		/// </summary>
+		internal void FollowTheme()
+		{
+			if (_calendar == null)
+				return;
+			SetCascadeStyles();
+			_calendar.ThemeChanged += new EventHandler(OnThemeChanged);
+		}
+
+		/// <summary>
+		///   Points the styles at the current theme's styles; settings without styles of their own
+		///   have nothing to point.
+		/// </summary>
+		internal virtual void SetCascadeStyles()
+		{
+		}
+
+		private void OnThemeChanged(object sender, EventArgs e)
+		{
+			SetCascadeStyles();
+		}
+
+		/// <summary>
 		///   The direction in which the cells of the view follow each other.
 		/// </summary>
 		internal virtual Orientation Layout
