@@ -109,6 +109,10 @@ namespace Tests
 				Assert.Equal(CalendarElement.BottomTimeline, bottom.Element);
 				Assert.Equal(new DateTime(2006, 2, 2), bottom.EndDate);
 				Assert.Equal(18, bottom.Bounds.Height);
+				// a pattern that is not a date pattern is refused and the old one kept
+				TimelineSettings months = calendar.ResourceViewSettings.TopTimelineSettings;
+				Assert.Throws<FormatException>(() => months.Format = "%");
+				Assert.Equal("MMMM yyyy", months.Format);
 
 				using (Bitmap bitmap = Ui.Render(calendar))
 				{

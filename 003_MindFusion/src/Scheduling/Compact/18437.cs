@@ -306,11 +306,11 @@ namespace MindFusion.Scheduling.Compact
             get { return titleFormat; }
             set
             {
-                titleFormat = value;
                 // Formatting a throwaway date validates the pattern at once, so a bad format
-                // string throws here in the setter instead of later during painting. The field is
-                // assigned first, so it keeps the bad value even when this call throws.
-                new DateTime(1, 1, 1).ToString(titleFormat);
+                // string throws here in the setter instead of later during painting, and the
+                // field keeps its old value.
+                new DateTime(1, 1, 1).ToString(value);
+                titleFormat = value;
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -529,12 +529,11 @@ namespace MindFusion.Scheduling.Compact
             get { return generalFormat; }
             set
             {
-                generalFormat = value;
                 DateTime now = DateTime.Now;
                 // The result is discarded; formatting the current time only checks the pattern, so
-                // an invalid format raises FormatException from the setter. The field has already
-                // been stored before the check runs.
-                now.ToString(generalFormat);
+                // an invalid format raises FormatException from the setter before it is stored.
+                now.ToString(value);
+                generalFormat = value;
                 OnChanged();
 
                 if (Calendar != null)
@@ -552,12 +551,12 @@ namespace MindFusion.Scheduling.Compact
             get { return firstDayOfMonthFormat; }
             set
             {
-                firstDayOfMonthFormat = value;
                 DateTime now = DateTime.Now;
                 // Same check as GeneralFormat: the pattern is tried on the current time and the
                 // output thrown away, so a bad pattern fails here rather than when a cell is
                 // drawn.
-                now.ToString(firstDayOfMonthFormat);
+                now.ToString(value);
+                firstDayOfMonthFormat = value;
                 OnChanged();
 
                 if (Calendar != null)
@@ -575,11 +574,11 @@ namespace MindFusion.Scheduling.Compact
             get { return firstDayOfYearFormat; }
             set
             {
-                firstDayOfYearFormat = value;
                 DateTime now = DateTime.Now;
                 // Formatting the current time and discarding the output checks the pattern while
-                // the property is being set; the new value is already stored if this throws.
-                now.ToString(firstDayOfYearFormat);
+                // the property is being set; the new value is not stored if this throws.
+                now.ToString(value);
+                firstDayOfYearFormat = value;
                 OnChanged();
 
                 if (Calendar != null)
@@ -1708,10 +1707,10 @@ namespace MindFusion.Scheduling.Compact
             get { return titleFormat; }
             set
             {
-                titleFormat = value;
                 // new DateTime() is the minimum date; formatting it only checks the pattern, so a
-                // malformed title format throws from the setter after it has been stored.
-                new DateTime().ToString(titleFormat);
+                // malformed title format throws from the setter before it is stored.
+                new DateTime().ToString(value);
+                titleFormat = value;
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -1728,10 +1727,10 @@ namespace MindFusion.Scheduling.Compact
             get { return subTitleFormat; }
             set
             {
-                subTitleFormat = value;
                 // The output of this call is discarded; it only checks the subtitle format against
                 // a default date so errors surface when the property is assigned.
-                new DateTime().ToString(subTitleFormat);
+                new DateTime().ToString(value);
+                subTitleFormat = value;
 
                 if (Calendar != null)
                     Calendar.Invalidate();

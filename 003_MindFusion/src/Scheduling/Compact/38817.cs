@@ -305,10 +305,10 @@ namespace MindFusion.Scheduling.Compact
             get { return dateFormat; }
             set
             {
-                dateFormat = value;
                 // The string produced here is not used; the call only checks that the timeline
-                // format is a valid date pattern, and the field is stored first.
-                DateTime.Now.ToString(dateFormat);
+                // format is a valid date pattern before it is stored.
+                DateTime.Now.ToString(value);
+                dateFormat = value;
 
                 if (Calendar != null)
                     Calendar.Invalidate();
