@@ -293,6 +293,12 @@ namespace Tests
 			calendar.Selection.Set(May(16), May(17));
 			Ui.Key(calendar, Keys.Right);
 			Assert.Equal(May(23), calendar.Selection.StartDate);
+			// whole years keep the time of day, as the other units do
+			calendar.ListViewSettings.CellUnits = TimeUnit.Year;
+			calendar.Date = May(16, 9);
+			Ui.Down(calendar, next);
+			Ui.Up(calendar, next);
+			Assert.Equal(May(16, 9).AddYears(3), shown);
 		}
 	}
 }

@@ -188,9 +188,7 @@ namespace MindFusion.Scheduling.Compact
 			if (_item.Reminder != null)
 			{
 				Image icon = _calendar.Images["Bell"] as Bitmap;
-				// Unlike the recurrence icon, this checks ShowReminderIcons even when useSettings
-				// is false.
-				if (settings.ShowReminderIcons == State.Enabled)
+				if (settings.ShowReminderIcons == State.Enabled || !useSettings)
 				{
 					if (this.IsHorizontal)
 					{

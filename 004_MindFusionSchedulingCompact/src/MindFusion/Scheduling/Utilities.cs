@@ -457,9 +457,9 @@ namespace MindFusion.Scheduling
 					{
 						int newYear = time.Year + steps;
 						// The day is clamped to the target month's length, so Feb 29 plus one year
-						// becomes Feb 28.
+						// becomes Feb 28; the time of day is kept.
 						return new DateTime(newYear, time.Month,
-							Math.Min(time.Day, DateTime.DaysInMonth(newYear, time.Month)));
+							Math.Min(time.Day, DateTime.DaysInMonth(newYear, time.Month))) + time.TimeOfDay;
 					}
 			}
 			// Any unit not handled above leaves the time unchanged.
