@@ -119,6 +119,7 @@ namespace MindFusion.Scheduling.Compact.Samples.CS.Resources
 				this._calendar.ResetDrag();
 				ResourceForm f = new ResourceForm(this._calendar, e.Item);
 				f.ShowDialog();
+				f.Dispose();
 			}
 		}
 
@@ -135,6 +136,7 @@ namespace MindFusion.Scheduling.Compact.Samples.CS.Resources
 				ResourceForm f = new ResourceForm(this._calendar, null);
 				f.Set(e.Date, contact);
 				f.ShowDialog();
+				f.Dispose();
 			}	
 		}
 	}
