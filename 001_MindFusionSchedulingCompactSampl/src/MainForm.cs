@@ -95,6 +95,7 @@ namespace MindFusion.Scheduling.Compact.Samples.CS.CustomEvents
 			{
 				_schedule.Schedule.SaveTo(dlg.FileName);
 			}
+			dlg.Dispose();
 		}
 
 		private void _menuLoad_Click(object sender, EventArgs e)
@@ -104,6 +105,7 @@ namespace MindFusion.Scheduling.Compact.Samples.CS.CustomEvents
 			{
 				_schedule.Schedule.LoadFrom(dlg.FileName);
 			}
+			dlg.Dispose();
 		}
 
 		private void _menuExit_Click(object sender, EventArgs e)
