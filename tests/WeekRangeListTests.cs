@@ -299,6 +299,13 @@ namespace Tests
 			Ui.Down(calendar, next);
 			Ui.Up(calendar, next);
 			Assert.Equal(May(16, 9).AddYears(3), shown);
+			// a day that the month lacks becomes its last day: 31 May less three months is 29 February
+			calendar.ListViewSettings.CellUnits = TimeUnit.Month;
+			calendar.Date = May(31);
+			Point previous = new Point(title.Left + 6, next.Y);
+			Ui.Down(calendar, previous);
+			Ui.Up(calendar, previous);
+			Assert.Equal(new DateTime(2024, 2, 29), shown);
 		}
 	}
 }

@@ -451,6 +451,11 @@ namespace MindFusion.Scheduling
 								newDate -= TimeSpan.FromDays(DateTime.DaysInMonth(currentYear, currentMonth));
 							}
 						}
+						// A day that the target month lacks ran into the next month; it becomes the
+						// target month's last day, so Mar 31 less one month gives Feb 28.
+						if (newDate.Month != currentMonth)
+							newDate = new DateTime(currentYear, currentMonth,
+								DateTime.DaysInMonth(currentYear, currentMonth)) + time.TimeOfDay;
 						return newDate;
 					}
 				case Compact.TimeUnit.Year:
