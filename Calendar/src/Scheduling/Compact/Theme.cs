@@ -6,9 +6,10 @@ using SolidBrush = MindFusion.Drawing.SolidBrush;
 namespace MindFusion.Scheduling.Compact
 {
 	/// <summary>
-	/// Represents a theme.
+	/// Provides a convenient way to set multiple visualization settings
+	/// of a calendar control.
 	/// </summary>
-	public sealed partial class Theme
+	public sealed class Theme
 	{
 		#region Fields
 		private static string _defaultFontName = "Tahoma";
@@ -35,6 +36,13 @@ namespace MindFusion.Scheduling.Compact
 		#endregion
 
 		#region Theme construction
+		/// <summary>
+		/// Initializes a new instance of the Theme class.
+		/// </summary>
+		public Theme()
+		{
+		}
+
 		/// <summary>
 		/// Builds every predefined theme once, before the first use of the class.
 		/// </summary>

@@ -5,7 +5,7 @@ namespace MindFusion.Scheduling.Compact
 	using System.Windows.Forms;
 	using MindFusion.Drawing;
 
-	// Storage and constructors of the event-argument classes declared in 18437.cs.
+	// Storage and constructors of the event-argument classes whose properties lie in EventArgsProperties.cs.
 
 	public sealed partial class CustomDrawArgs
 	{

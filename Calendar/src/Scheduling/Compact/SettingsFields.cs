@@ -1,6 +1,6 @@
-// Storage, constructors and theme cascade of the settings and selection classes declared in
-// 18437.cs and 38817.cs (WeekRangeSettings, CellSettings, ListViewSettings, Selection,
-// TimelineSettings, DayOfWeekStyle), and the DateRange class used by Selection.
+// Storage, constructors and theme cascade of the settings and selection classes whose
+// properties lie in files of their own (WeekRangeSettings, CellSettings, ListViewSettings,
+// Selection, TimelineSettings, DayOfWeekStyle), and the DateRange class used by Selection.
 
 namespace MindFusion.Scheduling.Compact
 {
