@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The "Custom Events" program (part 001) through its own form.
+	/// The "Custom Events" program through its own form.
 	/// </summary>
 	public class CustomEventsTests
 	{

@@ -12,8 +12,8 @@ using Xunit;
 namespace Tests
 {
 	/// <summary>
-	/// The "Resources" program (part 002) through its own forms, and the Resource view rules its
-	/// jobs rest on.
+	/// The "Resources" program through its own forms, and the Resource view rules that
+	/// the program rests on.
 	/// </summary>
 	public class ResourcesTests
 	{

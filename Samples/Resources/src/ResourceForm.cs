@@ -184,14 +184,14 @@ namespace MindFusion.Scheduling.Compact.Samples.CS.Resources
 
 			if( this._item != null )
 			{
-				this._name.Text = this._item.HeaderText.ToString();
+				this._name.Text = this._item.HeaderText;
 
 				this._from.Text = this._item.StartTime.ToString();
 				this._to.Text = this._item.EndTime.ToString();
 
 				if( this._item.Contacts.Count > 0 )
 				{
-					Contact p = (Contact)this._item.Contacts[0];
+					Contact p = this._item.Contacts[0];
 					for( int i = 0; i < this._calendar.Contacts.Count; i++ )
 					{
 						if( this._calendar.Contacts[i] == p )
@@ -214,34 +214,34 @@ namespace MindFusion.Scheduling.Compact.Samples.CS.Resources
 				return;
 			}
 
-			Item Item = this._item;
-			if (Item == null)
+			Item item = this._item;
+			if (item == null)
 			{
-				Item = new Appointment();
-				this._calendar.Schedule.Items.Add(Item);
+				item = new Appointment();
+				this._calendar.Schedule.Items.Add(item);
 			}
 				
-			Item.HeaderText = this._name.Text;
+			item.HeaderText = this._name.Text;
 			try
 			{
 				// Text that does not parse falls back to the current time.
-				Item.StartTime = DateTime.Parse(this._from.Text);
+				item.StartTime = DateTime.Parse(this._from.Text);
 			}
 			catch
 			{
-				Item.StartTime = DateTime.Now;
+				item.StartTime = DateTime.Now;
 			}
 			try
 			{
-				Item.EndTime = DateTime.Parse(this._to.Text);
+				item.EndTime = DateTime.Parse(this._to.Text);
 			}
 			catch
 			{
-				Item.EndTime = DateTime.Now;
+				item.EndTime = DateTime.Now;
 			}
 			// Clearing first keeps the booking tied to exactly one person.
-			Item.Contacts.Clear();
-			Item.Contacts.Add(this._calendar.Contacts[this._person.SelectedIndex]);
+			item.Contacts.Clear();
+			item.Contacts.Add(this._calendar.Contacts[this._person.SelectedIndex]);
 
 			this._calendar.Invalidate();
 			this.Close();
