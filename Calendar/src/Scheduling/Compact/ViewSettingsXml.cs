@@ -48,21 +48,21 @@ namespace MindFusion.Scheduling.Compact
 		}
 
 		/// <summary>
-		/// Replaces the content of the element named by indent with the view settings: one child
+		/// Replaces the content of the element named by path with the view settings: one child
 		/// element per value, named after its property; settings objects, styles and the date
 		/// style collections as elements holding their own values.
 		/// </summary>
-		private void SaveViewSettingsCore(XmlDocument xml, string indent)
+		private void SaveViewSettingsCore(XmlDocument xml, string path)
 		{
-			XmlElement holder = SettingsElement(xml, indent, true);
+			XmlElement holder = SettingsElement(xml, path, true);
 			holder.RemoveAll();
 			holder.SetAttribute("version", "1");
 			WriteValues(holder, this, ViewSettingsNames);
 		}
 
-		private void LoadViewSettingsCore(XmlDocument xml, string indent)
+		private void LoadViewSettingsCore(XmlDocument xml, string path)
 		{
-			XmlElement holder = SettingsElement(xml, indent, false);
+			XmlElement holder = SettingsElement(xml, path, false);
 			BeginInit();
 			try
 			{
@@ -75,16 +75,16 @@ namespace MindFusion.Scheduling.Compact
 		}
 
 		/// <summary>
-		/// The element that holds the settings. indent is the path of element names, separated
+		/// The element that holds the settings. path (indent of SaveViewSettings) lists element names, separated
 		/// by '/', from the document element down (e.g. "form/calendar1"); null or empty means
 		/// "calendar". With create, missing elements are added (the document element too, when
 		/// the document has none).
 		/// </summary>
-		private static XmlElement SettingsElement(XmlDocument xml, string indent, bool create)
+		private static XmlElement SettingsElement(XmlDocument xml, string path, bool create)
 		{
 			if (xml == null)
 				throw new ArgumentNullException("xml");
-			string[] names = (string.IsNullOrEmpty(indent) ? "calendar" : indent).Split('/');
+			string[] names = (string.IsNullOrEmpty(path) ? "calendar" : path).Split('/');
 			XmlElement element = xml.DocumentElement;
 			if (element == null && create)
 				element = (XmlElement)xml.AppendChild(xml.CreateElement(names[0]));
