@@ -1223,8 +1223,7 @@ namespace MindFusion.Scheduling.Compact
 
 		private void UpdateTool(Point point)
 		{
-			ICell view = View;
-			Rectangle contents = view.ContentsBounds;
+			Rectangle contents = View.ContentsBounds;
 			Point clamped = new Point(Math.Max(contents.Left, Math.Min(contents.Right - 1, point.X)),
 				Math.Max(contents.Top, Math.Min(contents.Bottom - 1, point.Y)));
 			HitTestInfo info = HitTest(clamped);
