@@ -196,14 +196,13 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int HeaderSize
         {
-            get { return headerNames; }
+            get { return headerSize; }
             set
             {
                 if (value < 0)
                     throw new ArgumentOutOfRangeException("Value should not be smaller than 0");
 
-                // The header size is stored in headerNames and the subheader size in headerTicks.
-                headerNames = value;
+                headerSize = value;
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -217,13 +216,13 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int SubHeaderSize
         {
-            get { return headerTicks; }
+            get { return subHeaderSize; }
             set
             {
                 if (value < 0)
                     throw new ArgumentOutOfRangeException("Value should not be smaller than 0");
 
-                headerTicks = value;
+                subHeaderSize = value;
 
                 if (Calendar != null)
                     Calendar.Invalidate();

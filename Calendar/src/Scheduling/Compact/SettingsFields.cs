@@ -245,8 +245,8 @@ namespace MindFusion.Scheduling.Compact
 		private int visibleCellsHorizontal = 7;
 		private int visibleCellsVertical = 7;
 		private ListViewHeaderStyles headerStyle = ListViewHeaderStyles.Title | ListViewHeaderStyles.SubheaderPerCell;
-		private int headerNames = 20;
-		private int headerTicks = 18;
+		private int headerSize = 20;
+		private int subHeaderSize = 18;
 		private int margin = 0;
 		private Orientation orientation = Orientation.Horizontal;
 		private Orientation itemOrientation = Orientation.Horizontal;
