@@ -330,9 +330,7 @@ namespace MindFusion.Scheduling.Compact
             get { return cellSpacing; }
             set
             {
-                // The int is compared against 0.0 after widening to double, which is equivalent to
-                // value < 0.
-                if (value < 0.0)
+                if (value < 0)
                     throw new ArgumentOutOfRangeException("value", "Cell spacing should be non-negative.");
 
                 cellSpacing = value;
