@@ -1172,7 +1172,7 @@ namespace MindFusion.Scheduling.Compact
 
 		#endregion
         
-		#region StuffToBeMoved
+		#region Items and Day Change
 
 		// ExpandActiveItemOn
 		/// <summary>
