@@ -1288,13 +1288,13 @@ namespace MindFusion.Scheduling.Compact
 			switch (key)
 			{
 				case System.Windows.Forms.Keys.Up:
-					return vertical ? -CellTime : TimeSpan.FromDays(-1);
+					return vertical ? -CellTime : TimeSpans.MinusDay;
 				case System.Windows.Forms.Keys.Down:
-					return vertical ? CellTime : TimeSpan.FromDays(1);
+					return vertical ? CellTime : TimeSpans.Day;
 				case System.Windows.Forms.Keys.Left:
-					return vertical ? TimeSpan.FromDays(-1) : -CellTime;
+					return vertical ? TimeSpans.MinusDay : -CellTime;
 				case System.Windows.Forms.Keys.Right:
-					return vertical ? TimeSpan.FromDays(1) : CellTime;
+					return vertical ? TimeSpans.Day : CellTime;
 			}
 			return TimeSpan.Zero;
 		}
