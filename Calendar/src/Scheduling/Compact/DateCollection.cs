@@ -35,18 +35,18 @@ namespace MindFusion.Scheduling.Compact
 		/// <summary>
 		///  Appends date at the end of the collection.
 		/// </summary>
-		public void Add (DateTime rect)
+		public void Add (DateTime date)
 		{
-			List.Add(rect.Date);
+			List.Add(date.Date);
 		}
         
 		/// <summary>
 		///  Removes the specified date from the collection.
 		/// </summary>
-		public void Remove (DateTime rect)
+		public void Remove (DateTime date)
 		{
-			if (List.Contains(rect.Date))
-				List.Remove(rect.Date);
+			if (List.Contains(date.Date))
+				List.Remove(date.Date);
 		}
 
 		/// <summary>
@@ -60,9 +60,9 @@ namespace MindFusion.Scheduling.Compact
 		/// <summary>
 		///  Inserts date on a given index.
 		/// </summary>
-		public void Insert(int index, DateTime rect)
+		public void Insert(int index, DateTime date)
 		{
-			List.Insert(index, rect.Date);
+			List.Insert(index, date.Date);
 		}
         
 		/// <summary>
