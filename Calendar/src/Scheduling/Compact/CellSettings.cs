@@ -144,10 +144,9 @@ namespace MindFusion.Scheduling.Compact
             get { return generalFormat; }
             set
             {
-                DateTime now = DateTime.Now;
                 // The result is discarded; formatting the current time only checks the pattern, so
                 // an invalid format raises FormatException from the setter before it is stored.
-                now.ToString(value);
+                DateTime.Now.ToString(value);
                 generalFormat = value;
                 OnChanged();
 
@@ -166,11 +165,10 @@ namespace MindFusion.Scheduling.Compact
             get { return firstDayOfMonthFormat; }
             set
             {
-                DateTime now = DateTime.Now;
                 // Same check as GeneralFormat: the pattern is tried on the current time and the
                 // output thrown away, so a bad pattern fails here rather than when a cell is
                 // drawn.
-                now.ToString(value);
+                DateTime.Now.ToString(value);
                 firstDayOfMonthFormat = value;
                 OnChanged();
 
@@ -189,10 +187,9 @@ namespace MindFusion.Scheduling.Compact
             get { return firstDayOfYearFormat; }
             set
             {
-                DateTime now = DateTime.Now;
                 // Formatting the current time and discarding the output checks the pattern while
                 // the property is being set; the new value is not stored if this throws.
-                now.ToString(value);
+                DateTime.Now.ToString(value);
                 firstDayOfYearFormat = value;
                 OnChanged();
 
