@@ -352,19 +352,19 @@ namespace MindFusion.Scheduling.Compact
 			_lightBrown._itemSettings.SelectedItemStyle.TextBottomMargin = 0;
 			// All four borders and the line colour of a selected item share one green so that the
 			// selected outline reads as a single frame.
-			_lightBrown._itemSettings.SelectedItemStyle.BorderTopColor = System.Drawing.Color.FromArgb(((System.Byte)(4)), ((System.Byte)(161)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.SelectedItemStyle.BorderTopColor = System.Drawing.Color.FromArgb(4, 161, 0);
 			_lightBrown._itemSettings.SelectedItemStyle.BorderTopWidth = 1;
-			_lightBrown._itemSettings.SelectedItemStyle.BorderLeftColor = System.Drawing.Color.FromArgb(((System.Byte)(4)), ((System.Byte)(161)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.SelectedItemStyle.BorderLeftColor = System.Drawing.Color.FromArgb(4, 161, 0);
 			_lightBrown._itemSettings.SelectedItemStyle.BorderLeftWidth = 1;
-			_lightBrown._itemSettings.SelectedItemStyle.BorderBottomColor = System.Drawing.Color.FromArgb(((System.Byte)(4)), ((System.Byte)(161)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.SelectedItemStyle.BorderBottomColor = System.Drawing.Color.FromArgb(4, 161, 0);
 			_lightBrown._itemSettings.SelectedItemStyle.BorderBottomWidth = 1;
-			_lightBrown._itemSettings.SelectedItemStyle.BorderRightColor = System.Drawing.Color.FromArgb(((System.Byte)(4)), ((System.Byte)(161)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.SelectedItemStyle.BorderRightColor = System.Drawing.Color.FromArgb(4, 161, 0);
 			_lightBrown._itemSettings.SelectedItemStyle.BorderRightWidth = 1;
-			_lightBrown._itemSettings.SelectedItemStyle.LineColor = System.Drawing.Color.FromArgb(((System.Byte)(4)), ((System.Byte)(161)), ((System.Byte)(0)));
-			_lightBrown._itemSettings.SelectedItemStyle.FillColor = System.Drawing.Color.FromArgb(((System.Byte)(73)), ((System.Byte)(201)), ((System.Byte)(69)));
-			_lightBrown._itemSettings.SelectedItemStyle.Brush = new SolidBrush(System.Drawing.Color.FromArgb(((System.Byte)(121)), ((System.Byte)(254)), ((System.Byte)(118))));
+			_lightBrown._itemSettings.SelectedItemStyle.LineColor = System.Drawing.Color.FromArgb(4, 161, 0);
+			_lightBrown._itemSettings.SelectedItemStyle.FillColor = System.Drawing.Color.FromArgb(73, 201, 69);
+			_lightBrown._itemSettings.SelectedItemStyle.Brush = new SolidBrush(System.Drawing.Color.FromArgb(121, 254, 118));
 			_lightBrown._itemSettings.SelectedItemStyle.HeaderFont = new Font(_defaultFontName, 8, FontStyle.Bold);
-			_lightBrown._itemSettings.SelectedItemStyle.HeaderTextColor = System.Drawing.Color.FromArgb(((System.Byte)(3)), ((System.Byte)(115)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.SelectedItemStyle.HeaderTextColor = System.Drawing.Color.FromArgb(3, 115, 0);
 			_lightBrown._itemSettings.SelectedItemStyle.HeaderTextShadowStyle = ShadowStyle.None;
 			_lightBrown._itemSettings.SelectedItemStyle.HeaderTextShadowColor = System.Drawing.Color.FromKnownColor(KnownColor.Black);
 			_lightBrown._itemSettings.SelectedItemStyle.HeaderTextShadowOffset = 1;
@@ -389,7 +389,7 @@ namespace MindFusion.Scheduling.Compact
 			// handling identical for selected and unselected items.
 			_lightBrown._itemSettings.SelectedItemStyle.ImageIndex = -2;
 			_lightBrown._itemSettings.SelectedItemStyle.ImageAlignment = ImageAlignment.Center;
-			_lightBrown._itemSettings.ShadowColor = System.Drawing.Color.FromArgb(((System.Byte)(0)), ((System.Byte)(0)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.ShadowColor = System.Drawing.Color.FromArgb(0, 0, 0);
 			// The shadow offset and colour are kept even though ShadowStyle is None, so switching
 			// the style on later shows a 3-pixel black shadow.
 			_lightBrown._itemSettings.ShadowOffset = 3;
@@ -403,7 +403,7 @@ namespace MindFusion.Scheduling.Compact
 			_lightBrown._itemSettings.Size = 16;
 			_lightBrown._itemSettings.Spacing = 2;
 			_lightBrown._itemSettings.Style.Font = new Font(_defaultFontName, 8);
-			_lightBrown._itemSettings.Style.TextColor = System.Drawing.Color.FromArgb(((System.Byte)(107)), ((System.Byte)(105)), ((System.Byte)(107)));
+			_lightBrown._itemSettings.Style.TextColor = System.Drawing.Color.FromArgb(107, 105, 107);
 			_lightBrown._itemSettings.Style.TextShadowStyle = ShadowStyle.None;
 			_lightBrown._itemSettings.Style.TextShadowColor = System.Drawing.Color.FromKnownColor(KnownColor.Black);
 			_lightBrown._itemSettings.Style.TextShadowOffset = 1;
@@ -414,19 +414,19 @@ namespace MindFusion.Scheduling.Compact
 			_lightBrown._itemSettings.Style.TextBottomMargin = 0;
 			// Unselected items share one border and line colour on all four sides, mirroring the
 			// selected style.
-			_lightBrown._itemSettings.Style.BorderTopColor = System.Drawing.Color.FromArgb(((System.Byte)(162)), ((System.Byte)(160)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.Style.BorderTopColor = System.Drawing.Color.FromArgb(162, 160, 0);
 			_lightBrown._itemSettings.Style.BorderTopWidth = 1;
-			_lightBrown._itemSettings.Style.BorderLeftColor = System.Drawing.Color.FromArgb(((System.Byte)(162)), ((System.Byte)(160)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.Style.BorderLeftColor = System.Drawing.Color.FromArgb(162, 160, 0);
 			_lightBrown._itemSettings.Style.BorderLeftWidth = 1;
-			_lightBrown._itemSettings.Style.BorderBottomColor = System.Drawing.Color.FromArgb(((System.Byte)(162)), ((System.Byte)(160)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.Style.BorderBottomColor = System.Drawing.Color.FromArgb(162, 160, 0);
 			_lightBrown._itemSettings.Style.BorderBottomWidth = 1;
-			_lightBrown._itemSettings.Style.BorderRightColor = System.Drawing.Color.FromArgb(((System.Byte)(162)), ((System.Byte)(160)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.Style.BorderRightColor = System.Drawing.Color.FromArgb(162, 160, 0);
 			_lightBrown._itemSettings.Style.BorderRightWidth = 1;
-			_lightBrown._itemSettings.Style.LineColor = System.Drawing.Color.FromArgb(((System.Byte)(162)), ((System.Byte)(160)), ((System.Byte)(0)));
-			_lightBrown._itemSettings.Style.FillColor = System.Drawing.Color.FromArgb(((System.Byte)(222)), ((System.Byte)(220)), ((System.Byte)(40)));
-			_lightBrown._itemSettings.Style.Brush = new SolidBrush(System.Drawing.Color.FromArgb(((System.Byte)(255)), ((System.Byte)(253)), ((System.Byte)(96))));
+			_lightBrown._itemSettings.Style.LineColor = System.Drawing.Color.FromArgb(162, 160, 0);
+			_lightBrown._itemSettings.Style.FillColor = System.Drawing.Color.FromArgb(222, 220, 40);
+			_lightBrown._itemSettings.Style.Brush = new SolidBrush(System.Drawing.Color.FromArgb(255, 253, 96));
 			_lightBrown._itemSettings.Style.HeaderFont = new Font(_defaultFontName, 8, FontStyle.Bold);
-			_lightBrown._itemSettings.Style.HeaderTextColor = System.Drawing.Color.FromArgb(((System.Byte)(133)), ((System.Byte)(131)), ((System.Byte)(0)));
+			_lightBrown._itemSettings.Style.HeaderTextColor = System.Drawing.Color.FromArgb(133, 131, 0);
 			_lightBrown._itemSettings.Style.HeaderTextShadowStyle = ShadowStyle.None;
 			_lightBrown._itemSettings.Style.HeaderTextShadowColor = System.Drawing.Color.FromKnownColor(KnownColor.Black);
 			_lightBrown._itemSettings.Style.HeaderTextShadowOffset = 1;
@@ -461,17 +461,17 @@ namespace MindFusion.Scheduling.Compact
 			_lightBrown._selectionEnabled = State.Enabled;
 			_lightBrown._selectionSelectedElementsStyle = new Style();
 			{
-				_lightBrown._selectionSelectedElementsStyle.BorderTopColor = System.Drawing.Color.FromArgb(((System.Byte)(211)), ((System.Byte)(185)), ((System.Byte)(105)));
+				_lightBrown._selectionSelectedElementsStyle.BorderTopColor = System.Drawing.Color.FromArgb(211, 185, 105);
 				_lightBrown._selectionSelectedElementsStyle.BorderTopWidth = 1;
-				_lightBrown._selectionSelectedElementsStyle.BorderLeftColor = System.Drawing.Color.FromArgb(((System.Byte)(211)), ((System.Byte)(185)), ((System.Byte)(105)));
+				_lightBrown._selectionSelectedElementsStyle.BorderLeftColor = System.Drawing.Color.FromArgb(211, 185, 105);
 				_lightBrown._selectionSelectedElementsStyle.BorderLeftWidth = 1;
-				_lightBrown._selectionSelectedElementsStyle.BorderBottomColor = System.Drawing.Color.FromArgb(((System.Byte)(211)), ((System.Byte)(185)), ((System.Byte)(105)));
+				_lightBrown._selectionSelectedElementsStyle.BorderBottomColor = System.Drawing.Color.FromArgb(211, 185, 105);
 				_lightBrown._selectionSelectedElementsStyle.BorderBottomWidth = 1;
-				_lightBrown._selectionSelectedElementsStyle.BorderRightColor = System.Drawing.Color.FromArgb(((System.Byte)(211)), ((System.Byte)(185)), ((System.Byte)(105)));
+				_lightBrown._selectionSelectedElementsStyle.BorderRightColor = System.Drawing.Color.FromArgb(211, 185, 105);
 				_lightBrown._selectionSelectedElementsStyle.BorderRightWidth = 1;
-				_lightBrown._selectionSelectedElementsStyle.Brush = new SolidBrush(System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(222)), ((System.Byte)(153))));
-				_lightBrown._selectionSelectedElementsStyle.FillColor = System.Drawing.Color.FromArgb(((System.Byte)(244)), ((System.Byte)(222)), ((System.Byte)(153)));
-				_lightBrown._selectionSelectedElementsStyle.HeaderBrush = new SolidBrush(System.Drawing.Color.FromArgb(((System.Byte)(221)), ((System.Byte)(196)), ((System.Byte)(117))));
+				_lightBrown._selectionSelectedElementsStyle.Brush = new SolidBrush(System.Drawing.Color.FromArgb(244, 222, 153));
+				_lightBrown._selectionSelectedElementsStyle.FillColor = System.Drawing.Color.FromArgb(244, 222, 153);
+				_lightBrown._selectionSelectedElementsStyle.HeaderBrush = new SolidBrush(System.Drawing.Color.FromArgb(221, 196, 117));
 				_lightBrown._selectionSelectedElementsStyle.HeaderTextColor = System.Drawing.Color.FromKnownColor(KnownColor.Black);
 			}
 			_lightBrown._selectionAllowMultiple = State.Enabled;
