@@ -52,7 +52,7 @@ internal class ResourceItemTester : ResourceItemProcessor
 			{
 				// In right-to-left layout the full item width is kept, and both resize checks
 				// below are skipped, so such items only report move results.
-				if (!this.Calendar.IsRightToLeft)
+				if (!Calendar.IsRightToLeft)
 				{
 					rc.Width = lengthInPixels;
 				}
@@ -68,14 +68,14 @@ internal class ResourceItemTester : ResourceItemProcessor
 			{
 				if(rc.Left <= _point.X &&
 					_point.X <= rc.Left + resBand &&
-					!this.Calendar.IsRightToLeft && item.AllowChangeStart)
+					!Calendar.IsRightToLeft && item.AllowChangeStart)
 				{
 					_info.Result |= HitTestResults.ItemResizeStart;
 				}
 
 				if(rc.Right - resBand <= _point.X &&
 					_point.X <= rc.Right &&
-					!this.Calendar.IsRightToLeft && item.AllowChangeEnd)
+					!Calendar.IsRightToLeft && item.AllowChangeEnd)
 				{
 					_info.Result |= HitTestResults.ItemResizeEnd;
 				}
