@@ -86,13 +86,13 @@ internal class ResourceItemTester : ResourceItemProcessor
 			if((_info.Result & HitTestResults.ItemResizeStart) == 0 &&
 				(_info.Result & HitTestResults.ItemResizeEnd) == 0)
 			{
-				Rectangle rectNotMove = itemRect;
+				Rectangle moveOnlyBand = itemRect;
 				// The extra pixel makes the top row just below the move band count as move-only
 				// too.
-				rectNotMove.Height = settings.MoveBandSize + 1;
+				moveOnlyBand.Height = settings.MoveBandSize + 1;
 				if(item.AllowMove)
 				{
-					if(rectNotMove.Contains(_point.X, _point.Y))
+					if(moveOnlyBand.Contains(_point.X, _point.Y))
 						_info.Result |= HitTestResults.ItemMoveOnly;
 					else
 						_info.Result |= HitTestResults.ItemMove;
