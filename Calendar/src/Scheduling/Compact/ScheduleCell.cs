@@ -400,10 +400,10 @@ namespace MindFusion.Scheduling.Compact
 			}
 			if (_timeline.Contains(point))
 			{
-				int along = (_vertical ? point.Y - _timeline.Top : point.X - _timeline.Left) / CellSize + FirstRow;
-				DateTime time = GetFirstDate() + TimeSpan.FromMinutes(_settings.StartTime) + TimeSpan.FromTicks(CellTime.Ticks * along);
+				int row = (_vertical ? point.Y - _timeline.Top : point.X - _timeline.Left) / CellSize + FirstRow;
+				DateTime time = GetFirstDate() + TimeSpan.FromMinutes(_settings.StartTime) + TimeSpan.FromTicks(CellTime.Ticks * row);
 				info.SetCell(this, CalendarElement.Timeline, time, time + CellTime, _timeline);
-				info.Index = along;
+				info.Index = row;
 				return;
 			}
 			if (_settings.AllowResizeColumns == State.Enabled && HeaderBounds.Contains(point))
