@@ -463,8 +463,8 @@ namespace MindFusion.Scheduling.Compact
 			else if (column >= h + _visibleColumns)
 				h = column - _visibleColumns + 1;
 			int v = ScrollPosition.Y;
-			double minutes = (date.TimeOfDay.TotalMinutes - _settings.StartTime) / CellTime.TotalMinutes;
-			int row = Math.Max(0, Math.Min(_rows - 1, (int)minutes));
+			double cells = (date.TimeOfDay.TotalMinutes - _settings.StartTime) / CellTime.TotalMinutes;
+			int row = Math.Max(0, Math.Min(_rows - 1, (int)cells));
 			int lastRow = row;
 			if (item != null)
 				lastRow = Math.Max(row, Math.Min(_rows - 1,
