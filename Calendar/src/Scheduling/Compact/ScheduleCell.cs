@@ -558,8 +558,7 @@ namespace MindFusion.Scheduling.Compact
 			_timed = new SortedList(comparer);
 			_wholeDay = new SortedList(comparer);
 			bool dayItems = Settings.EnableDayItems == State.Enabled;
-			SortedList all = Calendar.GetItems(_date, _endDate, _reference);
-			foreach (Item item in all.Keys)
+			foreach (Item item in Calendar.GetItems(_date, _endDate, _reference).Keys)
 			{
 				ScheduleItemPresence presence = ItemChecker.GetPresence(item, GroupType.None, _date, _endDate, null);
 				if (presence == ScheduleItemPresence.WholeDay && dayItems)
