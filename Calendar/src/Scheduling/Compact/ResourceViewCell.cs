@@ -201,9 +201,9 @@ namespace MindFusion.Scheduling.Compact
 				_timelineHeight += timeline.Size + _settings.HeaderSpacing;
 			// rows of a grouped view show their reference in a header column, or in a band across
 			// the row with GroupRowHeader
-			bool grouped = Calendar.RealGroupType != GroupType.None, group = _settings.GroupRowHeader == State.Enabled;
-			_headerWidth = group || !grouped ? 0 : Math.Max(0, Math.Min(_settings.RowHeaderSize, Bounds.Width / 2));
-			_groupHeader = group && grouped ? HeaderFont(_settings.Style).Height + 4 : 0;
+			bool grouped = Calendar.RealGroupType != GroupType.None, groupRowHeader = _settings.GroupRowHeader == State.Enabled;
+			_headerWidth = groupRowHeader || !grouped ? 0 : Math.Max(0, Math.Min(_settings.RowHeaderSize, Bounds.Width / 2));
+			_groupHeader = groupRowHeader && grouped ? HeaderFont(_settings.Style).Height + 4 : 0;
 			int bodyHeight = Math.Max(0, Bounds.Height - _timelineHeight);
 			int baseHeight = Math.Max(_settings.MinRowSize, bodyHeight / Math.Max(1, _settings.VisibleRows));
 			bool lanes = _settings.ViewStyle != ResourceViewStyle.General;
