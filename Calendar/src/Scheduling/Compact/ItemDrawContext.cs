@@ -105,8 +105,8 @@ namespace MindFusion.Scheduling.Compact
 			ItemSettings settings = _calendar.ItemSettings;
 			// When useSettings is false, the calendar's item settings are ignored and default
 			// rendering is forced on.
-			bool renderDefault = (useSettings) ?
-				settings.EnableDefaultRendering == State.Enabled:true;
+			bool renderDefault = !useSettings ||
+				settings.EnableDefaultRendering == State.Enabled;
 
 			Image icon = null;
 			if (_item.RecurrenceState == RecurrenceState.Occurrence || 
@@ -136,7 +136,7 @@ namespace MindFusion.Scheduling.Compact
 				{
 					// In right-to-left horizontal layout the icon is neither drawn nor given
 					// space, so destination is left untouched.
-					if (this.IsHorizontal)
+					if (IsHorizontal)
 					{
 						if (!_calendar.IsRightToLeft)
 						{
@@ -171,7 +171,7 @@ namespace MindFusion.Scheduling.Compact
 					}
 				}
 				// Returns true only when the icon applies and default rendering drew it.
-				return (draw)?renderDefault:false;
+				return draw && renderDefault;
 			}
 			return false;
 		}
@@ -182,15 +182,15 @@ namespace MindFusion.Scheduling.Compact
 		public bool DrawReminderIcon(ref Rectangle destination, bool useSettings)
 		{
 			ItemSettings settings = _calendar.ItemSettings;
-			bool renderDefault = (useSettings) ?
-				settings.EnableDefaultRendering == State.Enabled:true;
+			bool renderDefault = !useSettings ||
+				settings.EnableDefaultRendering == State.Enabled;
 
 			if (_item.Reminder != null)
 			{
 				Image icon = _calendar.Images["Bell"] as Bitmap;
 				if (settings.ShowReminderIcons == State.Enabled || !useSettings)
 				{
-					if (this.IsHorizontal)
+					if (IsHorizontal)
 					{
 						if (!_calendar.IsRightToLeft)
 						{
