@@ -18,8 +18,8 @@ namespace MindFusion.Scheduling.Compact
 			SortedList items, 
 			Orientation orientation, 
 			Item item,
-			TimeUnit cellType):
-			base(calendar,items,orientation,cellType)
+			TimeUnit cellUnit):
+			base(calendar,items,orientation,cellUnit)
 		{
 			_item = item;
 			_found = false;

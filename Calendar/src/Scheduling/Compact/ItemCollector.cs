@@ -12,8 +12,8 @@ namespace MindFusion.Scheduling.Compact
 		private ItemCollection _result;
 
 		public ItemCollector(Calendar calendar, SortedList items,
-			Orientation orientation, ItemCollection result, TimeUnit cellType) :
-			base(calendar, items, orientation, cellType)
+			Orientation orientation, ItemCollection result, TimeUnit cellUnit) :
+			base(calendar, items, orientation, cellUnit)
 		{
 			_result = result;
 		}
