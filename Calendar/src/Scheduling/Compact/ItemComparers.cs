@@ -39,10 +39,7 @@ namespace MindFusion.Scheduling.Compact
 			if (res != 0)
 				return res;
 
-			int id1 = i1.GetHashCode();
-			int id2 = i2.GetHashCode();
-
-			return id1.CompareTo(id2);
+			return i1.GetHashCode().CompareTo(i2.GetHashCode());
 		}
 	}
 
@@ -111,10 +108,7 @@ namespace MindFusion.Scheduling.Compact
 			else if (end2 > end1)
 				return 1;
 
-			int id1 = i1.GetHashCode();
-			int id2 = i2.GetHashCode();
-			
-			return id1.CompareTo(id2);
+			return i1.GetHashCode().CompareTo(i2.GetHashCode());
 		}
 	}
 
@@ -151,10 +145,7 @@ namespace MindFusion.Scheduling.Compact
 			if (res != 0)
 				return res;
 
-			int id1 = i1.GetHashCode();
-			int id2 = i2.GetHashCode();
-
-			return id1.CompareTo(id2);
+			return i1.GetHashCode().CompareTo(i2.GetHashCode());
 		}
 	}
 }
