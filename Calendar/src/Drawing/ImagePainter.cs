@@ -113,7 +113,7 @@ namespace MindFusion.Drawing
 				x = (float)Math.Round((rect.Width - width) / 2);
 			}
 
-			Rectangle outRectF = new Rectangle(0, 0, image.Width, image.Height);
+			Rectangle sourceRect = new Rectangle(0, 0, image.Width, image.Height);
 
 			if ((align & ImageAlignment.Tiled) > 0)
 			{
@@ -136,14 +136,14 @@ namespace MindFusion.Drawing
 				float i = left;
 				while (i < rect.Right)
 				{
-					float j2 = top;
-					while (j2 < rect.Bottom)
+					float j = top;
+					while (j < rect.Bottom)
 					{
 						// Coordinates are truncated to integers, so scaled tiles with fractional
 						// sizes can leave one-pixel seams.
-						Rectangle dstRect = new Rectangle((int)i, (int)j2, (int)width, (int)height);
-						g.DrawImage(image, dstRect, outRectF, colorKey);
-						j2 += height;
+						Rectangle dstRect = new Rectangle((int)i, (int)j, (int)width, (int)height);
+						g.DrawImage(image, dstRect, sourceRect, colorKey);
+						j += height;
 					}
 					i += width;
 				}
@@ -151,7 +151,7 @@ namespace MindFusion.Drawing
 			else
 			{
 				Rectangle dstRect = new Rectangle((int)(rect.X + x), (int)(rect.Y + y), (int)width, (int)height);
-				g.DrawImage(image, dstRect, outRectF, colorKey);
+				g.DrawImage(image, dstRect, sourceRect, colorKey);
 			}
 		}
 	}
