@@ -57,7 +57,7 @@ namespace MindFusion.Scheduling
 		}
 
 		/// <summary>
-		/// Saves list of URLs to an XML encoded stream.
+		/// Saves a list of strings to an XML encoded stream.
 		/// </summary>
 		[Obsolete("Use XmlSerializationContext.")]
 		public static void SaveStringsTo(string name, StringCollection strings, XmlWriter writer)
@@ -69,16 +69,16 @@ namespace MindFusion.Scheduling
 			if (strings != null)
 			{
 				SaveIntElement("count", strings.Count, writer);
-				for (int urlId = 0; urlId < strings.Count; urlId++)
+				for (int i = 0; i < strings.Count; i++)
 				{
-					writer.WriteElementString("item", strings[urlId]);
+					writer.WriteElementString("item", strings[i]);
 				}
 			}
 			writer.WriteEndElement();
 		}
 
 		/// <summary>
-		/// Loads URLs from an XML encoded stream.
+		/// Loads a list of strings from an XML encoded stream.
 		/// </summary>
 		[Obsolete("Use XmlSerializationContext.")]
 		public static StringCollection LoadStringsFrom(string name, XmlReader reader)
@@ -92,9 +92,9 @@ namespace MindFusion.Scheduling
 				// The count comes first and fixes how many "item" elements are read. If the count
 				// is larger than the number of items present, the reader fails on the next
 				// element.
-				int urlCount = LoadIntElement("count", reader);
+				int count = LoadIntElement("count", reader);
 				result = new StringCollection();
-				for (int urlId = 0; urlId < urlCount; urlId++)
+				for (int i = 0; i < count; i++)
 				{
 					result.Add(reader.ReadElementString("item"));
 				}
