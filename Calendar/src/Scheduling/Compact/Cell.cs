@@ -312,7 +312,7 @@ namespace MindFusion.Scheduling.Compact
 		/// Scrolls so that the date (and reference, and item) is visible; returns whether the
 		/// view shows it now.
 		/// </summary>
-		public virtual bool EnsureVisible(DateTime date, Resource param, Item item)
+		public virtual bool EnsureVisible(DateTime date, Resource resource, Item item)
 		{
 			return Contains(date);
 		}

@@ -47,7 +47,7 @@ namespace MindFusion.Scheduling.Compact
 
     DateTime GetLastVisibleDate();
 
-    bool EnsureVisible(DateTime date, Resource param, Item item);
+    bool EnsureVisible(DateTime date, Resource resource, Item item);
 
     void OverrideVisibleRange(int rows, int columns);
 

@@ -504,7 +504,7 @@ namespace MindFusion.Scheduling.Compact
 		/// reference or of the item, and the item's lane; a date out of the cells becomes the
 		/// calendar's Date, so the view pages to it.
 		/// </summary>
-		public override bool EnsureVisible(DateTime date, Resource param, Item item)
+		public override bool EnsureVisible(DateTime date, Resource resource, Item item)
 		{
 			int cell = CellOf(date);
 			if (cell < 0)
@@ -526,8 +526,8 @@ namespace MindFusion.Scheduling.Compact
 			ListColumnCell column = null;
 			foreach (ListColumnCell c in Children)
 			{
-				if (c.Reference == null || c.Reference == param ||
-					param == null && item != null && ItemChecker.BelongsTo(item, Calendar.RealGroupType, c.Reference))
+				if (c.Reference == null || c.Reference == resource ||
+					resource == null && item != null && ItemChecker.BelongsTo(item, Calendar.RealGroupType, c.Reference))
 				{
 					column = c;
 					break;

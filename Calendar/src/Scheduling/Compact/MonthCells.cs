@@ -56,7 +56,7 @@ namespace MindFusion.Scheduling.Compact
 		/// <summary>
 		/// A date outside the shown month makes the view show the month of the date.
 		/// </summary>
-		public override bool EnsureVisible(DateTime date, Resource param, Item item)
+		public override bool EnsureVisible(DateTime date, Resource resource, Item item)
 		{
 			if (!(DayCellFinder.Find(this, date) is UnitCell))
 				Calendar.Date = new DateTime(date.Year, date.Month, 1);
@@ -254,7 +254,7 @@ namespace MindFusion.Scheduling.Compact
 		/// <summary>
 		/// Scrolls the rows of months so that the row showing the date is visible.
 		/// </summary>
-		public override bool EnsureVisible(DateTime date, Resource param, Item item)
+		public override bool EnsureVisible(DateTime date, Resource resource, Item item)
 		{
 			DayCell cell = DayCellFinder.Find(this, date);
 			if (cell == null)

@@ -521,7 +521,7 @@ namespace MindFusion.Scheduling.Compact
 		}
 
 		/// <summary>Scrolls to the cells of the date (to the item's end if it fits) and to the row of the resource or item.</summary>
-		public override bool EnsureVisible(DateTime date, Resource param, Item item)
+		public override bool EnsureVisible(DateTime date, Resource resource, Item item)
 		{
 			int cell = CellIndexOf(date);
 			if (cell < 0)
@@ -538,7 +538,7 @@ namespace MindFusion.Scheduling.Compact
 			for (int i = 0; i < Children.Count && row < 0; i++)
 			{
 				Resource reference = ((ResourceRowCell)Children[i]).Reference;
-				if (param != null ? reference == param : item != null && ItemChecker.BelongsTo(item, Calendar.RealGroupType, reference))
+				if (resource != null ? reference == resource : item != null && ItemChecker.BelongsTo(item, Calendar.RealGroupType, reference))
 					row = i;
 			}
 			if (row >= 0)

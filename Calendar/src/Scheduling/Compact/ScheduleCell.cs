@@ -442,13 +442,13 @@ namespace MindFusion.Scheduling.Compact
 			return date + offset;
 		}
 
-		public override bool EnsureVisible(DateTime date, Resource param, Item item)
+		public override bool EnsureVisible(DateTime date, Resource resource, Item item)
 		{
 			int column = -1;
 			for (int i = 0; i < Children.Count; i++)
 			{
 				ScheduleColumnCell cell = (ScheduleColumnCell)Children[i];
-				if (cell.Date == date.Date && (param == null || cell.Reference == null || cell.Reference == param ||
+				if (cell.Date == date.Date && (resource == null || cell.Reference == null || cell.Reference == resource ||
 					item != null && ItemChecker.BelongsTo(item, Calendar.RealGroupType, cell.Reference)))
 				{
 					column = i;

@@ -50,7 +50,7 @@ namespace MindFusion.Scheduling.Compact
 		private State showDayOfWeek = State.Enabled;
 		private MindFusion.Drawing.Brush oddMonthsBrush = new SolidBrush(Color.White);
 		private MindFusion.Drawing.Brush evenMonthsBrush = new SolidBrush(Color.FromArgb(240, 240, 240));
-		private int headerHeight = 20;
+		private int timePeriodHeaderHeight = 20;
 		private int referenceHeaderHeight = 18;
 		private int dayNamesHeaderHeight = 18;
 		private int numberOfDays = 7;
@@ -62,7 +62,7 @@ namespace MindFusion.Scheduling.Compact
 		private string titleFormat = "MMMM yyyy";
 		private string titleSeparator = " - ";
 		private string groupWeekendsTitleSeparator = "/";
-		private DayOfWeekFormat daysOfWeekFormat = DayOfWeekFormat.Abbreviated;
+		private DayOfWeekFormat dayOfWeekFormat = DayOfWeekFormat.Abbreviated;
 		private int visibleColumns = 1;
 
 		/// <summary>
@@ -571,7 +571,7 @@ namespace MindFusion.Scheduling.Compact
 	public sealed partial class TimelineSettings
 	{
 		private Calendar calendar;
-		private Style styleProps;
+		private Style style;
 		private TimeUnit unit = TimeUnit.Day;
 		private int unitCount = 1;
 		private string dateFormat = "%d";
@@ -589,8 +589,8 @@ namespace MindFusion.Scheduling.Compact
 		internal TimelineSettings(Calendar calendar)
 		{
 			this.calendar = calendar;
-			styleProps = new Style();
-			styleProps.Changed += new EventHandler(OnStyleChanged);
+			style = new Style();
+			style.Changed += new EventHandler(OnStyleChanged);
 		}
 
 		/// <summary>
@@ -617,7 +617,7 @@ namespace MindFusion.Scheduling.Compact
 		/// </summary>
 		internal void SetCascadeStyle(Style cascade)
 		{
-			styleProps.SetCascadeStyle(cascade);
+			style.SetCascadeStyle(cascade);
 		}
 
 		private void OnStyleChanged(object sender, EventArgs e)

@@ -487,9 +487,6 @@ namespace MindFusion.Scheduling.Compact
 			_lightBrown = new Theme();
 			InitializeTheme_LightBrown_MonthSettings();
 			InitializeTheme_LightBrown_MonthRangeSettings();
-			// The month-range initializer runs twice; the second call sets the same settings again
-			// on the same theme.
-			InitializeTheme_LightBrown_MonthRangeSettings();
 			InitializeTheme_LightBrown_ListViewSettings();
 			InitializeTheme_LightBrown_WeekRangeSettings();
 			InitializeTheme_LightBrown_TimetableSettings();

@@ -21,25 +21,25 @@ namespace MindFusion.Scheduling.Compact
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public Style Style
         {
-            get { return styleProps; }
+            get { return style; }
             set
             {
                 // The style object is created by the constructor; the check keeps the copy below
                 // from ever lacking a target.
-                if (styleProps == null)
-                    styleProps = new Style();
+                if (style == null)
+                    style = new Style();
 
                 // copy fields that are unlikely to be changed individually anyway
-                styleProps.BackgroundBrush = value.BackgroundBrush;
-                styleProps.HeaderBrush = value.HeaderBrush;
-                styleProps.TextBrush = value.TextBrush;
-                styleProps.FrameBrush = value.FrameBrush;
-                styleProps.TextFrameColor = value.TextFrameColor;
-                styleProps.TextFrame = value.TextFrame;
-                styleProps.TextAlignment = value.TextAlignment;
-                styleProps.DoubleFrame = value.DoubleFrame;
-                styleProps.Font = value.Font;
-                styleProps.Frame = value.Frame;
+                style.BackgroundBrush = value.BackgroundBrush;
+                style.HeaderBrush = value.HeaderBrush;
+                style.TextBrush = value.TextBrush;
+                style.FrameBrush = value.FrameBrush;
+                style.TextFrameColor = value.TextFrameColor;
+                style.TextFrame = value.TextFrame;
+                style.TextAlignment = value.TextAlignment;
+                style.DoubleFrame = value.DoubleFrame;
+                style.Font = value.Font;
+                style.Frame = value.Frame;
 
                 if (Calendar != null)
                     Calendar.Invalidate();

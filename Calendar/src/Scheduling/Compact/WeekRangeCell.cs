@@ -480,7 +480,7 @@ namespace MindFusion.Scheduling.Compact
 		/// Scrolls to the week of the date (and the item's end) in the column of the reference
 		/// (or of the first reference the item belongs to).
 		/// </summary>
-		public override bool EnsureVisible(DateTime date, Resource param, Item item)
+		public override bool EnsureVisible(DateTime date, Resource resource, Item item)
 		{
 			if (!Contains(date))
 				return false;
@@ -496,8 +496,8 @@ namespace MindFusion.Scheduling.Compact
 			for (int col = 0; col < _references.Count; col++)
 			{
 				Resource reference = (Resource)_references[col];
-				if (reference == null || reference == param ||
-					param == null && item != null && ItemChecker.BelongsTo(item, Calendar.RealGroupType, reference))
+				if (reference == null || reference == resource ||
+					resource == null && item != null && ItemChecker.BelongsTo(item, Calendar.RealGroupType, reference))
 				{
 					if (col < h || col >= h + VisibleColumnCount)
 						h = col < h ? col : col - VisibleColumnCount + 1;

@@ -132,7 +132,7 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public int TimePeriodHeaderHeight
         {
-            get { return headerHeight; }
+            get { return timePeriodHeaderHeight; }
             set
             {
                 // Zero is allowed and hides the header; negative heights throw before anything is
@@ -140,7 +140,7 @@ namespace MindFusion.Scheduling.Compact
                 if (value < 0)
                     throw new ArgumentOutOfRangeException("Value should be non-negative");
 
-                headerHeight = value;
+                timePeriodHeaderHeight = value;
 
                 if (Calendar != null)
                     Calendar.Invalidate();
@@ -354,10 +354,10 @@ namespace MindFusion.Scheduling.Compact
         [RefreshProperties(RefreshProperties.Repaint)]
         public DayOfWeekFormat DayOfWeekFormat
         {
-            get { return daysOfWeekFormat; }
+            get { return dayOfWeekFormat; }
             set
             {
-                daysOfWeekFormat = value;
+                dayOfWeekFormat = value;
 
                 if (Calendar != null)
                     Calendar.Invalidate();
